@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Newtonsoft.Json;
+
+/// <summary>
+/// Loads categories from saved files or from pasted JSON and sends them to the editor.
+/// </summary>
+public class EditorUI_Category_SavedData : MonoBehaviour
+{
+    public Button btnCreateFromRawData;
+    public InputField inputRawData;
+
+
+
+    [Header("List Objects")]
+    public GameObject ChildPrefab;
+    public Transform ListParent;
+    public List<Child_PuzzleList> ChildList;
+
+
+    [Header("Our Files")]
+    [TextArea(3, 10)]
+    public string dirPath;
+    [TextArea(3, 10)]
+    public string FileDir;
+    public List<string> FileNames;
+    public List<TextAsset> JsonFiles;
+    public List<PuzzleCategoryModel> CategoryData;
+    List<PuzzleCategoryModel> BackupCategoryData;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        dirPath = Application.dataPath + "/_TTSTrivia Generator/Data/SavedData/";
+        UpdateSavedData();
+
+        btnCreateFromRawData.onClick.AddListener(GenerateFromRaw);
+    }
+
+    void GenerateFromRaw()
+    {
+        try
+        {
+            var rawText = inputRawData.text;
+            // The JSON is deserialized twice so the work copy and the backup are separate objects.
+            PuzzleCategoryModel workData = JsonConvert.DeserializeObject<PuzzleCategoryModel>(rawText);
+            PuzzleCategoryModel backupData = JsonConvert.DeserializeObject<PuzzleCategoryModel>(rawText);
+
+            CE_Event.OnSetBackupCategoryData(backupData);
+            // Passing -1 marks data that did not come from the imported category list.
+            CE_Event.OnSetFormData(-1, workData, workData.category_name);
+            CE_Event.OnSetPuzzleList(workData.category_puzzles);
+        }
+        catch (System.Exception ex)
+        {
+            // Malformed JSON is only logged, and the editor keeps its current data.
+            Debug.Log("Ex : " + ex);
+        }
+    }
+
+    public void UpdateSavedData()
+    {
+        RefreshData();
+        UpdateList();
+    }
+
+    void RefreshData()
+    {
+    }
+
+    void UpdateList()
+    {
+    }
+
+    void GenerateNewItem(int index, string question)
+    {
+        var childObj = Instantiate(ChildPrefab);
+        var pl = childObj.GetComponent<Child_PuzzleList>();
+
+        pl.SetChild(index, question, onChildPress);
+        childObj.transform.SetParent(ListParent);
+        childObj.transform.localScale = Vector3.one;
+        childObj.transform.localPosition = Vector3.zero;
+
+        ChildList.Add(pl);
+    }
+
+    void onChildPress(int index)
+    {
+        Debug.Log("EditorUI_Category_SavedData OnChildPressed " + index);
+        try
+        {
+            // CategoryData, BackupCategoryData and JsonFiles are read at the same index, so they
+            // must be kept in the same order.
+            PuzzleCategoryModel workData = CategoryData[index];
+            CE_Event.OnSetBackupCategoryData(BackupCategoryData[index]);
+            CE_Event.OnSetFormData(-1, workData, JsonFiles[index].name);
+            CE_Event.OnSetPuzzleList(workData.category_puzzles);
+        }
+        catch (System.Exception ex)
+        {
+            Debug.Log("Ex : " + ex);
+        }
+    }
+}
