@@ -455,7 +455,7 @@ public class GameplayTutorial : MonoBehaviour
 
             if (state != TUTORIAL_GAMEPLAY_STATE.START)
             {
-                tutorialDialog.ShowDialog(textDialog[(int)state]);
+                tutorialDialog.ShowDialog(textDialog[(int)state], tutorialDialog.tweenPosition.to.y);
             }
                
             // Relies on the enum values being consecutive.

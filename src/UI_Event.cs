@@ -282,7 +282,7 @@ public class UI_Event : MonoBehaviour
 		}
 	}
 
-	public static void ShowIntersitialAds(Action OnComplete, Action onFail)
+	public static void ShowIntersitialAds(Action OnComplete = null, Action onFail = null)
 	{
 		if (UI_Event.ShowIntersitialAdsE != null)
 		{

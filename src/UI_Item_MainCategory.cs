@@ -110,7 +110,7 @@ public class UI_Item_MainCategory : MonoBehaviour
             isUnlocked = true;
        
         // check is this category has no limitation on unlock - if it's its mean it is unlocked from the beginning
-        if (category_data.category_unlock.unlock_type == UNLOCK_PUZZLE_TYPE.NONE)
+        if (category_data.category_unlock.unlock_type == CATEGORY_UNLOCK_TYPE.NONE)
             isUnlocked = true;
 
         

@@ -1,0 +1,196 @@
+// The player's commands: wait, click, type, key, swipe, screen, pause, resume, quit.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+public static class PlayerCommands
+{
+	/// <summary>
+	/// Runs one command line; false ends the run.
+	/// </summary>
+	public static bool Run(string line)
+	{
+		string[] parts = line.Trim().Split(new[] { ' ' }, 2);
+		string arg = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+		switch (parts[0])
+		{
+			case "wait":
+				EngineLoop.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+				break;
+			case "click":
+				Click(arg);
+				break;
+			case "type":
+				Type(arg);
+				break;
+			case "key":
+				Input.SimulateKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+				EngineLoop.Step();
+				break;
+			case "swipe":
+				Swipe(arg);
+				break;
+			case "screen":
+				Console.Write(Screen());
+				break;
+			case "pause":
+				EngineLoop.SendApplicationPause(true);
+				EngineLoop.Step();
+				break;
+			case "resume":
+				EngineLoop.SendApplicationPause(false);
+				EngineLoop.Step();
+				break;
+			case "quit":
+				Application.Quit();
+				return false;
+			default:
+				Console.WriteLine("unknown command: " + parts[0]);
+				break;
+		}
+		return !EngineLoop.QuitRequested;
+	}
+
+	/// <summary>
+	/// Presses the button (NGUI or uGUI) or taps the object at PATH: its components get OnClick.
+	/// </summary>
+	public static bool Click(string path)
+	{
+		GameObject go = Find(path);
+		if (go == null)
+		{
+			Console.WriteLine("no active object " + path);
+			return false;
+		}
+		go.SendMessage("OnClick");
+		EngineLoop.Step();
+		return true;
+	}
+
+	static void Type(string arg)
+	{
+		string[] parts = arg.Split(new[] { ' ' }, 2);
+		GameObject go = Find(parts[0]);
+		UnityEngine.UI.InputField field = go == null ? null : go.GetComponent<UnityEngine.UI.InputField>();
+		if (field == null)
+		{
+			Console.WriteLine("no input field " + parts[0]);
+			return;
+		}
+		field.text = parts.Length > 1 ? parts[1] : string.Empty;
+		EngineLoop.Step();
+	}
+
+	static void Swipe(string arg)
+	{
+		string[] n = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		Vector2 from = new Vector2(Num(n[0]), Num(n[1]));
+		Vector2 to = new Vector2(Num(n[2]), Num(n[3]));
+		const int steps = 5;
+		Input.SimulatePointer(TouchPhase.Began, from);
+		EngineLoop.Step();
+		for (int i = 1; i <= steps; i++)
+		{
+			Input.SimulatePointer(TouchPhase.Moved, from + (to - from) * ((float)i / steps));
+			EngineLoop.Step();
+		}
+		Input.SimulatePointer(TouchPhase.Ended, to);
+		EngineLoop.Step();
+		Input.ClearPointer();
+		EngineLoop.Step();
+	}
+
+	static float Num(string s)
+	{
+		return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// The active object at a full path (Root/Child/...), or else the first active one whose path
+	/// ends with it.
+	/// </summary>
+	public static GameObject Find(string path)
+	{
+		GameObject suffixMatch = null;
+		foreach (GameObject root in EngineLoop.Roots())
+		{
+			GameObject found = Find(root, root.name, path, ref suffixMatch);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return suffixMatch;
+	}
+
+	static GameObject Find(GameObject go, string goPath, string path, ref GameObject suffixMatch)
+	{
+		if (!go.activeInHierarchy)
+		{
+			return null;
+		}
+		if (goPath == path)
+		{
+			return go;
+		}
+		if (suffixMatch == null && goPath.EndsWith("/" + path))
+		{
+			suffixMatch = go;
+		}
+		foreach (Transform child in go.transform)
+		{
+			GameObject found = Find(child.gameObject, goPath + "/" + child.name, path, ref suffixMatch);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Each active widget that can be seen (NGUI alpha above zero down its parents): its path, label
+	/// text, sprite name, and whether it is a button.
+	/// </summary>
+	public static string Screen()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (GameObject root in EngineLoop.Roots())
+		{
+			Print(root, root.name, sb);
+		}
+		return sb.ToString();
+	}
+
+	static void Print(GameObject go, string path, StringBuilder sb)
+	{
+		UIRect rect = go.GetComponent<UIRect>();
+		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f))
+		{
+			return;
+		}
+		List<string> items = new List<string>();
+		UILabel label = go.GetComponent<UILabel>();
+		if (label != null) items.Add("\"" + label.text + "\"");
+		UISprite sprite = go.GetComponent<UISprite>();
+		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) items.Add("sprite=" + sprite.spriteName);
+		UnityEngine.UI.Text text = go.GetComponent<UnityEngine.UI.Text>();
+		if (text != null) items.Add("\"" + text.text + "\"");
+		UnityEngine.UI.InputField field = go.GetComponent<UnityEngine.UI.InputField>();
+		if (field != null) items.Add("input=\"" + field.text + "\"");
+		UIToggle toggle = go.GetComponent<UIToggle>();
+		if (toggle != null) items.Add("toggle=" + toggle.value);
+		UIButton button = go.GetComponent<UIButton>();
+		if (button != null) items.Add(button.isEnabled ? "[button]" : "[button disabled]");
+		if (go.GetComponent<UnityEngine.UI.Button>() != null) items.Add("[button]");
+		if (items.Count > 0)
+		{
+			sb.Append(path).Append(": ").Append(string.Join(" ", items)).Append('\n');
+		}
+		foreach (Transform child in go.transform)
+		{
+			Print(child.gameObject, path + "/" + child.name, sb);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// The scenes that the player registers with the engine's SceneManager (no scene files are written).
+using UnityEngine.SceneManagement;
+
+public static class Scenes
+{
+	public static void RegisterAll()
+	{
+		SceneManager.Register(0, "Boot", BootScene.Build);
+	}
+}

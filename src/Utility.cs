@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+public class Utility
+{
+	/// <summary>
+	/// Shuffles the list in place (Fisher-Yates) with UnityEngine.Random.
+	/// </summary>
+	public static void Shuffle<T>(IList<T> list)
+	{
+		for (int i = list.Count - 1; i > 0; i--)
+		{
+			int j = UnityEngine.Random.Range(0, i + 1);
+			T tmp = list[i];
+			list[i] = list[j];
+			list[j] = tmp;
+		}
+	}
+}

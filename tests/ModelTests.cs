@@ -1,0 +1,90 @@
+using System.Linq;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using UnityEngine;
+using Xunit;
+
+public class ModelTests
+{
+	[Fact]
+	public void PlayerProgressStartsWithDefaultsAndSurvivesAReload()
+	{
+		World.Fresh();
+		PlayerProgressModel progress = new GameObject("g").AddComponent<GameController>().player_progress;
+		progress.LoadData();
+		Assert.Equal(GameParam.STARTING_HIT_POINT, progress.current_hints);
+		Assert.Equal(25, progress.current_keys);
+		Assert.Empty(progress.unlocked_category_id);
+
+		progress.IS_GAMEPLAY_TUTORIAL_COMPLETED = true;
+		progress.unlocked_category_id.Add("MAIN_002");
+		progress.AddKeys(-10);
+		progress.AddHints(100);
+		Assert.Equal(GameParam.DEFAULT_MAX_HINT_POINTS, progress.current_hints);
+		progress.AddHints(-100);
+		Assert.Equal(0, progress.current_hints);
+
+		PlayerProgressModel loaded = new PlayerProgressModel();
+		loaded.LoadData();
+		Assert.Equal(15, loaded.current_keys);
+		Assert.Equal(0, loaded.current_hints);
+		Assert.Equal(new List<string> { "MAIN_002" }, loaded.unlocked_category_id);
+	}
+
+	[Fact]
+	public void SettingsAndPuzzleProgressSurviveAReload()
+	{
+		World.Fresh();
+		PlayerSettingsModel settings = new PlayerSettingsModel();
+		settings.LoadData();
+		Assert.True(settings.isMusic && settings.isSfx && settings.isLightTheme);
+		settings.isMusic = false;
+		settings.SaveData();
+		PlayerSettingsModel loadedSettings = new PlayerSettingsModel();
+		loadedSettings.LoadData();
+		Assert.False(loadedSettings.isMusic);
+		Assert.True(loadedSettings.isSfx);
+
+		new GameObject("db").AddComponent<PuzzleDatabase>().tutorialCategory = JsonConvert.DeserializeObject<PuzzleCategoryModel>(World.Data("TutorialPuzzle.txt"));
+		PuzzleCategoryModel category = JsonConvert.DeserializeObject<PuzzleCategoryModel>(World.Data("MAIN_001.txt"));
+		PlayerPuzzleProgressModel puzzles = new PlayerPuzzleProgressModel();
+		PuzzleProgressModel progress = puzzles.GetPuzzleProgress("MAIN_001_00", category.category_puzzles[0]);
+		progress.IsCompleted = true;
+		puzzles.SavePuzzleProgress(progress);
+
+		PlayerPuzzleProgressModel loaded = new PlayerPuzzleProgressModel();
+		loaded.LoadData();
+		Assert.True(loaded.GetPuzzleProgress("MAIN_001_00", category.category_puzzles[0]).IsCompleted);
+		Assert.False(loaded.GetPuzzleProgress("MAIN_001_01", category.category_puzzles[1]).IsCompleted);
+	}
+
+	[Fact]
+	public void ACategoryFileReadsAsPuzzleDatabaseReadsIt()
+	{
+		PuzzleCategoryModel category = JsonConvert.DeserializeObject<PuzzleCategoryModel>(World.Data("MAIN_002.txt"));
+		Assert.Equal("MAIN_002", category.category_id);
+		Assert.Equal(CATEGORY_UNLOCK_TYPE.GAME_KEY, category.category_unlock.unlock_type);
+		PuzzleWordModel word = category.category_puzzles[0].puzzle_words[0];
+		Assert.NotEqual(PuzzleOrientation.NONE, word.orientation);
+		Assert.False(string.IsNullOrEmpty(word.word));
+	}
+
+	[Fact]
+	public void LastPostIsOnePastTheLastLetter()
+	{
+		Assert.Equal(new Vector2(7, 3), new PuzzleWordModel("JERUK", new Vector2(2, 3), PuzzleOrientation.HORIZONTAL).LastPost());
+		Assert.Equal(new Vector2(2, 8), new PuzzleWordModel("JERUK", new Vector2(2, 3), PuzzleOrientation.VERTICAL).LastPost());
+	}
+
+	[Fact]
+	public void GameParamLookups()
+	{
+		Assert.Equal(new[] { 5, 12, 26, 70, 150, 0 }, new[] { 0, 1, 2, 3, 4, 5 }.Select(GameParam.GetKeyAmount));
+		Assert.Equal("26 Kunci", GameParam.GetShopNames(ItemIDEnum.key_26));
+		Assert.Equal("Apa yah..?", GameParam.GetShopNames(ItemIDEnum.daily_puzzle));
+		Assert.Contains("70 Kunci", GameParam.GetDialog_IAP(3));
+		Assert.Equal(5, GameParam.GetWordLimitOnLevel(1));
+		Assert.Equal(9, GameParam.GetWordLimitOnLevel(10));
+		Assert.Equal(-1, GameParam.GetWordLimitOnLevel(11));
+	}
+}
