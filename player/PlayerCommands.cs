@@ -150,8 +150,8 @@ public static class PlayerCommands
 	}
 
 	/// <summary>
-	/// Each active widget that can be seen (NGUI alpha above zero down its parents): its path, label
-	/// text, sprite name, and whether it is a button.
+	/// Each active widget that can be seen (NGUI alpha above zero down its parents, and within a
+	/// screen's width of the centre): its path, label text, sprite name, and whether it is a button.
 	/// </summary>
 	public static string Screen()
 	{
@@ -166,7 +166,7 @@ public static class PlayerCommands
 	static void Print(GameObject go, string path, StringBuilder sb)
 	{
 		UIRect rect = go.GetComponent<UIRect>();
-		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f))
+		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f) || Mathf.Abs(go.transform.position.x) >= MainScene.ScreenWidth)
 		{
 			return;
 		}
