@@ -150,8 +150,9 @@ public static class PlayerCommands
 	}
 
 	/// <summary>
-	/// Each active widget that can be seen (NGUI alpha above zero down its parents, and within a
-	/// screen's width of the centre): its path, label text, sprite name, and whether it is a button.
+	/// Each active widget that can be seen (NGUI alpha above zero down its parents, and on the screen,
+	/// within half its width of the centre): its path, label text, sprite name, and whether it is a
+	/// button.
 	/// </summary>
 	public static string Screen()
 	{
@@ -166,7 +167,7 @@ public static class PlayerCommands
 	static void Print(GameObject go, string path, StringBuilder sb)
 	{
 		UIRect rect = go.GetComponent<UIRect>();
-		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f) || Mathf.Abs(go.transform.position.x) >= MainScene.ScreenWidth)
+		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f))
 		{
 			return;
 		}
@@ -184,7 +185,7 @@ public static class PlayerCommands
 		UIButton button = go.GetComponent<UIButton>();
 		if (button != null) items.Add(button.isEnabled ? "[button]" : "[button disabled]");
 		if (go.GetComponent<UnityEngine.UI.Button>() != null) items.Add("[button]");
-		if (items.Count > 0)
+		if (items.Count > 0 && Mathf.Abs(go.transform.position.x) <= MainScene.ScreenWidth / 2)
 		{
 			sb.Append(path).Append(": ").Append(string.Join(" ", items)).Append('\n');
 		}

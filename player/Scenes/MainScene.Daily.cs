@@ -11,6 +11,7 @@ public static partial class MainScene
 		calendar.dateParent = Obj("Dates", calendar.transform).transform;
 		UIGrid grid = calendar.dateParent.gameObject.AddComponent<UIGrid>();
 		grid.maxPerLine = 7;
+		grid.cellWidth = grid.cellHeight = 50;
 		calendar.Button_Next = LabelButton("Button_Next", calendar.transform, ">");
 		calendar.Button_Prev = LabelButton("Button_Prev", calendar.transform, "<");
 		calendar.Button_Action = Button("Button_Action", calendar.transform, null);
@@ -41,6 +42,7 @@ public static partial class MainScene
 		Label("Text", events.NoInternetInfo.transform, "Tidak ada koneksi internet");
 		events.btnFetch = LabelButton("btnFetch", events.transform, "Muat Ulang");
 		events.gridParent = Obj("Grid", events.transform).AddComponent<UIGrid>();
+		events.gridParent.arrangement = UIGrid.Arrangement.Vertical;
 		events.parent = events.gridParent.transform;
 		events.eventCategoryPrefab = Prefab("EventCategory");
 		Fill(events.eventCategoryPrefab.AddComponent<UI_Item_EventCategory>());

@@ -20,6 +20,7 @@ public static partial class MainScene
 		Transform ui = root.transform;
 
 		UI_Controller controller = Obj("UI_Controller", ui).AddComponent<UI_Controller>();
+		controller.ScreenWidth = ScreenWidth;
 		UIWidget background = Obj("Background", ui).AddComponent<UISprite>();
 		background.width = ScreenWidth;
 		Themed(background.gameObject, THEME_COMPONENT.MAIN_BG);
@@ -173,6 +174,7 @@ public static partial class MainScene
 		main.CustomNewsScroll = news;
 		main.scrollPanel = Obj("scrollPanel", main.transform).AddComponent<UIPanel>();
 		main.GridParent = Obj("Grid", main.scrollPanel.transform).AddComponent<UIGrid>();
+		main.GridParent.arrangement = UIGrid.Arrangement.Vertical;
 		main.ListParent = main.GridParent.transform;
 		main.ChildPrefab = MainCategoryItem();
 		return main;
@@ -202,6 +204,7 @@ public static partial class MainScene
 		view.level_manager = manager;
 		manager.ScrollView = Obj("ScrollView", manager.transform).AddComponent<UIScrollView>();
 		manager.GridParent = Obj("Grid", manager.ScrollView.transform).AddComponent<UIGrid>();
+		manager.GridParent.arrangement = UIGrid.Arrangement.Vertical;
 		manager.ListParent = manager.GridParent.transform;
 		Fill(manager);
 		LevelItems(manager);
