@@ -6,5 +6,7 @@ public static class Scenes
 	public static void RegisterAll()
 	{
 		SceneManager.Register(0, "Boot", BootScene.Build);
+		SceneManager.Register(OldMenuScene.BuildIndex, "OldMenu", OldMenuScene.Build);
+		SceneManager.Register(GameplayScene.BuildIndex, "GameplayScene", GameplayScene.Build);
 	}
 }
