@@ -7,5 +7,7 @@ public static class Scenes
 	{
 		SceneManager.Register(0, "Boot", BootScene.Build);
 		SceneManager.Register(1, "Main", MainScene.Build);
+		SceneManager.Register(OldMenuScene.BuildIndex, "OldMenu", OldMenuScene.Build);
+		SceneManager.Register(GameplayScene.BuildIndex, "GameplayScene", GameplayScene.Build);
 	}
 }
