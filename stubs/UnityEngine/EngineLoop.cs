@@ -67,6 +67,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// destroyed as Unity would (OnDisable, OnDestroy), so no script stays hooked to a static event
+			foreach (GameObject go in Roots()) DestroyNow(go);
 			foreach (GameObject go in gameObjects) go.destroyed = true;
 			foreach (Component c in components) c.destroyed = true;
 			gameObjects.Clear();

@@ -1,0 +1,123 @@
+using UnityEngine;
+using Xunit;
+
+public class MainMenuTests
+{
+	[Fact]
+	public void TheStartButtonEntersTheMainMenuWithItsCategoriesAndTopBar()
+	{
+		Game.ToMainMenu(20);
+		Assert.Equal(MAIN_SCREEN_NAMES.MAIN_MENU, UI_Controller.Instance.CurrentView);
+		string screen = Game.Screen();
+		Assert.Contains("MainCategory_00/category_name: \"Pemula\"", screen);
+		Assert.Contains("MainCategory_01/category_lock/label_key_amount: \"15\"", screen);
+		Assert.Contains("currentKeys: \"20\"", screen);
+		Assert.Contains("currentHint: \"5/20\"", screen);
+		string timer = Object.FindObjectOfType<CommonTopUI>().hintTimer.text;
+		EngineLoop.Run(3);
+		Assert.NotEqual(timer, Object.FindObjectOfType<CommonTopUI>().hintTimer.text);
+	}
+
+	[Fact]
+	public void ALockedCategoryUnlocksWithEnoughKeysAndTheUnlockSurvivesARestart()
+	{
+		Game.ToMainMenu(GameParam.KEY_NEEDED_FOR_UNLOCK_CATEGORY + 2);
+		Game.Click("MainCategory_01");
+		Assert.Contains("Header_UNLOCK_CATEGORY_KEY", Game.Screen());
+		Game.Click("yesButton");
+		EngineLoop.Run(2);
+		Assert.Equal(2, GameController.Instance.player_progress.current_keys);
+		Assert.Contains("MainCategory_01/category_progress/label_category_progress: \"00%\"", Game.Screen());
+
+		PlayerProgressModel saved = new PlayerProgressModel();
+		saved.LoadData();
+		Assert.Contains("MAIN_002", saved.unlocked_category_id);
+		Assert.Equal(2, saved.current_keys);
+
+	}
+
+	[Fact]
+	public void TooFewKeysLeaveTheCategoryLocked()
+	{
+		Game.ToMainMenu(GameParam.KEY_NEEDED_FOR_UNLOCK_CATEGORY - 1);
+		Game.Click("MainCategory_01");
+		Game.Click("yesButton");
+		Assert.Contains("_okDialogContent: \"Sayang sekali, Kunci kamu kurang\"", Game.Screen());
+		Assert.Equal(GameParam.KEY_NEEDED_FOR_UNLOCK_CATEGORY - 1, GameController.Instance.player_progress.current_keys);
+		Assert.Empty(GameController.Instance.player_progress.unlocked_category_id);
+	}
+
+	[Fact]
+	public void BackClosesTheTopmostOverlayFirstThenAsksToQuit()
+	{
+		Game.ToMainMenu(20);
+		Game.Click("BtnSettings");
+		Game.Click("Btn_Credits");
+		Assert.True(UI_Controller.Instance.View_Credits.IsShowing);
+		Input.SimulateKeyDown(KeyCode.Escape);
+		EngineLoop.Run(1);
+		Assert.False(UI_Controller.Instance.View_Credits.IsShowing);
+		Assert.True(UI_Controller.Instance.View_Setting.IsShowing);
+		Game.Click("BtnBlackScreen");
+		Assert.False(UI_Controller.Instance.View_Setting.IsShowing);
+		Assert.False(EngineLoop.QuitRequested);
+
+		Input.SimulateKeyDown(KeyCode.Escape);
+		EngineLoop.Run(1);
+		Assert.Contains("Header_QUIT_GAME", Game.Screen());
+		Game.Click("yesButton");
+		Assert.True(EngineLoop.QuitRequested);
+	}
+
+	[Fact]
+	public void TabsMoveBetweenTheDailyMainAndEventPanels()
+	{
+		Game.ToMainMenu(20);
+		MainMenuScroll scroll = Object.FindObjectOfType<MainMenuScroll>();
+		Game.Click("BtnPanel_Event");
+		Assert.Equal(MainMenuState.EVENT_CATEGORY, scroll.currentState);
+		Assert.Contains("btnFetch", Game.Screen());
+		Assert.DoesNotContain("MainCategory_00", Game.Screen());
+		Game.Click("BtnPanel_Daily");
+		Assert.Equal(MainMenuState.DAILY_CATEGORY, scroll.currentState);
+		Game.Click("BtnPanel_Main");
+		Assert.Contains("MainCategory_00", Game.Screen());
+	}
+
+	[Fact]
+	public void SettingsFlipMusicSoundAndThemeAndSurviveARestart()
+	{
+		Game.ToMainMenu(20);
+		GameController game = GameController.Instance;
+		Game.Click("BtnSettings");
+		Game.Click("Btn_Setting_Music");
+		Game.Click("Btn_Setting_SFX");
+		Game.Click("Toggle_Themes");
+		Assert.Same(game.ThemeHolder.Dark, GameParam.CurrentTheme);
+		Assert.Equal(game.ThemeHolder.Dark.MAIN_BG, Object.FindObjectOfType<UI_AnchoringController>().main_bg.color);
+		Assert.Contains("Btn_Setting_Music/Label: \"Musik OFF\"", Game.Screen());
+
+		PlayerSettingsModel saved = new PlayerSettingsModel();
+		saved.LoadData();
+		Assert.False(saved.isMusic);
+		Assert.False(saved.isSfx);
+		Assert.False(saved.isLightTheme);
+	}
+
+	[Fact]
+	public void CreditsAndFaqOpenAndClose()
+	{
+		Game.ToMainMenu(20);
+		Game.Click("BtnSettings");
+		Game.Click("Btn_HowToPlay");
+		FAQ_Scroll faq = Object.FindObjectOfType<FAQ_Scroll>();
+		PlayerCommands.Run("swipe 600 300 100 300");
+		Assert.Equal(1, faq.currentIndex);
+		Game.Click("btnClose");
+		Assert.False(UI_Controller.Instance.View_FAQ.IsShowing);
+		Game.Click("Btn_Credits");
+		Assert.Contains("Terima kasih telah bermain", Game.Screen());
+		Game.Click("btnReturn");
+		Assert.DoesNotContain("Terima kasih telah bermain", Game.Screen());
+	}
+}
