@@ -60,6 +60,7 @@ public static class BootScene
 		services.AddComponent<TTS_NativeNotif>();
 		services.AddComponent<TTS_GPGS>();
 		services.AddComponent<TTS_Social>();
+		services.AddComponent<TTS_LINE>();
 		services.AddComponent<TTS_PushNotif>();
 
 		Object.DontDestroyOnLoad(root);

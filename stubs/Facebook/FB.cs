@@ -64,7 +64,7 @@ namespace Facebook.Unity
 		/// The stand-in has no Graph data: logged out, the call fails; logged in, it answers an empty
 		/// body (nothing found, so a page is not liked).
 		/// </summary>
-		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
+		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null)
 		{
 			FacebookResult result = new FacebookResult();
 			if (!loggedIn)

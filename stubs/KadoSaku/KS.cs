@@ -11,7 +11,6 @@ namespace KadoSaku6.Api
 
 	public interface IInAppRewardModel
 	{
-		string IncentiveId { get; }
 	}
 
 	public static class KS
@@ -29,7 +28,6 @@ namespace KadoSaku6.Api
 
 		class InAppRewardModel : IInAppRewardModel
 		{
-			public string IncentiveId { get; set; }
 		}
 
 		static IAnalyticsData userData;
@@ -102,12 +100,10 @@ namespace KadoSaku6.Api
 				rewardReady = false;
 				rewardShowing = true;
 				Debug.Log("[KadoSaku] ShowIncentivizedReward " + incentiveId + ": reward granted");
-				InAppRewardModel reward = new InAppRewardModel();
-				reward.IncentiveId = incentiveId;
 				try
 				{
 					if (onReward != null)
-						onReward(reward);
+						onReward(new InAppRewardModel());
 					if (onClose != null)
 						onClose();
 				}
