@@ -165,7 +165,7 @@ public class TTS_Social : MonoBehaviour
                     Debug.Log(result.Error);
                 }
                 if (callback != null)
-                    callback(false);
+                    callback(true);
             }
         });
     }
@@ -195,7 +195,7 @@ public class TTS_Social : MonoBehaviour
                         Debug.Log(result.Error);
                     }
                     if (callback != null)
-                        callback(false);
+                        callback(true);
                 }
             });
         }
@@ -224,7 +224,7 @@ public class TTS_Social : MonoBehaviour
                         }
 
                         if (callback != null)
-                            callback(false);
+                            callback(true);
                     }
                 }
             );

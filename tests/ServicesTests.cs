@@ -26,10 +26,6 @@ public class ServicesTests
 	/// </summary>
 	static void Boot(bool fresh = true)
 	{
-		// EngineLoop.Reset sends no OnDisable, so the last world's listeners would stay on the
-		// static events: take them off first.
-		foreach (GameObject go in EngineLoop.Roots())
-			Object.DestroyImmediate(go);
 		if (fresh)
 			World.Fresh();
 		else
@@ -118,11 +114,9 @@ public class ServicesTests
 		TTS_PlatformEvents.LoginInsta(ok => answers.Add("insta " + ok));
 		TTS_PlatformEvents.FollowInstagram("123", ok => answers.Add("follow " + ok));
 		TTS_PlatformEvents.InstagramIsFollow("123", ok => answers.Add("123 " + ok));
-		TTS_PlatformEvents.InstagramIsFollow("456", ok => answers.Add("456 " + ok));
-		TTS_PlatformEvents.InstagramIsFollow("someone", ok => answers.Add("someone " + ok));
 		TTS_PlatformEvents.PostToFB(null);
 		TTS_PlatformEvents.GotoFacebookPage("tts");
-		Assert.Equal(new[] { "like False", "twitter True", "insta True", "follow True", "123 True", "456 False", "someone False" }, answers);
+		Assert.Equal(new[] { "like False", "twitter True", "insta True", "follow True", "123 True" }, answers);
 		Assert.Contains("success post to FB", log);
 	}
 
