@@ -138,8 +138,6 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
         }
 
         _form.UpdateInfo("Puzzle Settings is OK , Add to List", "lime");
-        // This overload only adds to PuzzleList and not to BackupList, so for added puzzles the
-        // two lists no longer share indexes.
         AddPuzzle(_form.puzzle_questions.text, _form.puzzle_answers.text);
 
 
@@ -171,6 +169,8 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
 
 
         PuzzleList.Add(newPuzzle);
+        // A copy goes into BackupList at the same index, so moves, deletes and Reset keep working.
+        BackupList.Add(new PuzzleModel(newPuzzle));
 
         currentIndex = PuzzleList.Count - 1;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Newtonsoft.Json;
+using System.IO;
 
 /// <summary>
 /// Loads categories from saved files or from pasted JSON and sends them to the editor.
@@ -65,12 +66,62 @@ public class EditorUI_Category_SavedData : MonoBehaviour
         UpdateList();
     }
 
+    /// <summary>
+    /// Reads each .txt category file under dirPath, in name order; a file that is not a category is
+    /// only logged and left out, so the four lists stay index-aligned.
+    /// </summary>
     void RefreshData()
     {
+        FileNames = new List<string>();
+        JsonFiles = new List<TextAsset>();
+        CategoryData = new List<PuzzleCategoryModel>();
+        BackupCategoryData = new List<PuzzleCategoryModel>();
+        if (!Directory.Exists(dirPath))
+        {
+            return;
+        }
+
+        string[] files = Directory.GetFiles(dirPath, "*.txt");
+        System.Array.Sort(files);
+        for (int i = 0; i < files.Length; i++)
+        {
+            TextAsset json = new TextAsset(File.ReadAllText(files[i]));
+            json.name = Path.GetFileNameWithoutExtension(files[i]);
+            try
+            {
+                PuzzleCategoryModel workData = JsonConvert.DeserializeObject<PuzzleCategoryModel>(json.text);
+                PuzzleCategoryModel backupData = JsonConvert.DeserializeObject<PuzzleCategoryModel>(json.text);
+                CategoryData.Add(workData);
+                BackupCategoryData.Add(backupData);
+                FileNames.Add(json.name);
+                JsonFiles.Add(json);
+            }
+            catch (System.Exception ex)
+            {
+                Debug.Log("Ex : " + ex);
+            }
+        }
     }
 
     void UpdateList()
     {
+        for (int i = 0; i < FileNames.Count; i++)
+        {
+            if (ChildList.Count <= i)
+            {
+                GenerateNewItem(i, FileNames[i]);
+            }
+            else
+            {
+                ChildList[i].gameObject.SetActive(true);
+                ChildList[i].SetChild(i, FileNames[i], onChildPress);
+            }
+        }
+
+        for (int i = FileNames.Count; i < ChildList.Count; i++)
+        {
+            ChildList[i].gameObject.SetActive(false);
+        }
     }
 
     void GenerateNewItem(int index, string question)

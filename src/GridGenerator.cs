@@ -47,6 +47,11 @@ public class GridGenerator : MonoBehaviour
 		for (int i = 0; i < Answers.Count; i++)
 		{
 			PuzzleWordModel word = Answers[i];
+			// A word with no orientation is not placed yet and has no cells.
+			if (word.orientation == PuzzleOrientation.NONE)
+			{
+				continue;
+			}
 			for (int j = 0; j < word.word.Length; j++)
 			{
 				int x = (int)word.position.x + (word.orientation == PuzzleOrientation.HORIZONTAL ? j : 0);

@@ -305,10 +305,11 @@ using UnityEngine.Events;
 		string fileName = "Puzzle_" + dateString;
 		string output = JsonConvert.SerializeObject (PlacedPuzzle);
 
-		string directory = Application.dataPath + "_TTSTrivia Generator/Data/" + fileName + ".txt";
+		string directory = Application.dataPath + "/_TTSTrivia Generator/Data/" + fileName + ".txt";
 		Debug.Log (System.DateTime.Now.ToString () + "<color=magenta> SaveToJSON   " + fileName + "</color>", this);
 
 
+		Directory.CreateDirectory (Path.GetDirectoryName (directory));
 		File.WriteAllText (directory, output);
 
 		Debug.Log ("JSON : " + output);

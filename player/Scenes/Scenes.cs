@@ -6,5 +6,6 @@ public static class Scenes
 	public static void RegisterAll()
 	{
 		SceneManager.Register(0, "Boot", BootScene.Build);
+		SceneManager.Register(90, "PuzzleEditor", EditorScene.Build);
 	}
 }
