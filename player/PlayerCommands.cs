@@ -108,45 +108,52 @@ public static class PlayerCommands
 
 	/// <summary>
 	/// The active object at a full path (Root/Child/...), or else the first active one whose path
-	/// ends with it.
+	/// ends with it; PATH#N takes the Nth of those instead (clones share a name).
 	/// </summary>
 	public static GameObject Find(string path)
 	{
-		GameObject suffixMatch = null;
+		int n = 1;
+		int hash = path.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n))
+		{
+			path = path.Substring(0, hash);
+		}
+		else
+		{
+			n = 1;
+		}
+		List<GameObject> matches = new List<GameObject>();
 		foreach (GameObject root in EngineLoop.Roots())
 		{
-			GameObject found = Find(root, root.name, path, ref suffixMatch);
-			if (found != null)
-			{
-				return found;
-			}
+			Find(root, root.name, path, matches);
 		}
-		return suffixMatch;
+		GameObject exact = matches.Find(go => Path(go) == path);
+		if (exact != null && n == 1)
+		{
+			return exact;
+		}
+		return n <= matches.Count ? matches[n - 1] : null;
 	}
 
-	static GameObject Find(GameObject go, string goPath, string path, ref GameObject suffixMatch)
+	static void Find(GameObject go, string goPath, string path, List<GameObject> matches)
 	{
 		if (!go.activeInHierarchy)
 		{
-			return null;
+			return;
 		}
-		if (goPath == path)
+		if (goPath == path || goPath.EndsWith("/" + path))
 		{
-			return go;
-		}
-		if (suffixMatch == null && goPath.EndsWith("/" + path))
-		{
-			suffixMatch = go;
+			matches.Add(go);
 		}
 		foreach (Transform child in go.transform)
 		{
-			GameObject found = Find(child.gameObject, goPath + "/" + child.name, path, ref suffixMatch);
-			if (found != null)
-			{
-				return found;
-			}
+			Find(child.gameObject, goPath + "/" + child.name, path, matches);
 		}
-		return null;
+	}
+
+	static string Path(GameObject go)
+	{
+		return go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 	}
 
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Fentaza.IAP;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -17,36 +16,7 @@ public class ShopTests
 	/// </summary>
 	static PlayerProgressModel Menu(bool starterOffer = false, string web = null, string save = null)
 	{
-		World.Fresh(web);
-		if (save != null)
-		{
-			Application.persistentDataPath = save;
-		}
-		// static hubs keep the handlers of a torn-down world; the billing answer and image cache are static too
-		foreach (Type t in new[] { typeof(UI_Event), typeof(TTS_PlatformEvents), typeof(GameEvents) })
-		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-			{
-				if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
-			}
-		}
-		TTIAP.SetTestPurchaseSucceeds(false);
-		GameParam.DownloadedImageURL = Application.persistentDataPath + "/TTSTrivia_Downloads/";
-		PlayerProgressModel progress = new PlayerProgressModel();
-		progress.InitDefaultValues();
-		progress.LoadData();
-		progress.unlocked_category_id = progress.unlocked_category_id ?? new List<string>();
-		progress.unlocked_daily_dates = progress.unlocked_daily_dates ?? new List<string>();
-		progress.IS_AGREE_TO_DISCLAIMER = progress.IS_GAMEPLAY_TUTORIAL_COMPLETED = true;
-		progress.IS_MAIN_CATEGORY_TUTORIAL_COMPLETED = starterOffer;
-		progress.SaveData();
-		Scenes.RegisterAll();
-		SceneManager.LoadScene(0);
-		EngineLoop.Step();
-		EngineLoop.Run(14);
-		PlayerCommands.Click("BtnStart");
-		EngineLoop.Run(5);
-		return GameController.Instance.player_progress;
+		return Game.ToMainMenu(20, web, starterOffer, save);
 	}
 
 	static T Get<T>(string path) where T : Component

@@ -17,6 +17,8 @@ public static class World
 		string save = Path.Combine(Path.GetTempPath(), "tts-test-" + Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = save;
 		Application.webDir = web;
+		Fentaza.IAP.TTIAP.SetTestPurchaseSucceeds(false);
+		GameParam.DownloadedImageURL = save + "/TTSTrivia_Downloads/";
 		return save;
 	}
 
@@ -29,25 +31,33 @@ public static class World
 public static class Game
 {
 	/// <summary>
-	/// Starts the game from its boot scene with a save whose player has finished the gameplay
-	/// tutorial and has the given keys, and enters the main menu through the start button.
+	/// Starts the game from its boot scene with a save (a new one, or the folder given) whose player
+	/// has finished the gameplay tutorial (and the main menu's, when mainTutorialDone) and has the
+	/// given keys, and enters the main menu through the start button.
 	/// </summary>
-	public static void ToMainMenu(int keys, string web = null)
+	public static PlayerProgressModel ToMainMenu(int keys, string web = null, bool mainTutorialDone = false, string save = null)
 	{
 		World.Fresh(web);
+		if (save != null)
+		{
+			Application.persistentDataPath = save;
+			GameParam.DownloadedImageURL = save + "/TTSTrivia_Downloads/";
+		}
 		PlayerProgressModel progress = new PlayerProgressModel();
-		progress.InitDefaultValues();
-		progress.unlocked_category_id = new System.Collections.Generic.List<string>();
-		progress.unlocked_daily_dates = new System.Collections.Generic.List<string>();
+		progress.LoadData();
+		progress.unlocked_category_id = progress.unlocked_category_id ?? new System.Collections.Generic.List<string>();
+		progress.unlocked_daily_dates = progress.unlocked_daily_dates ?? new System.Collections.Generic.List<string>();
 		progress.IS_GAMEPLAY_TUTORIAL_COMPLETED = true;
 		progress.IS_AGREE_TO_DISCLAIMER = true;
+		progress.IS_MAIN_CATEGORY_TUTORIAL_COMPLETED = mainTutorialDone;
 		progress.current_keys = keys;
 		progress.SaveData();
 		Scenes.RegisterAll();
 		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
 		EngineLoop.Run(14);
-		Click("BtnStart");
+		PlayerCommands.Click("BtnStart");
 		EngineLoop.Run(5);
+		return GameController.Instance.player_progress;
 	}
 
 	public static void Click(string path)
