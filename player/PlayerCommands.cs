@@ -166,7 +166,7 @@ public static class PlayerCommands
 	static void Print(GameObject go, string path, StringBuilder sb)
 	{
 		UIRect rect = go.GetComponent<UIRect>();
-		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f) || Mathf.Abs(go.transform.position.x) >= MainScene.ScreenWidth)
+		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f))
 		{
 			return;
 		}
@@ -184,7 +184,7 @@ public static class PlayerCommands
 		UIButton button = go.GetComponent<UIButton>();
 		if (button != null) items.Add(button.isEnabled ? "[button]" : "[button disabled]");
 		if (go.GetComponent<UnityEngine.UI.Button>() != null) items.Add("[button]");
-		if (items.Count > 0)
+		if (items.Count > 0 && Mathf.Abs(go.transform.position.x) < MainScene.ScreenWidth)
 		{
 			sb.Append(path).Append(": ").Append(string.Join(" ", items)).Append('\n');
 		}

@@ -138,13 +138,14 @@ public class PuzzleDatabase : MonoBehaviour
             {
                 Manifest_Event = Newtonsoft.Json.JsonConvert.DeserializeObject <List<PuzzleManifest>> (result);
                 MemoryCard.SetString (KeyManifest_Event, result);
-
-                for (int i = 0; i < Manifest_Event.Count; i++)
-                {
-                    EventPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Event[i].FILE_ID]);
-                }
             }
         })));
+        yield return Timing.WaitUntilDone (Timing.RunCoroutine (UpdatePuzzleDatabaseByManifest ()));
+        EventPuzzles = new List<PuzzleCategoryModel>();
+        for (int i = 0; i < Manifest_Event.Count; i++)
+        {
+            EventPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Event[i].FILE_ID]);
+        }
         Callback.Invoke ();
         UI_Pop_PopDialog_Controller.Instance.ShowLoadingScreen (false);
     }
