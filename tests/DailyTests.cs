@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -48,29 +47,8 @@ public class DailyTests
 	/// </summary>
 	static void Boot(string web, bool sameSave = false)
 	{
-		// EngineLoop.Reset sends no OnDisable: take the last world's listeners off the static events.
-		foreach (GameObject go in EngineLoop.Roots())
-			go.SetActive(false);
-		if (sameSave)
-		{
-			EngineLoop.Reset();
-			Application.webDir = web;
-		}
-		else
-		{
-			World.Fresh(web);
-			PlayerProgressModel progress = new PlayerProgressModel();
-			progress.LoadData();
-			progress.IS_GAMEPLAY_TUTORIAL_COMPLETED = progress.IS_AGREE_TO_DISCLAIMER = true;
-			progress.unlocked_category_id = new List<string>();
-			progress.unlocked_daily_dates = new List<string>();
-			progress.SaveData();
-		}
-		TTS_TTCore.isInitted = TTS_Analytic.isInitted = TTS_NativeNotif.isInited = false;
 		log.Clear();
-		Scenes.RegisterAll();
-		SceneManager.LoadScene(0);
-		Run("wait 14", "click BtnStart", "wait 5");
+		Game.ToMainMenu(25, web, false, sameSave ? Application.persistentDataPath : null);
 	}
 
 	static void Run(params string[] lines)

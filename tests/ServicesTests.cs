@@ -30,7 +30,6 @@ public class ServicesTests
 			World.Fresh();
 		else
 			EngineLoop.Reset();
-		TTS_TTCore.isInitted = TTS_Analytic.isInitted = TTS_NativeNotif.isInited = false;
 		names.Clear();
 		fields.Clear();
 		log.Clear();

@@ -18,6 +18,7 @@ public static class World
 		Application.persistentDataPath = save;
 		Application.webDir = web;
 		Fentaza.IAP.TTIAP.SetTestPurchaseSucceeds(false);
+		TTS_TTCore.isInitted = TTS_Analytic.isInitted = TTS_NativeNotif.isInited = false;
 		GameParam.DownloadedImageURL = save + "/TTSTrivia_Downloads/";
 		return save;
 	}
