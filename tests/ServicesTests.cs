@@ -83,21 +83,29 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void GooglePlaySignsInAndOutAndKeepsCloudSaves()
+	public void TheSettingsGooglePlayButtonSignsInAndOut()
+	{
+		Game.ToMainMenu(20);
+		TTS_PlatformEvents.LogOutGPGS(null);
+		Game.Click("BtnSettings");
+		Game.Click("googleplayButon");
+		Assert.Contains("googlePlayBtnLabel: \"Google Play Sign-Out\"", Game.Screen());
+		Assert.True(TTS_PlatformEvents.GetGooglePlayLoginState());
+		Game.Click("googleplayButon");
+		Assert.Contains("googlePlayBtnLabel: \"Google Play Sign-In\"", Game.Screen());
+		Assert.False(TTS_PlatformEvents.GetGooglePlayLoginState());
+	}
+
+	[Fact]
+	public void LeaderboardAndCloudSaveCallsReachTheGameServices()
 	{
 		Boot();
 		TTS_PlatformEvents.LogOutGPGS(null);
-		List<bool> states = new List<bool>();
-		// what the settings' label callback reads
-		System.Action label = () => states.Add(TTS_PlatformEvents.GetGooglePlayLoginState());
-		TTS_PlatformEvents.LoginAchievement(label);
+		TTS_PlatformEvents.LoginLeaderboard(null);
 		TTS_PlatformEvents.UploadCloudSave("progress", "{\"keys\":7}");
 		TTS_PlatformEvents.CheckCloudSave("progress");
 		TTS_PlatformEvents.DownloadCloudSave("progress");
 		TTS_PlatformEvents.SubmitToLeaderboard("best", 40);
-		TTS_PlatformEvents.LogOutGPGS(label);
-		TTS_PlatformEvents.LoginLeaderboard(label);
-		Assert.Equal(new[] { true, false, true }, states);
 		Assert.Contains("file is True", log);
 		Assert.Contains("{\"keys\":7}", log);
 		Assert.Contains("success submit score to leaderboard", log);
