@@ -157,9 +157,9 @@ public static class PlayerCommands
 	}
 
 	/// <summary>
-	/// Each active widget that can be seen (NGUI alpha above zero down its parents, and on the screen,
-	/// within half its width of the centre): its path, label text, sprite name, and whether it is a
-	/// button.
+	/// Each active widget that can be seen (NGUI alpha above zero down its parents, not scaled to
+	/// nothing, and on the screen, within half its width of the centre): its path, label text, sprite
+	/// name, and whether it is a button.
 	/// </summary>
 	public static string Screen()
 	{
@@ -174,7 +174,7 @@ public static class PlayerCommands
 	static void Print(GameObject go, string path, StringBuilder sb)
 	{
 		UIRect rect = go.GetComponent<UIRect>();
-		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f))
+		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f) || go.transform.localScale.x == 0)
 		{
 			return;
 		}

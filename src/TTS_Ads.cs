@@ -243,12 +243,11 @@ public class TTS_Ads : MonoBehaviour {
 
     void CloseRewardedVideo()
     {
-        // Both completion and close call the stored callback, so a watched video can run the
-        // reward action twice.
+        // Only completion runs the stored callback, so a watched video rewards once and a video
+        // closed early rewards nothing.
         StartCoroutine(CacheVideoAfterWatch());
         if (OnIncentiveVideo_Completed != null)
         {
-            OnIncentiveVideo_Completed();
             UI_Event.MuteSoundOnAds(false);
         }
 
