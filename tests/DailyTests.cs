@@ -168,6 +168,8 @@ public class DailyTests
 		Console.SetOut(console);
 		Assert.Contains("OpenURL https://www.example.com/", output.ToString());
 		Assert.Contains("EVENT_001", Saved().unlocked_category_id);
-		Assert.Equal("EVENT_001", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
+		Run("wait 2");
+		Assert.Equal(MAIN_SCREEN_NAMES.LEVEL_SELECT, UI_Controller.Instance.CurrentView);
+		Assert.True(Shows("category_title: \"Liburan Sekolah\""));
 	}
 }

@@ -34,6 +34,11 @@ public class MainMenuTests
 		Assert.Contains("MAIN_002", saved.unlocked_category_id);
 		Assert.Equal(2, saved.current_keys);
 
+		Game.Click("MainCategory_01");
+		EngineLoop.Run(2);
+		Assert.Equal(MAIN_SCREEN_NAMES.LEVEL_SELECT, UI_Controller.Instance.CurrentView);
+		Assert.Equal("MAIN_002", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
+
 	}
 
 	[Fact]
