@@ -242,7 +242,6 @@ public class PlayTests
 	public void TheResultGivesAKeyOnNextTheCategoryBannerAndTheBonusHintsOnce()
 	{
 		Game.ToMainMenu(20);
-		GameParam.DISPLAY_RESULT_SCREEN_COUNT = 0;
 		for (int i = 0; i < 6; i++)
 			GameController.Instance.GetPuzzleProgress(Pemula(), i).SetCompleted();
 		OpenLevel(6);
@@ -263,6 +262,20 @@ public class PlayTests
 		Assert.Equal(keys + 1, Progress.current_keys);
 		Assert.Equal(completed + 1, Progress.total_completed_puzzle);
 		Assert.Equal(MAIN_SCREEN_NAMES.LEVEL_SELECT, UI_Controller.Instance.CurrentView);
+	}
+
+	[Fact]
+	public void EveryThirdResultWithARewardReadyOffersKadoSaku()
+	{
+		Game.ToMainMenu(20);
+		GameParam.DISPLAY_RESULT_SCREEN_COUNT = 2;
+		OpenLevel(0);
+		Solve();
+		Assert.DoesNotContain("btnVideo", Game.Screen());
+		string printed = Printed(() => Game.Click("btnKadosaku"));
+		Assert.Contains("ShowIncentivizedReward " + GameParam.KS_INCENTIVE_ID + ": reward granted", printed);
+		Assert.Contains("[Analytics] kadosaku", printed);
+		Assert.Contains("btnVideo", Game.Screen());
 	}
 
 	[Fact]

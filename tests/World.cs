@@ -19,6 +19,7 @@ public static class World
 		Application.webDir = web;
 		Fentaza.IAP.TTIAP.SetTestPurchaseSucceeds(false);
 		TTS_TTCore.isInitted = TTS_Analytic.isInitted = TTS_NativeNotif.isInited = false;
+		GameParam.DISPLAY_RESULT_SCREEN_COUNT = 0;
 		GameParam.DownloadedImageURL = save + "/TTSTrivia_Downloads/";
 		return save;
 	}
