@@ -1,16 +1,14 @@
-// Stand-in for ClockStone Audio Toolkit's AudioController: prints what plays and keeps category volumes, the music playing and the mute state.
-using System.Collections.Generic;
+// Stand-in for ClockStone Audio Toolkit's AudioController: prints what plays and keeps the music playing and the mute state.
 using UnityEngine;
 
 public class AudioController
 {
-	static Dictionary<string, float> categoryVolumes = new Dictionary<string, float>();
 	static AudioObject currentMusic;
 	static bool muted;
 
 	public static AudioObject Play(string audioID)
 	{
-		AudioObject played = new AudioObject(audioID, 1f);
+		AudioObject played = new AudioObject(audioID);
 		Debug.Log("[Audio] Play " + audioID + (muted ? " (muted)" : ""));
 		return played;
 	}
@@ -19,7 +17,7 @@ public class AudioController
 	{
 		if (currentMusic != null)
 			StopMusic();
-		currentMusic = new AudioObject(audioID, volume);
+		currentMusic = new AudioObject(audioID);
 		Debug.Log("[Audio] PlayMusic " + audioID + " volume " + volume
 			+ (delay > 0 ? " delay " + delay : "") + (startTime > 0 ? " from " + startTime : "")
 			+ (muted ? " (muted)" : ""));
@@ -38,33 +36,12 @@ public class AudioController
 
 	public static void SetCategoryVolume(string name, float volume)
 	{
-		categoryVolumes[name] = volume;
 		Debug.Log("[Audio] Category " + name + " volume " + volume);
-	}
-
-	/// <summary>A category never set plays at full volume (1).</summary>
-	public static float GetCategoryVolume(string name)
-	{
-		float volume;
-		if (categoryVolumes.TryGetValue(name, out volume))
-			return volume;
-		return 1f;
 	}
 
 	public static void MuteSound(bool mute)
 	{
 		muted = mute;
 		Debug.Log("[Audio] " + (mute ? "Mute" : "Unmute"));
-	}
-
-	/// <summary>Hook for the player and tests: the music playing now, or null.</summary>
-	public static AudioObject CurrentMusic
-	{
-		get { return currentMusic; }
-	}
-
-	public static bool IsMuted
-	{
-		get { return muted; }
 	}
 }

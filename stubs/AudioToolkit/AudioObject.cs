@@ -2,11 +2,9 @@
 public class AudioObject
 {
 	public readonly string audioID;
-	public readonly float volume;
 
-	public AudioObject(string audioID, float volume)
+	public AudioObject(string audioID)
 	{
 		this.audioID = audioID;
-		this.volume = volume;
 	}
 }

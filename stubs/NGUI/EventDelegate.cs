@@ -7,21 +7,9 @@ public class EventDelegate
 
 	Callback mCallback;
 
-	/// <summary>Removed from its list after it runs once (set by Add(list, callback, true)).</summary>
-	public bool oneShot;
-
 	public EventDelegate(Callback call)
 	{
 		mCallback = call;
-	}
-
-	public bool isValid { get { return mCallback != null; } }
-
-	public bool Execute()
-	{
-		if (mCallback == null) return false;
-		mCallback();
-		return true;
 	}
 
 	/// <summary>
@@ -35,23 +23,7 @@ public class EventDelegate
 		for (int i = 0; i < snapshot.Length; i++)
 		{
 			EventDelegate del = snapshot[i];
-			if (del == null || !list.Contains(del)) continue;
-			if (del.oneShot) list.Remove(del);
-			del.Execute();
+			if (del != null && del.mCallback != null && list.Contains(del)) del.mCallback();
 		}
-	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot = false)
-	{
-		EventDelegate del = new EventDelegate(callback);
-		del.oneShot = oneShot;
-		list.Add(del);
-		return del;
-	}
-
-	public static void Set(List<EventDelegate> list, Callback callback)
-	{
-		list.Clear();
-		list.Add(new EventDelegate(callback));
 	}
 }

@@ -32,7 +32,7 @@ public class UIGrid : MonoBehaviour
 	}
 
 	/// <summary>Children in hierarchy order, the inactive ones left out when hideInactive.</summary>
-	public List<Transform> GetChildList()
+	List<Transform> GetChildList()
 	{
 		List<Transform> list = new List<Transform>();
 		Transform t = transform;

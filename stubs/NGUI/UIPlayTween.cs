@@ -30,9 +30,6 @@ public class UIPlayTween : MonoBehaviour
 	/// <summary>Runs on a later frame than Play, once the longest tween played has ended.</summary>
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	/// <summary>The UIPlayTween whose onFinished is running.</summary>
-	public static UIPlayTween current;
-
 	// The play in progress: what it started, when, and how long its longest tween lasts.
 	[System.NonSerialized] List<UITweener> mPlaying = new List<UITweener>();
 	[System.NonSerialized] float mPlayTime;
@@ -83,7 +80,7 @@ public class UIPlayTween : MonoBehaviour
 				tw.Play(forward);
 				if (resetOnPlay) tw.ResetToBeginning();
 				float left = tw.timeToEnd;
-				if (left < 0f) continue;     // looping tweens never end
+				if (left < 0f) continue;     // a PingPong tween never ends
 				mPlaying.Add(tw);
 				if (left > mWait) mWait = left;
 			}
@@ -120,16 +117,13 @@ public class UIPlayTween : MonoBehaviour
 		{
 			target.SetActive(false);
 		}
-		UIPlayTween previous = current;
-		current = this;
-		try { EventDelegate.Execute(onFinished); }
-		finally { current = previous; }
+		EventDelegate.Execute(onFinished);
 		return !mWaiting;
 	}
 }
 
 /// <summary>
-/// Hidden object that checks the waiting UIPlayTweens after each frame's updates, so they report even
+/// An object that checks the waiting UIPlayTweens after each frame's updates, so they report even
 /// when their own object has been turned off meanwhile.
 /// </summary>
 class PlayTweenWatcher : MonoBehaviour
@@ -142,7 +136,6 @@ class PlayTweenWatcher : MonoBehaviour
 		if (!sInstance)
 		{
 			GameObject go = new GameObject("NGUI PlayTween Watcher");
-			go.hideFlags = HideFlags.HideInHierarchy;
 			Object.DontDestroyOnLoad(go);
 			sInstance = go.AddComponent<PlayTweenWatcher>();
 		}

@@ -1,22 +1,12 @@
-// Stand-in for NGUI's UIScrollView: content moved by drags and pans along its allowed axes.
+// Stand-in for NGUI's UIScrollView: content moved sideways by drags and pans.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement
-	{
-		Horizontal,
-		Vertical,
-		Unrestricted,
-	}
-
 	public delegate void OnDragNotification();
 
-	public Movement movement = Movement.Horizontal;
-
-	/// <summary>Called on the first movement of a press, and when a dragging press is released.</summary>
+	/// <summary>Called on the first movement of a press.</summary>
 	public OnDragNotification onDragStarted;
-	public OnDragNotification onDragFinished;
 
 	[System.NonSerialized] bool mPressed;
 	[System.NonSerialized] bool mDragStarted;
@@ -44,41 +34,17 @@ public class UIScrollView : MonoBehaviour
 		transform.localPosition = mStartPosition;
 	}
 
-	/// <summary>Moves the content by delta, keeping only the axes that movement allows.</summary>
-	public void MoveRelative(Vector3 delta)
+	void MoveRelative(Vector2 delta)
 	{
-		if (movement == Movement.Horizontal) delta.y = 0f;
-		else if (movement == Movement.Vertical) delta.x = 0f;
-		delta.z = 0f;
-		transform.localPosition = transform.localPosition + delta;
+		transform.localPosition = transform.localPosition + new Vector3(delta.x, 0f, 0f);
 	}
 
 	/// <summary>A finger down (true) or up (false) over the scroll view.</summary>
 	public void Press(bool pressed)
 	{
-		if (pressed)
-		{
-			if (!CanReact()) return;
-			mPressed = true;
-			mDragStarted = false;
-			return;
-		}
-		bool wasDragging = isDragging;
-		mPressed = false;
+		if (pressed && !CanReact()) return;
+		mPressed = pressed;
 		mDragStarted = false;
-		if (wasDragging && onDragFinished != null) onDragFinished();
-	}
-
-	/// <summary>A held finger moved by delta: the first move announces onDragStarted.</summary>
-	public void Drag(Vector2 delta)
-	{
-		if (!mPressed || !CanReact()) return;
-		if (!mDragStarted)
-		{
-			mDragStarted = true;
-			if (onDragStarted != null) onDragStarted();
-		}
-		MoveRelative(delta);
 	}
 
 	/// <summary>A pan (as from a game pad or a scripted swipe) moves the content at once, with no press.</summary>
@@ -90,5 +56,15 @@ public class UIScrollView : MonoBehaviour
 
 	// The touch messages, for a press or drag aimed at the scroll view's own object.
 	void OnPress(bool pressed) { Press(pressed); }
-	void OnDrag(Vector2 delta) { Drag(delta); }
+
+	void OnDrag(Vector2 delta)
+	{
+		if (!mPressed || !CanReact()) return;
+		if (!mDragStarted)
+		{
+			mDragStarted = true;
+			if (onDragStarted != null) onDragStarted();
+		}
+		MoveRelative(delta);
+	}
 }

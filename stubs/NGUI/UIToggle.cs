@@ -6,9 +6,6 @@ public class UIToggle : MonoBehaviour
 {
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	/// <summary>The toggle whose onChange is running.</summary>
-	public static UIToggle current;
-
 	[SerializeField] bool mValue;
 	[System.NonSerialized] bool mStarted;
 
@@ -42,10 +39,7 @@ public class UIToggle : MonoBehaviour
 
 	void Notify()
 	{
-		UIToggle previous = current;
-		current = this;
-		try { EventDelegate.Execute(onChange); }
-		finally { current = previous; }
+		EventDelegate.Execute(onChange);
 	}
 
 	/// <summary>The "OnClick" message flips the toggle.</summary>

@@ -4,25 +4,12 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method
-	{
-		Linear,
-		EaseIn,
-		EaseOut,
-		EaseInOut,
-	}
-
 	public enum Style
 	{
 		Once,
-		Loop,
 		PingPong,
 	}
 
-	/// <summary>The tween whose onFinished is running.</summary>
-	public static UITweener current;
-
-	public Method method = Method.Linear;
 	public Style style = Style.Once;
 	public float delay = 0f;
 	public float duration = 1f;
@@ -36,16 +23,7 @@ public abstract class UITweener : MonoBehaviour
 	[System.NonSerialized] bool mStarted;          // the delay is being counted since the last Play, enable or reset
 	[System.NonSerialized] float mDelayLeft;
 
-	/// <summary>Where the tween stands between start (0) and end (1); setting it applies the value.</summary>
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); Sample(mFactor); }
-	}
-
-	public bool isPlayingForward { get { return mDirection > 0; } }
-
-	/// <summary>Seconds until a Once tween that is playing would reach its end; -1 for looping styles.</summary>
+	/// <summary>Seconds until a Once tween that is playing would reach its end; -1 for PingPong.</summary>
 	public float timeToEnd
 	{
 		get
@@ -67,11 +45,6 @@ public abstract class UITweener : MonoBehaviour
 		Play(true);
 	}
 
-	public void PlayReverse()
-	{
-		Play(false);
-	}
-
 	/// <summary>Plays from where the tween stands toward its end (forward) or its start; it turns itself on.</summary>
 	public virtual void Play(bool forward)
 	{
@@ -85,15 +58,7 @@ public abstract class UITweener : MonoBehaviour
 	{
 		mStarted = false;
 		mFactor = mDirection < 0 ? 1f : 0f;
-		Sample(mFactor);
-	}
-
-	public virtual void SetStartToCurrentValue()
-	{
-	}
-
-	public virtual void SetEndToCurrentValue()
-	{
+		OnUpdate(mFactor);
 	}
 
 	void OnDisable()
@@ -134,55 +99,29 @@ public abstract class UITweener : MonoBehaviour
 		{
 			bool atEnd = mDirection > 0 ? mFactor >= 1f : mFactor <= 0f;
 			mFactor = Mathf.Clamp01(mFactor);
-			Sample(mFactor);
+			OnUpdate(mFactor);
 			if (atEnd && dt > 0f)
 			{
 				enabled = false;
-				UITweener previous = current;
-				current = this;
-				try { EventDelegate.Execute(onFinished); }
-				finally { current = previous; }
+				EventDelegate.Execute(onFinished);
 			}
 			return;
 		}
 
-		if (style == Style.Loop)
+		// PingPong: bounce off either end and turn round.
+		if (mFactor > 1f)
 		{
-			mFactor -= Mathf.Floor(mFactor);
+			mFactor = Mathf.Max(0f, 2f - mFactor);
+			mDirection = -mDirection;
 		}
-		else
+		else if (mFactor < 0f)
 		{
-			// PingPong: bounce off either end and turn round.
-			if (mFactor > 1f)
-			{
-				mFactor = Mathf.Max(0f, 2f - mFactor);
-				mDirection = -mDirection;
-			}
-			else if (mFactor < 0f)
-			{
-				mFactor = Mathf.Min(1f, -mFactor);
-				mDirection = -mDirection;
-			}
+			mFactor = Mathf.Min(1f, -mFactor);
+			mDirection = -mDirection;
 		}
-		Sample(mFactor);
+		OnUpdate(mFactor);
 	}
 
-	void Sample(float factor)
-	{
-		OnUpdate(Ease(factor));
-	}
-
-	float Ease(float f)
-	{
-		switch (method)
-		{
-			case Method.EaseIn: return f * f;
-			case Method.EaseOut: return 1f - (1f - f) * (1f - f);
-			case Method.EaseInOut: return f < 0.5f ? 2f * f * f : 1f - 2f * (1f - f) * (1f - f);
-			default: return f;
-		}
-	}
-
-	/// <summary>Applies the value at this (eased) factor.</summary>
+	/// <summary>Applies the value at this factor.</summary>
 	protected abstract void OnUpdate(float factor);
 }

@@ -17,7 +17,7 @@ public class UIWrapContent : MonoBehaviour
 	}
 
 	/// <summary>Active children in hierarchy order, the first at x = 0 and each next one itemSize to the right.</summary>
-	public void SortBasedOnScrollMovement()
+	void SortBasedOnScrollMovement()
 	{
 		Transform t = transform;
 		int index = 0;

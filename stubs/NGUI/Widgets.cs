@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets (UIRect, UIWidget, UIBasicSprite, UISprite, UI2DSprite, UILabel, UIPanel): they keep their values.
+// Stand-in for NGUI's widgets (UIRect, UIWidget, UISprite, UI2DSprite, UILabel, UIPanel): they keep their values.
 using UnityEngine;
 
 /// <summary>Base of widgets and panels. Anchors are not modelled: scene builders set sizes and positions.</summary>
@@ -14,10 +14,9 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-	[SerializeField] protected Color mColor = Color.white;
-	[SerializeField] protected int mWidth = 100;
-	[SerializeField] protected int mHeight = 100;
-	[SerializeField] protected int mDepth = 0;
+	[SerializeField] Color mColor = Color.white;
+	[SerializeField] int mWidth = 100;
+	[SerializeField] int mHeight = 100;
 
 	public Color color
 	{
@@ -43,12 +42,6 @@ public class UIWidget : UIRect
 		set { mHeight = value < 0 ? 0 : value; }
 	}
 
-	public int depth
-	{
-		get { return mDepth; }
-		set { mDepth = value; }
-	}
-
 	/// <summary>Makes the touch area (a BoxCollider2D on the object, if any) as big as the widget.</summary>
 	public void ResizeCollider()
 	{
@@ -57,11 +50,7 @@ public class UIWidget : UIRect
 	}
 }
 
-public abstract class UIBasicSprite : UIWidget
-{
-}
-
-public class UISprite : UIBasicSprite
+public class UISprite : UIWidget
 {
 	[SerializeField] string mSpriteName;
 
@@ -72,7 +61,7 @@ public class UISprite : UIBasicSprite
 	}
 }
 
-public class UI2DSprite : UIBasicSprite
+public class UI2DSprite : UIWidget
 {
 	[SerializeField] Sprite mSprite;
 
@@ -103,6 +92,4 @@ public class UIPanel : UIRect
 		get { return mAlpha; }
 		set { mAlpha = Mathf.Clamp01(value); }
 	}
-
-	public int depth;
 }

@@ -1,31 +1,23 @@
-// Stand-in for UnityEngine.Events (UnityAction, UnityEventBase, UnityEvent): a list of listeners run by Invoke.
+// Stand-in for UnityEngine.Events (UnityAction, UnityEvent): a list of listeners run by Invoke.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 
-	public abstract class UnityEventBase
+	public class UnityEvent
 	{
 		// Listeners added from code are not copied by Instantiate, as in Unity.
-		[System.NonSerialized] protected readonly List<UnityAction> listeners = new List<UnityAction>();
+		[System.NonSerialized] readonly List<UnityAction> listeners = new List<UnityAction>();
 
 		public void RemoveAllListeners()
 		{
 			listeners.Clear();
 		}
-	}
 
-	public class UnityEvent : UnityEventBase
-	{
 		public void AddListener(UnityAction call)
 		{
 			if (call != null) listeners.Add(call);
-		}
-
-		public void RemoveListener(UnityAction call)
-		{
-			listeners.Remove(call);
 		}
 
 		/// <summary>Runs the listeners in the order they were added; changes made while running apply next time.</summary>

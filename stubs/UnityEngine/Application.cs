@@ -1,28 +1,9 @@
-// Stand-in for UnityEngine.Application and Screen: paths from settings (env vars or the static setters), OpenURL and Quit printed.
+// Stand-in for UnityEngine.Application: paths from settings (env vars or the static setters), OpenURL and Quit printed.
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform
-	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16
-	}
-
-	public enum NetworkReachability
-	{
-		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
-		ReachableViaLocalAreaNetwork = 2
-	}
-
 	public static class Application
 	{
 		static string persistentPath;
@@ -72,23 +53,6 @@ namespace UnityEngine
 		}
 
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static bool isFocused { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static string version { get; set; } = "1.0";
-		public static string identifier { get; set; } = "com.tts.crossword";
-		public static string bundleIdentifier { get { return identifier; } }
-		public static string productName { get; set; } = "TTS";
-		public static string companyName { get; set; } = "TTS";
-		public static string unityVersion { get { return "2017.4.0f1"; } }
-		public static int targetFrameRate { get; set; }
-		public static bool runInBackground { get; set; }
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Indonesian;
-
-		public static NetworkReachability internetReachability
-		{
-			get { return webDir == null ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
-		}
 
 		public static void OpenURL(string url) { Console.Out.WriteLine("[Application] OpenURL " + url); }
 
@@ -97,39 +61,5 @@ namespace UnityEngine
 			Console.Out.WriteLine("[Application] Quit");
 			EngineLoop.QuitRequested = true;
 		}
-	}
-
-	public enum SystemLanguage
-	{
-		English = 10,
-		Indonesian = 18,
-		Unknown = 42
-	}
-
-	public static class Screen
-	{
-		public static int width { get; set; } = 720;
-		public static int height { get; set; } = 1280;
-		public static float dpi { get; set; } = 320f;
-		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static bool fullScreen { get; set; } = true;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-	}
-
-	public static class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
-	}
-
-	public enum ScreenOrientation
-	{
-		Unknown = 0,
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
 	}
 }

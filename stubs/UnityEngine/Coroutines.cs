@@ -1,16 +1,12 @@
-// Stand-in for Unity's coroutine machinery (YieldInstruction, Coroutine, WaitForSeconds, WaitForEndOfFrame,
-// CustomYieldInstruction, WaitUntil/WaitWhile, AsyncOperation) and for MonoBehaviour.Invoke, run on EngineLoop's frames.
+// Stand-in for Unity's coroutine machinery (Coroutine, WaitForSeconds, AsyncOperation) and for MonoBehaviour.Invoke,
+// run on EngineLoop's frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
@@ -20,84 +16,25 @@ namespace UnityEngine
 		internal object waitFor;
 		internal int yieldFrame;
 		internal double resumeAt;
-		internal bool endOfFrame;
-		internal int endOfFramePass;
 
 		internal Coroutine() { }
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public virtual void Reset() { }
-	}
-
-	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		readonly double until;
-		public WaitForSecondsRealtime(float time) { until = Time.unscaledTimeD + time; }
-		public override bool keepWaiting { get { return Time.unscaledTimeD < until - 1e-6; } }
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return !predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate(); } }
-	}
-
 	// A scene load in progress (SceneManager.LoadSceneAsync); isDone once the scene is built.
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
-		bool allowActivation = true;
-		internal float progressValue;
-		internal bool doneFlag;
-
-		public bool isDone { get { return doneFlag; } }
-		public float progress { get { return progressValue; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation
-		{
-			get { return allowActivation; }
-			set { allowActivation = value; }
-		}
-		public event Action<AsyncOperation> completed;
-
-		internal void Complete()
-		{
-			progressValue = 1f;
-			doneFlag = true;
-			if (completed != null) completed(this);
-		}
+		public bool isDone { get; internal set; }
 	}
 
 	internal static class CoroutineRunner
 	{
 		static readonly List<Coroutine> running = new List<Coroutine>();
-		static int endOfFramePasses;
 
 		internal static bool CanStart(MonoBehaviour mb)
 		{
@@ -162,21 +99,19 @@ namespace UnityEngine
 			c.yieldFrame = Time.frameCount;
 			c.waitFor = null;
 			c.resumeAt = 0;
-			c.endOfFrame = false;
 			if (y is WaitForSeconds) c.resumeAt = Time.timeD + ((WaitForSeconds)y).seconds;
-			else if (y is WaitForEndOfFrame) { c.endOfFrame = true; c.endOfFramePass = endOfFramePasses; }
-			else if (y is Coroutine || y is AsyncOperation || y is CustomYieldInstruction) c.waitFor = y;
+			else if (y is Coroutine || y is AsyncOperation || y is WWW) c.waitFor = y;
 			else if (y is IEnumerator) c.waitFor = Start(c.owner, (IEnumerator)y, null);
 		}
 
 		static bool Ready(Coroutine c)
 		{
-			if (c.endOfFrame || Time.frameCount <= c.yieldFrame) return false;
+			if (Time.frameCount <= c.yieldFrame) return false;
 			if (c.resumeAt > 0 && Time.timeD < c.resumeAt - 1e-6) return false;
 			object w = c.waitFor;
 			if (w is Coroutine) return ((Coroutine)w).done;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
-			if (w is CustomYieldInstruction) return !((CustomYieldInstruction)w).keepWaiting;
+			if (w is WWW) return ((WWW)w).isDone;
 			return true;
 		}
 
@@ -196,17 +131,6 @@ namespace UnityEngine
 				Coroutine c = running[i];
 				if (Alive(c) && Ready(c)) Advance(c);
 			}
-		}
-
-		internal static void ResumeEndOfFrame()
-		{
-			int pass = ++endOfFramePasses;
-			int count = running.Count;
-			for (int i = 0; i < count; i++)
-			{
-				Coroutine c = running[i];
-				if (c.endOfFrame && c.endOfFramePass < pass && Alive(c)) { c.endOfFrame = false; Advance(c); }
-			}
 			running.RemoveAll(c => c.done);
 		}
 
@@ -220,7 +144,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in running) c.done = true;
 			running.Clear();
-			endOfFramePasses = 0;
 		}
 	}
 
@@ -258,13 +181,6 @@ namespace UnityEngine
 		{
 			foreach (Entry e in entries)
 				if (ReferenceEquals(e.owner, mb) && (method == null || e.method == method)) e.cancelled = true;
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			foreach (Entry e in entries)
-				if (!e.cancelled && ReferenceEquals(e.owner, mb) && (method == null || e.method == method)) return true;
-			return false;
 		}
 
 		internal static void Run()

@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop: keeps every live object, runs a frame (Start, Update, coroutines, Invoke,
-// LateUpdate, end of frame, destruction), activation and destruction callbacks; the hook for the player and tests.
+// LateUpdate), activation and destruction callbacks; the hook for the player and tests.
 using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
@@ -26,14 +26,6 @@ namespace UnityEngine
 		static readonly List<Component> components = new List<Component>();
 		static readonly HashSet<Object> dying = new HashSet<Object>();
 
-		class PendingDestroy
-		{
-			public Object target;
-			public double due;
-		}
-
-		static readonly List<PendingDestroy> destroyQueue = new List<PendingDestroy>();
-
 		// ---- the frame ----
 
 		public static void Step()
@@ -48,8 +40,6 @@ namespace UnityEngine
 				CoroutineRunner.ResumeAll();
 				Invoker.Run();
 				RunMessage("LateUpdate");
-				CoroutineRunner.ResumeEndOfFrame();
-				RunDestroyQueue();
 				UnityEngine.SceneManagement.SceneManager.RunPending();
 				Compact();
 			}
@@ -73,7 +63,6 @@ namespace UnityEngine
 			foreach (Component c in components) c.destroyed = true;
 			gameObjects.Clear();
 			components.Clear();
-			destroyQueue.Clear();
 			dying.Clear();
 			CoroutineRunner.Reset();
 			Invoker.Reset();
@@ -96,14 +85,6 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in LiveBehaviours())
 				if (mb.gameObject.activeInHierarchy) Messages.Send(mb, "OnApplicationPause", paused);
-			foreach (MonoBehaviour mb in LiveBehaviours())
-				if (mb.gameObject.activeInHierarchy) Messages.Send(mb, "OnApplicationFocus", !paused);
-		}
-
-		public static void SendApplicationQuit()
-		{
-			foreach (MonoBehaviour mb in LiveBehaviours())
-				if (mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnApplicationQuit");
 		}
 
 		// A script's exception: printed like Unity, or rethrown in strict mode.
@@ -139,8 +120,6 @@ namespace UnityEngine
 			for (int i = 0; i < gameObjects.Count; i++)
 				if (!gameObjects[i].destroyed) yield return gameObjects[i];
 		}
-
-		internal static int RootIndex(GameObject go) { return Roots().IndexOf(go); }
 
 		static void Compact()
 		{
@@ -218,22 +197,6 @@ namespace UnityEngine
 		}
 
 		// ---- destruction ----
-
-		internal static void ScheduleDestroy(Object obj, float t)
-		{
-			PendingDestroy p = new PendingDestroy();
-			p.target = obj;
-			p.due = Time.timeD + Math.Max(0f, t);
-			destroyQueue.Add(p);
-		}
-
-		static void RunDestroyQueue()
-		{
-			List<PendingDestroy> due = destroyQueue.FindAll(p => Time.timeD >= p.due - 1e-6);
-			destroyQueue.RemoveAll(p => Time.timeD >= p.due - 1e-6);
-			foreach (PendingDestroy p in due)
-				if (!Object.IsDead(p.target)) DestroyNow(p.target);
-		}
 
 		internal static void DestroyNow(Object obj)
 		{

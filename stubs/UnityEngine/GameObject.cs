@@ -11,19 +11,14 @@ namespace UnityEngine
 		internal bool dontDestroyOnLoad;
 		string tagName = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, new Type[0]) { }
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
-			bool rect = Array.IndexOf(components, typeof(RectTransform)) >= 0;
-			Transform t = rect ? new RectTransform() : new Transform();
+			Transform t = new Transform();
 			t.owner = this;
-			this.components.Add(t);
+			components.Add(t);
 			EngineLoop.Register(this);
 			EngineLoop.RegisterComponent(t);
-			foreach (Type type in components)
-				if (type != typeof(Transform) && type != typeof(RectTransform)) AddComponent(type);
 		}
 
 		// Used by Instantiate: no Transform yet, not registered.
@@ -32,10 +27,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
 		public bool CompareTag(string t) { return tagName == t; }
-		public UnityEngine.SceneManagement.Scene scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene(); } }
 
 		public bool activeSelf { get { return activeSelfFlag; } }
 
@@ -61,8 +54,6 @@ namespace UnityEngine
 			EngineLoop.RefreshActive(this);
 		}
 
-		// ---- components ----
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type componentType)
@@ -72,8 +63,7 @@ namespace UnityEngine
 			if (componentType == typeof(RectTransform))
 				return transform as RectTransform ?? Transform.ReplaceWithRect(this);
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type needed in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (needed != null && !needed.IsAbstract && !needed.IsInterface && GetComponent(needed) == null) AddComponent(needed);
+				if (!req.m_Type0.IsAbstract && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.owner = this;
 			Serialization.FillDefaults(c);
@@ -84,136 +74,43 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			foreach (Component c in components)
 				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 
-		public T[] GetComponents<T>() { List<T> l = new List<T>(); Components.Collect(this, typeof(T), l, false, false, true); return l.ToArray(); }
-		public void GetComponents<T>(List<T> results) { results.Clear(); Components.Collect(this, typeof(T), results, false, false, true); }
-		public Component[] GetComponents(Type type) { List<Component> l = new List<Component>(); Components.Collect(this, type, l, false, false, true); return l.ToArray(); }
+		public T[] GetComponents<T>() { List<T> l = new List<T>(); Components.Collect(this, typeof(T), l, false, true); return l.ToArray(); }
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)Components.InChildren(this, typeof(T), includeInactive); }
-		public Component GetComponentInChildren(Type type) { return Components.InChildren(this, type, false); }
-		public Component GetComponentInChildren(Type type, bool includeInactive) { return Components.InChildren(this, type, includeInactive); }
 
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { List<T> l = new List<T>(); Components.Collect(this, typeof(T), l, true, false, includeInactive); return l.ToArray(); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); Components.Collect(this, typeof(T), results, true, false, includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { List<Component> l = new List<Component>(); Components.Collect(this, type, l, true, false, includeInactive); return l.ToArray(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { List<T> l = new List<T>(); Components.Collect(this, typeof(T), l, true, includeInactive); return l.ToArray(); }
 
-		public T GetComponentInParent<T>() { return (T)(object)Components.InParent(this, typeof(T), false); }
-		public T GetComponentInParent<T>(bool includeInactive) { return (T)(object)Components.InParent(this, typeof(T), includeInactive); }
-		public Component GetComponentInParent(Type type) { return Components.InParent(this, type, false); }
+		public T GetComponentInParent<T>() { return (T)(object)Components.InParent(this, typeof(T)); }
 
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { List<T> l = new List<T>(); Components.Collect(this, typeof(T), l, false, true, includeInactive); return l.ToArray(); }
-
-		// ---- messages ----
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName)
 		{
 			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && !mb.destroyed) Messages.Send(mb, methodName, value);
+				if (mb != null && !mb.destroyed) Messages.Send(mb, methodName, null);
 			}
-		}
-
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.DontRequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(methodName, parameter, options);
-			foreach (Transform child in transform.children.ToArray())
-				if (!child.destroyed) child.gameObject.BroadcastMessage(methodName, parameter, options);
-		}
-
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.DontRequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-		{
-			for (Transform t = transform; t != null; t = t.parentTransform) t.gameObject.SendMessage(methodName, value, options);
-		}
-
-		// ---- find ----
-
-		// A name finds an active object anywhere; a path with '/' is followed from an active root.
-		public static GameObject Find(string name)
-		{
-			if (string.IsNullOrEmpty(name)) return null;
-			if (name.IndexOf('/') >= 0)
-			{
-				string path = name.TrimStart('/');
-				int slash = path.IndexOf('/');
-				string rootName = slash < 0 ? path : path.Substring(0, slash);
-				foreach (GameObject root in EngineLoop.Roots())
-				{
-					if (root.name != rootName || !root.activeInHierarchy) continue;
-					if (slash < 0) return root;
-					Transform t = root.transform.Find(path.Substring(slash + 1));
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
-			foreach (GameObject go in EngineLoop.LiveGameObjects())
-				if (go.name == name && go.activeInHierarchy) return go;
-			return null;
-		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in EngineLoop.LiveGameObjects())
-				if (go.tagName == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> l = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.LiveGameObjects())
-				if (go.tagName == tag && go.activeInHierarchy) l.Add(go);
-			return l.ToArray();
 		}
 	}
 
-	public enum SendMessageOptions
-	{
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
-	}
-
-	// Component look-ups shared by GameObject and Component.
 	internal static class Components
 	{
-		internal static void Collect<T>(GameObject go, Type type, List<T> into, bool children, bool parents, bool includeInactive)
+		internal static void Collect<T>(GameObject go, Type type, List<T> into, bool children, bool includeInactive)
 		{
-			if ((!children && !parents) || includeInactive || go.activeInHierarchy) AddOwn(go, type, into);
+			if (!children || includeInactive || go.activeInHierarchy)
+				foreach (Component c in go.components)
+					if (!c.destroyed && type.IsInstanceOfType(c)) into.Add((T)(object)c);
 			if (children)
 				foreach (Transform child in go.transform.children)
-					if (!child.destroyed) Collect(child.gameObject, type, into, true, false, includeInactive);
-			if (parents)
-				for (Transform t = go.transform.parentTransform; t != null; t = t.parentTransform)
-					if (includeInactive || t.gameObject.activeInHierarchy) AddOwn(t.gameObject, type, into);
-		}
-
-		static void AddOwn<T>(GameObject go, Type type, List<T> into)
-		{
-			foreach (Component c in go.components)
-				if (!c.destroyed && type.IsInstanceOfType(c)) into.Add((T)(object)c);
+					if (!child.destroyed) Collect(child.gameObject, type, into, true, includeInactive);
 		}
 
 		internal static Component InChildren(GameObject go, Type type, bool includeInactive)
@@ -232,11 +129,11 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal static Component InParent(GameObject go, Type type, bool includeInactive)
+		internal static Component InParent(GameObject go, Type type)
 		{
 			for (Transform t = go.transform; t != null; t = t.parentTransform)
 			{
-				if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
+				if (!t.gameObject.activeInHierarchy) continue;
 				Component c = t.gameObject.GetComponent(type);
 				if (c != null) return c;
 			}

@@ -13,23 +13,10 @@ namespace UnityEngine
 		Canceled = 4
 	}
 
-	public enum TouchType
-	{
-		Direct = 0,
-		Indirect = 1,
-		Stylus = 2
-	}
-
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
-		public TouchType type { get; set; }
 	}
 
 	public static class Input
@@ -47,7 +34,6 @@ namespace UnityEngine
 		static readonly Dictionary<int, PointerState> pointerPlan = new Dictionary<int, PointerState>();
 		static PointerState pointer;
 		static Vector2 lastPosition;
-		static Vector2 delta;
 
 		static int TargetFrame { get { return EngineLoop.inFrame ? Time.frameCount : Time.frameCount + 1; } }
 
@@ -90,15 +76,12 @@ namespace UnityEngine
 				held.position = pointer.position;
 				Apply(held);
 			}
-			else delta = Vector2.zero;
 		}
 
 		static void Apply(PointerState s)
 		{
 			pointer = s;
-			if (s == null) { delta = Vector2.zero; return; }
-			delta = s.phase == TouchPhase.Began ? Vector2.zero : s.position - lastPosition;
-			lastPosition = s.position;
+			if (s != null) lastPosition = s.position;
 		}
 
 		internal static void Reset()
@@ -107,7 +90,6 @@ namespace UnityEngine
 			pointerPlan.Clear();
 			pointer = null;
 			lastPosition = Vector2.zero;
-			delta = Vector2.zero;
 		}
 
 		// ---- keys ----
@@ -118,69 +100,23 @@ namespace UnityEngine
 			return keyFrames.TryGetValue(key, out f) ? f : int.MinValue;
 		}
 
-		static int MouseIndex(KeyCode key) { return key >= KeyCode.Mouse0 && key <= KeyCode.Mouse6 ? key - KeyCode.Mouse0 : -1; }
-
 		public static bool GetKeyDown(KeyCode key)
 		{
-			int m = MouseIndex(key);
-			if (m >= 0) return GetMouseButtonDown(m);
+			if (key == KeyCode.Mouse0) return GetMouseButtonDown(0);
 			return KeyFrame(key) == Time.frameCount;
 		}
 
 		public static bool GetKey(KeyCode key)
 		{
-			int m = MouseIndex(key);
-			if (m >= 0) return GetMouseButton(m);
+			if (key == KeyCode.Mouse0) return GetMouseButton(0);
 			return KeyFrame(key) == Time.frameCount;
 		}
 
 		public static bool GetKeyUp(KeyCode key)
 		{
-			int m = MouseIndex(key);
-			if (m >= 0) return GetMouseButtonUp(m);
+			if (key == KeyCode.Mouse0) return GetMouseButtonUp(0);
 			return KeyFrame(key) == Time.frameCount - 1;
 		}
-
-		public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-		public static bool GetKey(string name) { return GetKey(Parse(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
-
-		static KeyCode Parse(string name)
-		{
-			KeyCode k;
-			if (name != null && name.Length == 1 && char.IsLetterOrDigit(name[0]))
-				return char.IsDigit(name[0]) ? KeyCode.Alpha0 + (name[0] - '0') : (KeyCode)char.ToLowerInvariant(name[0]);
-			if (name == "escape") return KeyCode.Escape;
-			if (name == "space") return KeyCode.Space;
-			if (name == "return" || name == "enter") return KeyCode.Return;
-			return Enum.TryParse(name, true, out k) ? k : KeyCode.None;
-		}
-
-		public static bool anyKey
-		{
-			get
-			{
-				if (GetMouseButton(0)) return true;
-				foreach (int f in keyFrames.Values) if (f == Time.frameCount) return true;
-				return false;
-			}
-		}
-
-		public static bool anyKeyDown
-		{
-			get
-			{
-				if (GetMouseButtonDown(0)) return true;
-				foreach (int f in keyFrames.Values) if (f == Time.frameCount) return true;
-				return false;
-			}
-		}
-
-		public static bool GetButton(string buttonName) { return false; }
-		public static bool GetButtonDown(string buttonName) { return false; }
-		public static bool GetButtonUp(string buttonName) { return false; }
-		public static float GetAxis(string axisName) { return 0f; }
-		public static float GetAxisRaw(string axisName) { return 0f; }
 
 		// ---- pointer ----
 
@@ -197,23 +133,13 @@ namespace UnityEngine
 		}
 
 		public static Vector3 mousePosition { get { return new Vector3(lastPosition.x, lastPosition.y, 0f); } }
-		public static bool mousePresent { get { return true; } }
-		public static bool touchSupported { get { return true; } }
-		public static bool multiTouchEnabled { get; set; }
 		public static int touchCount { get { return pointer == null ? 0 : 1; } }
-
-		public static Touch[] touches { get { return pointer == null ? new Touch[0] : new Touch[] { GetTouch(0) }; } }
 
 		public static Touch GetTouch(int index)
 		{
 			if (pointer == null || index != 0) throw new ArgumentException("Index out of bounds.");
 			Touch t = new Touch();
-			t.fingerId = 0;
 			t.position = pointer.position;
-			t.rawPosition = pointer.position;
-			t.deltaPosition = delta;
-			t.deltaTime = Time.unscaledDeltaTime;
-			t.tapCount = 1;
 			t.phase = pointer.phase;
 			return t;
 		}

@@ -10,13 +10,9 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public bool useGUILayout { get; set; }
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return CoroutineRunner.Start(this, routine, null); }
 
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
 			MethodInfo mi = Messages.Find(GetType(), methodName);
 			if (mi == null || !typeof(IEnumerator).IsAssignableFrom(mi.ReturnType))
@@ -25,12 +21,11 @@ namespace UnityEngine
 				return null;
 			}
 			if (!CoroutineRunner.CanStart(this)) return null;
-			IEnumerator routine = (IEnumerator)mi.Invoke(this, mi.GetParameters().Length == 0 ? null : new object[] { value });
+			IEnumerator routine = (IEnumerator)mi.Invoke(this, mi.GetParameters().Length == 0 ? null : new object[] { null });
 			return CoroutineRunner.Start(this, routine, methodName);
 		}
 
 		public void StopCoroutine(IEnumerator routine) { CoroutineRunner.Stop(this, c => ReferenceEquals(c.routine, routine)); }
-		public void StopCoroutine(Coroutine routine) { CoroutineRunner.Stop(this, c => ReferenceEquals(c, routine)); }
 		public void StopCoroutine(string methodName) { CoroutineRunner.Stop(this, c => c.methodName == methodName); }
 		public void StopAllCoroutines() { CoroutineRunner.Stop(this, c => true); }
 
@@ -40,10 +35,7 @@ namespace UnityEngine
 			if (repeatRate <= 0.00001f) throw new UnityException("Invoke repeat rate has to be larger than 0.00001F");
 			Invoker.Add(this, methodName, time, repeatRate);
 		}
-		public void CancelInvoke() { Invoker.Cancel(this, null); }
 		public void CancelInvoke(string methodName) { Invoker.Cancel(this, methodName); }
-		public bool IsInvoking() { return Invoker.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Invoker.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

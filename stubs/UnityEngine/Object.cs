@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object: name, destroyed state (compares equal to null once destroyed), Instantiate, Destroy, Find.
+// Stand-in for UnityEngine.Object: name, destroyed state (compares equal to null once destroyed), Instantiate, DestroyImmediate, Find.
 using System;
 using System.Collections.Generic;
 
@@ -16,10 +16,6 @@ namespace UnityEngine
 			get { return objectName; }
 			set { objectName = value ?? ""; }
 		}
-
-		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID() { return instanceId; }
 
 		internal static bool IsDead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
@@ -45,21 +41,9 @@ namespace UnityEngine
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		// ---- Instantiate ----
-
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity, instantiateInWorldSpace);
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, true, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object { return (T)Instantiate((Object)original, parent, instantiateInWorldSpace); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, null, true, position, rotation); }
 
 		// Called by Instantiate for objects that are not GameObjects or Components (assets): a plain copy.
 		internal virtual Object CloneAsset()
@@ -68,31 +52,12 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// ---- Destroy ----
+		public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
-		{
-			if (IsDead(obj)) return;
-			EngineLoop.ScheduleDestroy(obj, t);
-		}
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			if (IsDead(obj)) return;
-			EngineLoop.DestroyNow(obj);
-		}
-
-		// ---- Find ----
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type type)
+		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (Component c in EngineLoop.LiveComponents())
-				if (type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) return c;
-			if (type == typeof(GameObject) || type.IsSubclassOf(typeof(GameObject)))
-				foreach (GameObject go in EngineLoop.LiveGameObjects())
-					if (go.activeInHierarchy) return go;
+				if (c is T && c.gameObject.activeInHierarchy) return (T)(Object)c;
 			return null;
 		}
 
@@ -120,19 +85,5 @@ namespace UnityEngine
 			if (IsDead(go)) return;
 			go.transform.root.gameObject.dontDestroyOnLoad = true;
 		}
-	}
-
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 }

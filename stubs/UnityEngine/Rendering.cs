@@ -7,20 +7,12 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
-		public int sortingLayerID { get; set; }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class TrailRenderer : Renderer
 	{
-		public float time { get; set; } = 5f;
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
-		public bool emitting { get; set; } = true;
-		public void Clear() { }
 	}
 
 	public class Animator : Behaviour
@@ -49,28 +41,9 @@ namespace UnityEngine
 		public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; triggers.Clear(); Note("Play " + stateName); }
 	}
 
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
-	}
-
 	public class Camera : Behaviour
 	{
-		public bool orthographic { get; set; } = true;
-		public float orthographicSize { get; set; } = 1f;
-		public float fieldOfView { get; set; } = 60f;
-		public float depth { get; set; }
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public int cullingMask { get; set; } = -1;
-		public Color backgroundColor { get; set; } = Color.black;
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.SolidColor;
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
+		const float screenWidth = 720f, screenHeight = 1280f, orthographicSize = 1f, nearClipPlane = 0.3f;
 
 		// The enabled camera tagged MainCamera (else any enabled camera); a plain one is made when the scene has none.
 		public static Camera main
@@ -94,36 +67,13 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera current { get { return main; } }
-
-		public static Camera[] allCameras
-		{
-			get { List<Camera> l = new List<Camera>(); foreach (Object o in FindObjectsOfType(typeof(Camera))) if (((Camera)o).enabled) l.Add((Camera)o); return l.ToArray(); }
-		}
-
-		// Orthographic mapping: the screen's height spans 2 * orthographicSize world units around the camera.
-		public Vector3 ScreenToWorldPoint(Vector3 p)
-		{
-			float unitsPerPixel = 2f * orthographicSize / Screen.height;
-			Vector3 c = transform.position;
-			return new Vector3(c.x + (p.x - Screen.width / 2f) * unitsPerPixel, c.y + (p.y - Screen.height / 2f) * unitsPerPixel, c.z + p.z);
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			float pixelsPerUnit = Screen.height / (2f * orthographicSize);
-			Vector3 c = transform.position;
-			return new Vector3((w.x - c.x) * pixelsPerUnit + Screen.width / 2f, (w.y - c.y) * pixelsPerUnit + Screen.height / 2f, w.z - c.z);
-		}
-
-		public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
-		public Vector3 ViewportToScreenPoint(Vector3 p) { return new Vector3(p.x * Screen.width, p.y * Screen.height, p.z); }
-		public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(ViewportToScreenPoint(p)); }
-		public Vector3 WorldToViewportPoint(Vector3 w) { return ScreenToViewportPoint(WorldToScreenPoint(w)); }
-
+		// Orthographic mapping of a 720 x 1280 screen: its height spans 2 * orthographicSize world units around the
+		// camera; the ray starts on the near clip plane.
 		public Ray ScreenPointToRay(Vector3 pos)
 		{
-			Vector3 origin = ScreenToWorldPoint(new Vector3(pos.x, pos.y, nearClipPlane));
+			float unitsPerPixel = 2f * orthographicSize / screenHeight;
+			Vector3 c = transform.position;
+			Vector3 origin = new Vector3(c.x + (pos.x - screenWidth / 2f) * unitsPerPixel, c.y + (pos.y - screenHeight / 2f) * unitsPerPixel, c.z + nearClipPlane);
 			return new Ray(origin, transform.forward);
 		}
 	}
@@ -133,11 +83,9 @@ namespace UnityEngine
 		Vector3 o;
 		Vector3 d;
 
-		public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
+		internal Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
 
-		public Vector3 origin { get { return o; } set { o = value; } }
-		public Vector3 direction { get { return d; } set { d = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return o + d * distance; }
-		public override string ToString() { return "Origin: " + o + ", Dir: " + d; }
+		public Vector3 origin { get { return o; } }
+		public Vector3 direction { get { return d; } }
 	}
 }

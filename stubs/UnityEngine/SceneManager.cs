@@ -5,24 +5,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode
-	{
-		Single = 0,
-		Additive = 1
-	}
-
 	public struct Scene
 	{
 		internal string sceneName;
 		internal int index;
-		internal bool loaded;
 
 		public string name { get { return sceneName; } }
 		public int buildIndex { get { return sceneName == null ? -1 : index; } }
-		public bool isLoaded { get { return loaded; } }
-		public string path { get { return sceneName == null ? "" : "Assets/Scenes/" + sceneName + ".unity"; } }
-		public bool IsValid() { return sceneName != null; }
-		public GameObject[] GetRootGameObjects() { return EngineLoop.Roots().ToArray(); }
 
 		public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName && a.index == b.index; }
 		public static bool operator !=(Scene a, Scene b) { return !(a == b); }
@@ -42,7 +31,6 @@ namespace UnityEngine.SceneManagement
 		class Pending
 		{
 			public Entry entry;
-			public LoadSceneMode mode;
 			public AsyncOperation op;
 			public int notBeforeFrame;
 		}
@@ -50,9 +38,6 @@ namespace UnityEngine.SceneManagement
 		static readonly List<Entry> scenes = new List<Entry>();
 		static readonly List<Pending> pending = new List<Pending>();
 		static Scene active;
-
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-		public static event Action<Scene> sceneUnloaded;
 
 		// The player's hook: what building scene buildIndex/name does.
 		public static void Register(int buildIndex, string name, Action build)
@@ -65,8 +50,6 @@ namespace UnityEngine.SceneManagement
 			scenes.Add(n);
 		}
 
-		public static int sceneCountInBuildSettings { get { return scenes.Count; } }
-		public static int sceneCount { get { return active.IsValid() ? 1 : 0; } }
 		public static Scene GetActiveScene() { return active; }
 
 		static Entry Find(int index)
@@ -84,34 +67,26 @@ namespace UnityEngine.SceneManagement
 		}
 
 		// Inside a frame the load happens at the end of it (as Unity's next frame); outside a frame at once.
-		public static void LoadScene(int sceneBuildIndex) { LoadScene(Find(sceneBuildIndex), LoadSceneMode.Single); }
-		public static void LoadScene(string sceneName) { LoadScene(Find(sceneName), LoadSceneMode.Single); }
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(Find(sceneBuildIndex), mode); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(Find(sceneName), mode); }
+		public static void LoadScene(int sceneBuildIndex) { LoadScene(Find(sceneBuildIndex)); }
+		public static void LoadScene(string sceneName) { LoadScene(Find(sceneName)); }
 
-		static void LoadScene(Entry e, LoadSceneMode mode)
+		static void LoadScene(Entry e)
 		{
 			if (e == null) return;
-			if (!EngineLoop.inFrame) { Load(e, mode); return; }
+			if (!EngineLoop.inFrame) { Load(e); return; }
 			Pending p = new Pending();
 			p.entry = e;
-			p.mode = mode;
 			p.notBeforeFrame = Time.frameCount;
 			pending.Add(p);
 		}
 
 		// Done at the end of a later frame; isDone then.
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadAsync(Find(sceneBuildIndex), LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadAsync(Find(sceneName), LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadAsync(Find(sceneBuildIndex), mode); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadAsync(Find(sceneName), mode); }
-
-		static AsyncOperation LoadAsync(Entry e, LoadSceneMode mode)
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
 		{
+			Entry e = Find(sceneBuildIndex);
 			if (e == null) return null;
 			Pending p = new Pending();
 			p.entry = e;
-			p.mode = mode;
 			p.op = new AsyncOperation();
 			p.notBeforeFrame = Time.frameCount + 1;
 			pending.Add(p);
@@ -123,28 +98,19 @@ namespace UnityEngine.SceneManagement
 			foreach (Pending p in pending.ToArray())
 			{
 				if (Time.frameCount < p.notBeforeFrame) continue;
-				if (p.op != null && !p.op.allowSceneActivation) { p.op.progressValue = 0.9f; continue; }
 				pending.Remove(p);
-				Load(p.entry, p.mode);
-				if (p.op != null) p.op.Complete();
+				Load(p.entry);
+				if (p.op != null) p.op.isDone = true;
 			}
 		}
 
-		static void Load(Entry e, LoadSceneMode mode)
+		static void Load(Entry e)
 		{
-			if (mode == LoadSceneMode.Single)
-			{
-				Scene old = active;
-				foreach (GameObject root in EngineLoop.Roots())
-					if (!root.dontDestroyOnLoad) EngineLoop.DestroyNow(root);
-				if (old.IsValid() && sceneUnloaded != null) sceneUnloaded(old);
-			}
-			Scene s = new Scene();
-			s.sceneName = e.name;
-			s.index = e.index;
-			s.loaded = true;
-			if (mode == LoadSceneMode.Single) active = s;
-			Time.levelLoadTime = Time.timeD;
+			foreach (GameObject root in EngineLoop.Roots())
+				if (!root.dontDestroyOnLoad) EngineLoop.DestroyNow(root);
+			active = new Scene();
+			active.sceneName = e.name;
+			active.index = e.index;
 			Console.Out.WriteLine("[SceneManager] Loaded scene " + e.index + " " + e.name);
 			try
 			{
@@ -154,7 +120,6 @@ namespace UnityEngine.SceneManagement
 			{
 				EngineLoop.HandleException(ex);
 			}
-			if (sceneLoaded != null) sceneLoaded(s, mode);
 		}
 
 		internal static void Reset()

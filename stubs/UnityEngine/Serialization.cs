@@ -175,10 +175,9 @@ namespace UnityEngine
 		}
 	}
 
-	// Object.Instantiate.
 	internal static class Cloner
 	{
-		internal static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation, bool worldSpace = false)
+		internal static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
 		{
 			if (Object.IsDead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject;
@@ -212,7 +211,7 @@ namespace UnityEngine
 				rt.position = position;
 				rt.rotation = rotation;
 			}
-			else if (parent == null || worldSpace)
+			else if (parent == null)
 			{
 				rt.position = st.position;
 				rt.rotation = st.rotation;

@@ -8,27 +8,7 @@ namespace UnityEngine
 {
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
-		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5,
-		RGB565 = 7,
-		DXT1 = 10,
-		DXT5 = 12,
-		ETC_RGB4 = 34
-	}
-
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
-	public enum TextureWrapMode
-	{
-		Repeat = 0,
-		Clamp = 1
+		ARGB32 = 5
 	}
 
 	public class Texture : Object
@@ -38,30 +18,22 @@ namespace UnityEngine
 
 		public virtual int width { get { return w; } set { w = value; } }
 		public virtual int height { get { return h; } set { h = value; } }
-		public FilterMode filterMode { get; set; }
-		public TextureWrapMode wrapMode { get; set; }
-		public int anisoLevel { get; set; }
 	}
 
 	public class Texture2D : Texture
 	{
 		byte[] imageBytes;
 
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-
-		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+		public Texture2D(int width, int height)
 		{
 			this.width = width;
 			this.height = height;
-			format = textureFormat;
 		}
 
-		public TextureFormat format { get; private set; }
+		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
 
 		// Keeps the bytes and takes the size from a PNG (IHDR) or JPEG (SOF) header; false for anything else.
-		public bool LoadImage(byte[] data) { return LoadImage(data, false); }
-
-		public bool LoadImage(byte[] data, bool markNonReadable)
+		public bool LoadImage(byte[] data)
 		{
 			int w, h;
 			if (data == null || !ReadSize(data, out w, out h)) return false;
@@ -100,26 +72,12 @@ namespace UnityEngine
 			return false;
 		}
 
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-
-		public bool Resize(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-			imageBytes = null;
-			return true;
-		}
-
 		// The loaded PNG as it was, else a valid PNG of this size with blank pixels.
 		public byte[] EncodeToPNG()
 		{
 			if (imageBytes != null && imageBytes.Length > 8 && imageBytes[0] == 0x89 && imageBytes[1] == (byte)'P') return (byte[])imageBytes.Clone();
 			return BlankPng(Math.Max(1, width), Math.Max(1, height));
 		}
-
-		public byte[] EncodeToJPG() { return imageBytes != null && imageBytes[0] == 0xFF ? (byte[])imageBytes.Clone() : EncodeToPNG(); }
 
 		static byte[] BlankPng(int w, int h)
 		{
@@ -174,28 +132,16 @@ namespace UnityEngine
 			}
 			return crc;
 		}
-
-		public static Texture2D whiteTexture { get { return new Texture2D(4, 4); } }
-		public static Texture2D blackTexture { get { return new Texture2D(4, 4); } }
 	}
 
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public Rect textureRect { get { return rect; } }
-		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; }
 
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
 			Sprite s = new Sprite();
 			s.texture = texture;
-			s.rect = rect;
-			s.pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
-			s.pixelsPerUnit = pixelsPerUnit;
 			s.name = texture != null ? texture.name : "";
 			return s;
 		}
@@ -205,11 +151,9 @@ namespace UnityEngine
 	{
 		readonly string content;
 
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { content = text ?? ""; }
 
 		public string text { get { return content; } }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
 		public override string ToString() { return content; }
 	}
 }

@@ -1,14 +1,13 @@
 // Stand-in for UnityEngine.WWW: a URL is answered from the stand-in web folder (Application.webDir/<host>/<path>),
 // file:// URLs from the disk; done on a later frame, with an error when there is no such file or no web folder.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW
 	{
 		readonly string address;
 		readonly byte[] data;
@@ -29,9 +28,6 @@ namespace UnityEngine
 			}
 		}
 
-		public WWW(string url, byte[] postData) : this(url) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url) { }
-
 		static string Resolve(string url, out string file)
 		{
 			file = null;
@@ -49,15 +45,9 @@ namespace UnityEngine
 			return File.Exists(file) ? null : "404 Not Found";
 		}
 
-		public override bool keepWaiting { get { return !isDone; } }
 		public bool isDone { get { return Time.frameCount >= doneFrame; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public float uploadProgress { get { return 1f; } }
 		public string url { get { return address; } }
 		public string error { get { return isDone ? failure : null; } }
-		public int bytesDownloaded { get { return isDone && data != null ? data.Length : 0; } }
-
-		public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
 
 		public string text
 		{
@@ -66,16 +56,6 @@ namespace UnityEngine
 				if (!isDone || data == null) return "";
 				string s = Encoding.UTF8.GetString(data);
 				return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
-			}
-		}
-
-		public Dictionary<string, string> responseHeaders
-		{
-			get
-			{
-				Dictionary<string, string> h = new Dictionary<string, string>();
-				if (isDone) h["STATUS"] = failure == null ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found";
-				return h;
 			}
 		}
 
@@ -92,13 +72,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Texture2D textureNonReadable { get { return texture; } }
-
-		public void LoadImageIntoTexture(Texture2D t) { if (isDone && data != null) t.LoadImage(data); }
-
-		public void Dispose() { }
-
 		public static string EscapeURL(string s) { return s == null ? null : WebUtility.UrlEncode(s); }
-		public static string UnEscapeURL(string s) { return s == null ? null : WebUtility.UrlDecode(s); }
 	}
 }
