@@ -1,15 +1,23 @@
-// Stand-in for ClockStone Audio Toolkit's AudioController: prints what plays and keeps the music playing and the mute state.
+// Stand-in for ClockStone Audio Toolkit's AudioController: prints what plays and keeps the music playing, the category volumes (music is BGM, the rest SFX) and the mute state.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class AudioController
 {
 	static AudioObject currentMusic;
 	static bool muted;
+	static Dictionary<string, float> categoryVolumes = new Dictionary<string, float>();
+
+	static string Silent(string category)
+	{
+		float volume;
+		return muted ? " (muted)" : categoryVolumes.TryGetValue(category, out volume) && volume <= 0 ? " (silent)" : "";
+	}
 
 	public static AudioObject Play(string audioID)
 	{
 		AudioObject played = new AudioObject(audioID);
-		Debug.Log("[Audio] Play " + audioID + (muted ? " (muted)" : ""));
+		Debug.Log("[Audio] Play " + audioID + Silent("SFX"));
 		return played;
 	}
 
@@ -20,7 +28,7 @@ public class AudioController
 		currentMusic = new AudioObject(audioID);
 		Debug.Log("[Audio] PlayMusic " + audioID + " volume " + volume
 			+ (delay > 0 ? " delay " + delay : "") + (startTime > 0 ? " from " + startTime : "")
-			+ (muted ? " (muted)" : ""));
+			+ Silent("BGM"));
 		return currentMusic;
 	}
 
@@ -36,6 +44,7 @@ public class AudioController
 
 	public static void SetCategoryVolume(string name, float volume)
 	{
+		categoryVolumes[name] = volume;
 		Debug.Log("[Audio] Category " + name + " volume " + volume);
 	}
 
