@@ -33,8 +33,9 @@ public static class Game
 {
 	/// <summary>
 	/// Starts the game from its boot scene with a save (a new one, or the folder given) whose player
-	/// has finished the gameplay tutorial (and the main menu's, when mainTutorialDone) and has the
-	/// given keys, and enters the main menu through the start button.
+	/// has finished the tutorials (so none is spawned) and has the given keys, and enters the main
+	/// menu through the start button; unless mainTutorialDone, as one who has not finished the main
+	/// menu's (no starter pack or event offer on entering).
 	/// </summary>
 	public static PlayerProgressModel ToMainMenu(int keys, string web = null, bool mainTutorialDone = false, string save = null)
 	{
@@ -50,12 +51,13 @@ public static class Game
 		progress.unlocked_daily_dates = progress.unlocked_daily_dates ?? new System.Collections.Generic.List<string>();
 		progress.IS_GAMEPLAY_TUTORIAL_COMPLETED = true;
 		progress.IS_AGREE_TO_DISCLAIMER = true;
-		progress.IS_MAIN_CATEGORY_TUTORIAL_COMPLETED = mainTutorialDone;
+		progress.IS_MAIN_CATEGORY_TUTORIAL_COMPLETED = progress.IS_DAILY_CATEGORY_TUTORIAL_COMPLETED = progress.IS_SPECIAL_CATEGORY_TUTORIAL_COMPLETED = true;
 		progress.current_keys = keys;
 		progress.SaveData();
 		Scenes.RegisterAll();
 		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
 		EngineLoop.Run(14);
+		GameController.Instance.player_progress.IS_MAIN_CATEGORY_TUTORIAL_COMPLETED = mainTutorialDone;
 		PlayerCommands.Click("BtnStart");
 		EngineLoop.Run(5);
 		return GameController.Instance.player_progress;

@@ -108,6 +108,7 @@ public static partial class MainScene
 		GameplayPuzzleLetter letter = tile.AddComponent<GameplayPuzzleLetter>();
 		letter._button = tile.AddComponent<UIButton>();
 		letter._labelContent = tile.AddComponent<UILabel>();
+		letter._mainSprite = tile.AddComponent<UISprite>();
 		GameplayPuzzleLetterAnimator animator = letter.mAnimator = tile.AddComponent<GameplayPuzzleLetterAnimator>();
 		animator.HIGHLIGHT_WORD = Marker("Focus", tile.transform, 0, 1, 0);
 		animator.HIGHLIGHT_LETTER = Marker("Cursor", tile.transform, 0, 1, 0);

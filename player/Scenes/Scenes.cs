@@ -9,6 +9,7 @@ public static class Scenes
 		SceneManager.Register(1, "Main", MainScene.Build);
 		SceneManager.Register(OldMenuScene.BuildIndex, "OldMenu", OldMenuScene.Build);
 		SceneManager.Register(GameplayScene.BuildIndex, "GameplayScene", GameplayScene.Build);
+		SceneManager.Register(TutorialScene.BuildIndex, "TestGameplayTutorial", TutorialScene.Build);
 		SceneManager.Register(90, "PuzzleEditor", EditorScene.Build);
 	}
 }
