@@ -67,8 +67,7 @@ public class EditorUI_Category_SavedData : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads each .txt category file under dirPath, in name order; a file that is not a category is
-    /// only logged and left out, so the four lists stay index-aligned.
+    /// Reads each .txt category file under dirPath, in name order, into the four index-aligned lists.
     /// </summary>
     void RefreshData()
     {
@@ -87,19 +86,10 @@ public class EditorUI_Category_SavedData : MonoBehaviour
         {
             TextAsset json = new TextAsset(File.ReadAllText(files[i]));
             json.name = Path.GetFileNameWithoutExtension(files[i]);
-            try
-            {
-                PuzzleCategoryModel workData = JsonConvert.DeserializeObject<PuzzleCategoryModel>(json.text);
-                PuzzleCategoryModel backupData = JsonConvert.DeserializeObject<PuzzleCategoryModel>(json.text);
-                CategoryData.Add(workData);
-                BackupCategoryData.Add(backupData);
-                FileNames.Add(json.name);
-                JsonFiles.Add(json);
-            }
-            catch (System.Exception ex)
-            {
-                Debug.Log("Ex : " + ex);
-            }
+            CategoryData.Add(JsonConvert.DeserializeObject<PuzzleCategoryModel>(json.text));
+            BackupCategoryData.Add(JsonConvert.DeserializeObject<PuzzleCategoryModel>(json.text));
+            FileNames.Add(json.name);
+            JsonFiles.Add(json);
         }
     }
 
