@@ -84,9 +84,7 @@ public class OldMenuTests : IDisposable
 	{
 		Open();
 		Run("click startButton", "wait 0.5");
-		// Nothing in src raises this event (the caller that opened the level window is missing).
-		ScreenEventManager.OnGoToLevelScreen(1);
-		Run("wait 0.5");
+		Run("click CategoryItem", "wait 0.5");
 		Assert.True(Shows("LevelWindow/Level2/levelLabel"));
 		Assert.False(Shows("MenuPanel") || Shows("CategoryWindow"));
 
@@ -155,8 +153,7 @@ public class OldMenuTests : IDisposable
 	{
 		Open();
 		Run("click startButton", "wait 0.5");
-		ScreenEventManager.OnGoToLevelScreen(1);
-		Run("wait 0.5", "click Level2", "wait 0.1");
+		Run("click CategoryItem", "wait 0.5", "click Level2", "wait 0.1");
 		Assert.True(Shows("Level2/levelLabel"));
 		Assert.Equal("OldMenu", SceneManager.GetActiveScene().name);
 		Run("wait 0.3");
@@ -173,8 +170,7 @@ public class OldMenuTests : IDisposable
 	{
 		Open();
 		Run("click startButton", "wait 0.5");
-		ScreenEventManager.OnGoToLevelScreen(1);
-		Run("wait 0.5");
+		Run("click CategoryItem", "wait 0.5");
 		UI_Controller.Instance.SettBackButtonState(false);
 		Run("click Level1", "wait 1");
 		Assert.Equal("OldMenu", SceneManager.GetActiveScene().name);

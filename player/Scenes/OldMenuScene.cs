@@ -33,6 +33,8 @@ public static class OldMenuScene
 		daily.playTween = Tweens(menu.DailyPuzzleWindow, "Teka-teki harian", out daily.tweenGroupEnter, out daily.tweenGroupExit);
 		SponsorScreenManager sponsor = menu.SponsorPuzzleWindow.AddComponent<SponsorScreenManager>();
 		sponsor.playTween = Tweens(menu.SponsorPuzzleWindow, "Teka-teki sponsor", out sponsor.tweenGroupEnter, out sponsor.tweenGroupExit);
+		// A category's entry opens the level window, as the inspector joins its button to the event.
+		Label("Label", Button("CategoryItem", menu.CategoryWindow.transform, () => ScreenEventManager.OnGoToLevelScreen(1)).transform, "Kategori 1");
 		LevelScreenManager level = menu.LevelWindow.AddComponent<LevelScreenManager>();
 		level.playTween = Tweens(menu.LevelWindow, "Pilih babak", out level.tweenGroupEnter, out level.tweenGroupExit);
 		for (int i = 1; i <= 3; i++)
