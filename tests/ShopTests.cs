@@ -80,8 +80,7 @@ public class ShopTests
 		EngineLoop.Run(2);
 		PlayerCommands.Click("btnVideo");
 		EngineLoop.Run(1);
-		// at least the shop's value: a watched video still grants twice until the rewarded-video issue is mended
-		Assert.True(progress.current_hints >= hints + GameParam.SHOP_FREE_HINT_VALUE);
+		Assert.Equal(hints + GameParam.SHOP_FREE_HINT_VALUE, progress.current_hints);
 	}
 
 	[Fact]

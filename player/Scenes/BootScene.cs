@@ -67,33 +67,6 @@ public static class BootScene
 		root.SetActive(true);
 	}
 
-	/// <summary>
-	/// A panel that starts hidden (alpha 0) until a tween shows it.
-	/// </summary>
-	static GameObject Panel(string name, Transform parent)
-	{
-		GameObject go = Obj(name, parent);
-		go.AddComponent<UIPanel>().alpha = 0;
-		return go;
-	}
-
-	/// <summary>
-	/// A UIPlayTween named name that plays an alpha tween of the given group on target.
-	/// </summary>
-	public static UIPlayTween Fade(string name, GameObject target, float from, float to, int group)
-	{
-		TweenAlpha tween = target.AddComponent<TweenAlpha>();
-		tween.from = from;
-		tween.to = to;
-		tween.duration = 0.3f;
-		tween.tweenGroup = group;
-		tween.enabled = false;
-		UIPlayTween play = Obj(name, target.transform.parent).AddComponent<UIPlayTween>();
-		play.tweenTarget = target;
-		play.tweenGroup = group;
-		return play;
-	}
-
 	static TTSColorThemes Palette(Color background, Color text)
 	{
 		TTSColorThemes theme = new TTSColorThemes();

@@ -48,29 +48,19 @@ public static partial class MainScene
 	}
 
 	/// <summary>
-	/// A panel that starts hidden (alpha 0) until its enter tween shows it.
-	/// </summary>
-	public static GameObject Panel(string name, Transform parent)
-	{
-		GameObject go = Obj(name, parent);
-		go.AddComponent<UIPanel>().alpha = 0;
-		return go;
-	}
-
-	/// <summary>
 	/// An enter tween (alpha 0 to 1) on target that also activates it, and optionally an exit tween
 	/// (1 to 0) that deactivates it at the end.
 	/// </summary>
 	public static UIPlayTween Enter(string name, GameObject target)
 	{
-		UIPlayTween play = BootScene.Fade(name, target, 0, 1, 1);
+		UIPlayTween play = Fade(name, target, 0, 1, 1);
 		play.ifDisabledOnPlay = UIPlayTween.EnableCondition.EnableThenPlay;
 		return play;
 	}
 
 	public static UIPlayTween Exit(string name, GameObject target)
 	{
-		UIPlayTween play = BootScene.Fade(name, target, 1, 0, 2);
+		UIPlayTween play = Fade(name, target, 1, 0, 2);
 		play.disableWhenFinished = UIPlayTween.DisableCondition.DisableAfterForward;
 		return play;
 	}
@@ -217,7 +207,7 @@ public static partial class MainScene
 		view.gamePlayScreen = Panel("gamePlayScreen", view.transform);
 		view.gamePlayScreen.SetActive(false);
 		view.enterAnimation = Enter("enterAnimation", view.gamePlayScreen);
-		view.exitAnimation = BootScene.Fade("exitAnimation", view.gamePlayScreen, 1, 0, 2);
+		view.exitAnimation = Fade("exitAnimation", view.gamePlayScreen, 1, 0, 2);
 		GameplayParts(view);
 		return view;
 	}
@@ -227,7 +217,7 @@ public static partial class MainScene
 		GameObject screen = Panel("ResultScreen", ui);
 		UI_ResultScreen_Controller view = screen.AddComponent<UI_ResultScreen_Controller>();
 		view._EnterResultScreen = Enter("_EnterResultScreen", screen);
-		view._ExitResultScreen = BootScene.Fade("_ExitResultScreen", screen, 1, 0, 2);
+		view._ExitResultScreen = Fade("_ExitResultScreen", screen, 1, 0, 2);
 		ResultParts(view);
 		return Fill(view);
 	}
@@ -253,12 +243,12 @@ public static partial class MainScene
 	{
 		UI_Pop_PopDialog_Controller pop = Obj("PopDialog", ui).AddComponent<UI_Pop_PopDialog_Controller>();
 		GameObject fader = Panel("Fader", pop.transform);
-		pop._AnimatorFader = BootScene.Fade("_AnimatorFader", fader, 0, 1, 1);
+		pop._AnimatorFader = Fade("_AnimatorFader", fader, 0, 1, 1);
 		GameObject dialog = Panel("Dialog", pop.transform);
-		pop._AnimatorDialog = BootScene.Fade("_AnimatorDialog", dialog, 0, 1, 1);
+		pop._AnimatorDialog = Fade("_AnimatorDialog", dialog, 0, 1, 1);
 		GameObject unlocked = Panel("Unlocked", pop.transform);
 		Label("Text", unlocked.transform, "Terbuka!");
-		pop._AnimatorUnlocked = BootScene.Fade("_AnimatorUnlocked", unlocked, 0, 1, 1);
+		pop._AnimatorUnlocked = Fade("_AnimatorUnlocked", unlocked, 0, 1, 1);
 
 		string[] names = Enum.GetNames(typeof(POP_TYPE));
 		pop.DialogHeader = new GameObject[names.Length];
@@ -323,7 +313,7 @@ public static partial class MainScene
 		UI_Pop_Settings_Controller settings = Obj("Settings", ui).AddComponent<UI_Pop_Settings_Controller>();
 		settings.settingScreen = Panel("settingScreen", settings.transform);
 		settings.enterAnimation = Enter("enterAnimation", settings.settingScreen);
-		settings.exitAnimation = BootScene.Fade("exitAnimation", settings.settingScreen, 1, 0, 2);
+		settings.exitAnimation = Fade("exitAnimation", settings.settingScreen, 1, 0, 2);
 
 		UI_Pop_Settings_Manager manager = Obj("SettingsManager", settings.settingScreen.transform).AddComponent<UI_Pop_Settings_Manager>();
 		Transform t = manager.transform;
@@ -376,8 +366,8 @@ public static partial class MainScene
 		FAQ_Window faq = Obj("FAQ", ui).AddComponent<FAQ_Window>();
 		GameObject fader = Panel("Fader", faq.transform);
 		GameObject window = Panel("Window", faq.transform);
-		faq._fader = BootScene.Fade("_fader", fader, 0, 1, 1);
-		faq._window = BootScene.Fade("_window", window, 0, 1, 1);
+		faq._fader = Fade("_fader", fader, 0, 1, 1);
+		faq._window = Fade("_window", window, 0, 1, 1);
 		faq.btnClose = LabelButton("btnClose", window.transform, "Tutup");
 
 		FAQ_Scroll scroll = Obj("Scroll", window.transform).AddComponent<FAQ_Scroll>();
