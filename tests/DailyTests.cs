@@ -161,12 +161,7 @@ public class DailyTests
 
 		Run("click Event_LiburanSekolah", "wait 1");
 		Assert.True(Shows("Header_UNLOCK_EVENT_CATEGORY") && Shows("_EventLockInfo: \"Isi liburanmu"));
-		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		Run("click eventButton");
-		Console.SetOut(console);
-		Assert.Contains("OpenURL https://www.example.com/", output.ToString());
+		Assert.Contains("OpenURL https://www.example.com/", World.Printed(() => Run("click eventButton")));
 		Assert.Contains("EVENT_001", Saved().unlocked_category_id);
 		Run("wait 2");
 		Assert.Equal(MAIN_SCREEN_NAMES.LEVEL_SELECT, UI_Controller.Instance.CurrentView);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -74,16 +73,6 @@ public class PlayTests
 		return saved.GetPuzzleProgress(id, null);
 	}
 
-	static string Printed(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return printed.ToString();
-	}
-
 	[Fact]
 	public void TheLevelListShowsEachPuzzleAndAnOpenLevelStartsItsPuzzle()
 	{
@@ -110,20 +99,20 @@ public class PlayTests
 		OpenCategory();
 		Game.Click("yesButton");
 		Assert.Contains("Header_REVIEW_GOOD", Game.Screen());
-		Assert.Contains("[Application] OpenURL " + GameParam.AppStoreLink, Printed(() => Game.Click("yesButton")));
+		Assert.Contains("[Application] OpenURL " + GameParam.AppStoreLink, World.Printed(() => Game.Click("yesButton")));
 		Assert.True(Progress.IS_REVIEWED_THE_GAME);
 
 		Progress.IS_REVIEWED_THE_GAME = false;
 		Game.Click("BtnBack");
 		OpenCategory();
 		Game.Click("noButton");
-		Assert.Contains("[UserSupport] SendSupportEmail", Printed(() => Game.Click("yesButton")));
+		Assert.Contains("[UserSupport] SendSupportEmail", World.Printed(() => Game.Click("yesButton")));
 
 		string shown = "";
 		for (int i = 0; i < 4; i++)
 		{
 			Game.Click("BtnBack");
-			shown += Printed(OpenCategory);
+			shown += World.Printed(OpenCategory);
 		}
 		Assert.Contains("[Ads] Interstitial shown", shown);
 	}
@@ -272,7 +261,7 @@ public class PlayTests
 		OpenLevel(0);
 		Solve();
 		Assert.DoesNotContain("btnVideo", Game.Screen());
-		string printed = Printed(() => Game.Click("btnKadosaku"));
+		string printed = World.Printed(() => Game.Click("btnKadosaku"));
 		Assert.Contains("ShowIncentivizedReward " + GameParam.KS_INCENTIVE_ID + ": reward granted", printed);
 		Assert.Contains("[Analytics] kadosaku", printed);
 		Assert.Contains("btnVideo", Game.Screen());

@@ -128,14 +128,13 @@ public class ShopTests
 		EngineLoop.Run(5);
 		Assert.Equal(0, PlayerCommands.Find("News/Page2").transform.localPosition.x);
 
-		StringWriter log = new StringWriter();
-		TextWriter stdout = Console.Out;
-		Console.SetOut(log);
-		PlayerCommands.Click("News/Page3");
-		PlayerCommands.Click("News/Page0");
-		EngineLoop.Run(2);
-		Console.SetOut(stdout);
-		Assert.Contains("[Application] OpenURL https://www.example.com/tokobukupintar/promo-liburan", log.ToString());
+		string log = World.Printed(() =>
+		{
+			PlayerCommands.Click("News/Page3");
+			PlayerCommands.Click("News/Page0");
+			EngineLoop.Run(2);
+		});
+		Assert.Contains("[Application] OpenURL https://www.example.com/tokobukupintar/promo-liburan", log);
 		Assert.Equal(POP_TYPE.DAILY_UNLOCK_IAP, UI_Pop_PopDialog_Controller.Instance.DebugCurrentPopType);
 
 		// offline: the cached manifest and images

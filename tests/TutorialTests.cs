@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -65,10 +64,7 @@ public class TutorialTests
 	public void TheFirstRunPlaysTheGameplayTutorialStepByStepAndNextLeadsToTheMainMenu()
 	{
 		World.Fresh();
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try
+		string printed = World.Printed(() =>
 		{
 			Start(0, true);
 			GameplayTutorial tutorial = UnityEngine.Object.FindObjectOfType<GameplayTutorial>();
@@ -107,14 +103,10 @@ public class TutorialTests
 			Game.Click("nextResultBtn");
 			EngineLoop.Run(2);
 			Assert.Equal(MAIN_SCREEN_NAMES.MAIN_MENU, UI_Controller.Instance.CurrentView);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		});
 		// Each step is reported, the request out of order too.
 		List<string> steps = new List<string>();
-		foreach (Match m in Regex.Matches(printed.ToString(), @"\[Analytics\] tutorial .* state=(\w+)"))
+		foreach (Match m in Regex.Matches(printed, @"\[Analytics\] tutorial .* state=(\w+)"))
 			steps.Add(m.Groups[1].Value);
 		Assert.Equal("START QUESTION RESULT KEYBOARD REVEAL_HINT REMOVE_HINT SPECIAL_HINT RESULT", string.Join(" ", steps));
 	}

@@ -24,6 +24,19 @@ public static class World
 		return save;
 	}
 
+	/// <summary>
+	/// What the action prints to standard output.
+	/// </summary>
+	public static string Printed(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return printed.ToString();
+	}
+
 	public static string Data(string file)
 	{
 		return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", file));

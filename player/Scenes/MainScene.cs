@@ -196,8 +196,8 @@ public static partial class MainScene
 		manager.GridParent = Obj("Grid", manager.ScrollView.transform).AddComponent<UIGrid>();
 		manager.GridParent.arrangement = UIGrid.Arrangement.Vertical;
 		manager.ListParent = manager.GridParent.transform;
-		Fill(manager);
 		LevelItems(manager);
+		Fill(manager);
 		return view;
 	}
 
