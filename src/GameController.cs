@@ -212,7 +212,6 @@ public class GameController : MonoBehaviour
 
         if (player_progress.current_hints < GameParam.DEFAULT_MAX_HINT_POINTS)
         {
-            player_progress.RegenHint (addition_hints);
             CheckShouldRegenOrNot ();
             UI_Event.OnUpdateStatusBar ();
         }

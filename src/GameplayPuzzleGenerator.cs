@@ -264,7 +264,8 @@ public class GameplayPuzzleGenerator : MonoBehaviour
     {
         for(int i = 0 ;i < puzzle_words.Count;i++)
         {
-            
+            // A word whose tiles were all opened through its crossings counts as completed here.
+            puzzle_words[i].CheckIsWordCompleted();
             if(!puzzle_words[i].Progress.IsCompleted)
             {
                 GameplayEvents.OnFocusGameWord(puzzle_words[i]);

@@ -48,6 +48,7 @@ public class UI_Category_Event : MonoBehaviour {
 
         selectedIndex = newIndex;
 
+        UI_Pop_PopDialog_Controller.Instance.SetCustomUnlockEventView(eventPuzzle[selectedIndex].sponsor_banner.url_header, eventPuzzle[selectedIndex].category_description);
         UI_Pop_PopDialog_Controller.Instance.ShowPopUpDialog(POP_TYPE.UNLOCK_EVENT_CATEGORY, TryToUnlockEventCategory);
     }
 

@@ -167,4 +167,16 @@ public class DailyTests
 		Assert.Equal(MAIN_SCREEN_NAMES.LEVEL_SELECT, UI_Controller.Instance.CurrentView);
 		Assert.True(Shows("category_title: \"Liburan Sekolah\""));
 	}
+
+	[Fact]
+	public void TheEventOfferOnEnteringShowsTheEventThatItsButtonUnlocks()
+	{
+		log.Clear();
+		Game.ToMainMenu(25, Web(), true);
+		Run("click noButton", "wait 1");
+		PuzzleCategoryModel offered = PuzzleDatabase.Instance.EventPuzzles.Find(e => Shows("_EventLockInfo: \"" + e.category_description + "\""));
+		Assert.NotNull(offered);
+		Run("click eventButton", "wait 2");
+		Assert.Equal(new List<string> { offered.category_id }, Saved().unlocked_category_id);
+	}
 }

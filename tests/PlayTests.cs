@@ -166,6 +166,28 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void AWordWhoseLastTileOpensThroughACrossingCountsAsCompleted()
+	{
+		Game.ToMainMenu(20);
+		OpenLevel(0);
+		Game.Click("Tile_4_0");
+		for (int i = 0; i < 4; i++)   // IKAN, then KELINCI, BURUNG and KUCING focused in turn
+		{
+			foreach (GameplayPuzzleLetter tile in Checker.FocusWord.LetterItems)
+				if (tile.letterState == LETTER_STATE.EMPTY)
+					Press(tile._trueLetter);
+			EngineLoop.Run(1.5f);
+		}
+		Game.Click("Tile_0_2");
+		for (int i = 0; i < 3; i++)
+			Game.Click("btn_hint_1");   // A, Y, A of AYAM; its M crosses MARMUT
+		Game.Click("Tile_3_3");
+		Type("MAMT");
+		EngineLoop.Run(5);
+		Assert.Equal(MAIN_SCREEN_NAMES.RESULT_SCREEN, UI_Controller.Instance.CurrentView);
+	}
+
+	[Fact]
 	public void ProgressIsSavedOnBackAReopenedPuzzleShowsItAndTheLastWordOpensTheResult()
 	{
 		Game.ToMainMenu(20);
@@ -283,5 +305,16 @@ public class PlayTests
 		EngineLoop.SendApplicationPause(true);
 		EngineLoop.Step();
 		Assert.True(Saved("MAIN_001_00").word_progress[4].IsCompleted);
+	}
+
+	[Fact]
+	public void HintsRegeneratedWhileAwayAreAddedOnce()
+	{
+		Game.ToMainMenu(20);
+		GameController.Instance.AddHints(5 - Progress.current_hints);
+		EngineLoop.SendApplicationPause(true);
+		Progress.LastQuitTime = DateTime.UtcNow.AddSeconds(-5 * GameParam.HINT_REGEN_TIME).ToString("F");
+		EngineLoop.SendApplicationPause(false);
+		Assert.Equal(10, Progress.current_hints);
 	}
 }
