@@ -1,4 +1,4 @@
-// The player's commands: wait, click, type, key, swipe, screen, pause, resume, quit.
+// The player's commands: wait, click, drag, type, key, swipe, screen, pause, resume, quit.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -20,6 +20,9 @@ public static class PlayerCommands
 				break;
 			case "click":
 				Click(arg);
+				break;
+			case "drag":
+				Drag(arg);
 				break;
 			case "type":
 				Type(arg);
@@ -57,15 +60,72 @@ public static class PlayerCommands
 	/// </summary>
 	public static bool Click(string path)
 	{
-		GameObject go = Find(path);
+		GameObject go = Touchable(path);
 		if (go == null)
 		{
-			Console.WriteLine("no active object " + path);
 			return false;
 		}
 		go.SendMessage("OnClick");
 		EngineLoop.Step();
 		return true;
+	}
+
+	/// <summary>
+	/// drag PATH DX DY: presses the object at PATH, drags it by (DX, DY) over a few frames and
+	/// releases it, as NGUI sends OnPress and OnDrag to what is touched.
+	/// </summary>
+	static void Drag(string arg)
+	{
+		string[] n = arg.Split(' ');
+		GameObject go = Touchable(string.Join(" ", n, 0, n.Length - 2));
+		if (go == null)
+		{
+			return;
+		}
+		const int steps = 5;
+		Vector2 step = new Vector2(Num(n[n.Length - 2]), Num(n[n.Length - 1])) * (1f / steps);
+		go.SendMessage("OnPress", true);
+		EngineLoop.Step();
+		for (int i = 0; i < steps; i++)
+		{
+			go.SendMessage("OnDrag", step);
+			EngineLoop.Step();
+		}
+		go.SendMessage("OnPress", false);
+		EngineLoop.Step();
+	}
+
+	/// <summary>
+	/// The object at PATH if a touch can reach it: seen as screen sees it, down its parents.
+	/// </summary>
+	static GameObject Touchable(string path)
+	{
+		GameObject go = Find(path);
+		if (go == null)
+		{
+			Console.WriteLine("no active object " + path);
+			return null;
+		}
+		bool seen = Mathf.Abs(go.transform.position.x) <= MainScene.ScreenWidth / 2;
+		for (Transform t = go.transform; t != null && seen; t = t.parent)
+		{
+			seen = Shown(t.gameObject);
+		}
+		if (!seen)
+		{
+			Console.WriteLine("not visible: " + path);
+			return null;
+		}
+		return go;
+	}
+
+	/// <summary>
+	/// Whether the object itself hides nothing: no NGUI alpha of zero, not scaled to nothing.
+	/// </summary>
+	static bool Shown(GameObject go)
+	{
+		UIRect rect = go.GetComponent<UIRect>();
+		return !(rect != null && rect.alpha < 0.01f) && go.transform.localScale.x != 0;
 	}
 
 	static void Type(string arg)
@@ -173,8 +233,7 @@ public static class PlayerCommands
 
 	static void Print(GameObject go, string path, StringBuilder sb)
 	{
-		UIRect rect = go.GetComponent<UIRect>();
-		if (!go.activeInHierarchy || (rect != null && rect.alpha < 0.01f) || go.transform.localScale.x == 0)
+		if (!go.activeInHierarchy || !Shown(go))
 		{
 			return;
 		}

@@ -110,18 +110,46 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void CreditsAndFaqOpenAndClose()
+	public void TheFaqSwipesThroughItsNineTipsAndStartsAtTheFirstWhenReopened()
 	{
 		Game.ToMainMenu(20);
 		Game.Click("BtnSettings");
 		Game.Click("Btn_HowToPlay");
 		FAQ_Scroll faq = Object.FindObjectOfType<FAQ_Scroll>();
-		PlayerCommands.Run("swipe 600 300 100 300");
-		Assert.Equal(1, faq.currentIndex);
+		string first = faq.labelInfo.text;
+		for (int i = 1; i < 10; i++)
+		{
+			PlayerCommands.Run("swipe 600 300 100 300");
+			Assert.Equal(System.Math.Min(i, 8), faq.currentIndex);
+		}
+		Assert.Contains("labelInfo: \"Teka teki harian", Game.Screen());
 		Game.Click("btnClose");
+		EngineLoop.Run(1);
 		Assert.False(UI_Controller.Instance.View_FAQ.IsShowing);
+		PlayerCommands.Run("swipe 100 300 600 300");
+		Assert.Equal(8, faq.currentIndex);
+		EngineLoop.Run(1);
+		Game.Click("Btn_HowToPlay");
+		Assert.Equal(0, faq.currentIndex);
+		Assert.Contains("labelInfo: \"" + first + "\"", Game.Screen());
+	}
+
+	[Fact]
+	public void TheCreditsScrollUntilTheTextIsDraggedAndClose()
+	{
+		Game.ToMainMenu(20);
+		Game.Click("BtnSettings");
 		Game.Click("Btn_Credits");
+		EngineLoop.Run(2);
 		Assert.Contains("Terima kasih telah bermain", Game.Screen());
+		Transform text = UI_Controller.Instance.View_Credits.tweenPosition.transform;
+		float y = text.localPosition.y;
+		EngineLoop.Run(1);
+		Assert.NotEqual(y, text.localPosition.y);
+		PlayerCommands.Run("drag textScroll 0 -100");
+		y = text.localPosition.y;
+		EngineLoop.Run(5);
+		Assert.Equal(y, text.localPosition.y);
 		Game.Click("btnReturn");
 		Assert.DoesNotContain("Terima kasih telah bermain", Game.Screen());
 	}

@@ -166,7 +166,9 @@ public class ServicesTests
 		int started = 0;
 		GameEvents.ActionHandler start = () => started++;
 		GameEvents.onGoToGameplayTutorialE += start;
-		PlayerCommands.Click("BtnLineLogin");
+		Game.Click("BtnDisclaimer");
+		EngineLoop.Run(8);
+		Assert.True(PlayerCommands.Click("BtnLineLogin"));
 		EngineLoop.Run(1);
 		GameEvents.onGoToGameplayTutorialE -= start;
 		Assert.Equal(1, started);

@@ -130,8 +130,10 @@ public class ShopTests
 
 		string log = World.Printed(() =>
 		{
-			PlayerCommands.Click("News/Page3");
-			PlayerCommands.Click("News/Page0");
+			EngineLoop.Run(5);
+			Assert.True(PlayerCommands.Click("News/Page3"));
+			EngineLoop.Run(5);
+			Assert.True(PlayerCommands.Click("News/Page0"));
 			EngineLoop.Run(2);
 		});
 		Assert.Contains("[Application] OpenURL https://www.example.com/tokobukupintar/promo-liburan", log);

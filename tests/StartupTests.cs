@@ -17,9 +17,10 @@ public class StartupTests
 	public void TheBootSceneGoesThroughTheDisclaimerAndLoadingToTheStartScreen()
 	{
 		Boot();
-		EngineLoop.Run(6);
+		Assert.Contains("[Audio] Play sfx_splash_tt_logo", World.Printed(() => EngineLoop.Run(6)));
 		Assert.Contains("Disclaimer/BtnDisclaimer", Game.Screen());
 		Assert.DoesNotContain("StartScreen/BtnStart", Game.Screen());
+		Assert.False(PlayerCommands.Click("BtnStart"));
 		Game.Click("BtnDisclaimer");
 		EngineLoop.Run(8);
 		string screen = Game.Screen();

@@ -1,6 +1,6 @@
 // Build index 0: the boot scene. TTST_SceneManager with its panels, tweens and buttons,
 // GameController with its two palettes, PuzzleDatabase with the bundled data, and the platform
-// listeners. Its objects outlive the load of build index 1.
+// listeners, and the audio listener on its root. Its objects outlive the load of build index 1.
 using UnityEngine;
 using static SceneKit;
 
@@ -50,6 +50,8 @@ public static class BootScene
 		database.TutorialPuzzleAsset = Data("TutorialPuzzle.txt");
 		database.LocalMainManifestAsset = Data("LocalMainManifest.txt");
 		database.LocalPuzzleAsset = new[] { Data("MAIN_001.txt"), Data("MAIN_002.txt") };
+
+		root.AddComponent<TTS_AudioController>();
 
 		GameObject services = Obj("Services", root.transform);
 		services.AddComponent<TTS_TTCore>();

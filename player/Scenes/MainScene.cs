@@ -1,6 +1,6 @@
 // Build index 1: the main UI scene. UI_Controller with its five views in MAIN_SCREEN_NAMES order,
 // the pop dialog, the top bar, the main menu's tabs and category panels, the news banner, the
-// settings, shop, credits and FAQ overlays, the tutorial controller and the audio listener.
+// settings, shop, credits and FAQ overlays and the tutorial controller.
 using System;
 using UnityEngine;
 using static SceneKit;
@@ -25,7 +25,6 @@ public static partial class MainScene
 		background.width = ScreenWidth;
 		Themed(background.gameObject, THEME_COMPONENT.MAIN_BG);
 		Obj("Anchoring", ui).AddComponent<UI_AnchoringController>().main_bg = background;
-		Obj("Audio", ui).AddComponent<TTS_AudioController>();
 		Obj("SpriteLoader", ui).AddComponent<NGUI_SpriteLoader>();
 
 		GameObject topBar = TopBar(ui);
@@ -367,24 +366,20 @@ public static partial class MainScene
 		GameObject fader = Panel("Fader", faq.transform);
 		GameObject window = Panel("Window", faq.transform);
 		faq._fader = Fade("_fader", fader, 0, 1, 1);
-		faq._window = Fade("_window", window, 0, 1, 1);
+		faq._window = Enter("_window", window);
+		faq._window.disableWhenFinished = UIPlayTween.DisableCondition.DisableAfterReverse;
+		window.SetActive(false);
 		faq.btnClose = LabelButton("btnClose", window.transform, "Tutup");
 
 		FAQ_Scroll scroll = Obj("Scroll", window.transform).AddComponent<FAQ_Scroll>();
 		scroll.ContentParent = Obj("Pages", scroll.transform).transform;
 		scroll.labelInfo = Label("labelInfo", scroll.transform);
-		string[] tips =
+		const int tips = 9;   // FAQ_Scroll's InfoList
+		scroll.Pages = new Transform[tips];
+		scroll.NavigationIndicators = new UISprite[tips];
+		for (int i = 0; i < tips; i++)
 		{
-			"Ketuk kotak pada papan untuk memilih kata dan melihat pertanyaannya.",
-			"Tekan huruf pada papan ketik untuk mengisi jawaban.",
-			"Bantuan 1 membuka satu huruf, bantuan 2 membuang huruf pengecoh.",
-			"Bantuan spesial membuka beberapa huruf acak setelah menonton video."
-		};
-		scroll.Pages = new Transform[tips.Length];
-		scroll.NavigationIndicators = new UISprite[tips.Length];
-		for (int i = 0; i < tips.Length; i++)
-		{
-			scroll.Pages[i] = Label("Page" + i, scroll.ContentParent, tips[i]).transform;
+			scroll.Pages[i] = Obj("Page" + i, scroll.ContentParent).transform;
 			scroll.NavigationIndicators[i] = Obj("Dot" + i, scroll.transform).AddComponent<UISprite>();
 		}
 		scroll.Highlight = Color.white;

@@ -90,13 +90,13 @@ namespace UnityEngine
 
 		public T GetComponentInParent<T>() { return (T)(object)Components.InParent(this, typeof(T)); }
 
-		public void SendMessage(string methodName)
+		public void SendMessage(string methodName, object value = null)
 		{
 			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && !mb.destroyed) Messages.Send(mb, methodName, null);
+				if (mb != null && !mb.destroyed) Messages.Send(mb, methodName, value);
 			}
 		}
 	}
