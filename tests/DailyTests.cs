@@ -171,9 +171,12 @@ public class DailyTests
 	[Fact]
 	public void TheEventOfferOnEnteringShowsTheEventThatItsButtonUnlocks()
 	{
-		log.Clear();
-		Game.ToMainMenu(25, Web(), true);
-		Run("click noButton", "wait 1");
+		string web = Web();
+		PlayerProgressModel bought = new PlayerProgressModel();
+		bought.IS_HAVE_STARTER_PACK = true;   // so the offer on entering is always the event's
+		string save = World.Fresh();
+		bought.SaveData();
+		Game.ToMainMenu(25, web, true, save);
 		PuzzleCategoryModel offered = PuzzleDatabase.Instance.EventPuzzles.Find(e => Shows("_EventLockInfo: \"" + e.category_description + "\""));
 		Assert.NotNull(offered);
 		Run("click eventButton", "wait 2");
