@@ -106,7 +106,7 @@ public static class PlayerCommands
 			Console.WriteLine("no active object " + path);
 			return null;
 		}
-		bool seen = Mathf.Abs(go.transform.position.x) <= MainScene.ScreenWidth / 2;
+		bool seen = OnScreen(go);
 		for (Transform t = go.transform; t != null && seen; t = t.parent)
 		{
 			seen = Shown(t.gameObject);
@@ -126,6 +126,14 @@ public static class PlayerCommands
 	{
 		UIRect rect = go.GetComponent<UIRect>();
 		return !(rect != null && rect.alpha < 0.01f) && go.transform.localScale.x != 0;
+	}
+
+	/// <summary>
+	/// Whether the object stands on the screen: within half its width of the centre.
+	/// </summary>
+	static bool OnScreen(GameObject go)
+	{
+		return Mathf.Abs(go.transform.position.x) <= MainScene.ScreenWidth / 2;
 	}
 
 	static void Type(string arg)
@@ -251,7 +259,7 @@ public static class PlayerCommands
 		UIButton button = go.GetComponent<UIButton>();
 		if (button != null) items.Add(button.isEnabled ? "[button]" : "[button disabled]");
 		if (go.GetComponent<UnityEngine.UI.Button>() != null) items.Add("[button]");
-		if (items.Count > 0 && Mathf.Abs(go.transform.position.x) <= MainScene.ScreenWidth / 2)
+		if (items.Count > 0 && OnScreen(go))
 		{
 			sb.Append(path).Append(": ").Append(string.Join(" ", items)).Append('\n');
 		}

@@ -50,18 +50,24 @@ public class PlayTests
 	}
 
 	/// <summary>
+	/// Types the focused word's empty tiles and waits for the next word's focus.
+	/// </summary>
+	static void AnswerFocusedWord()
+	{
+		foreach (GameplayPuzzleLetter tile in Checker.FocusWord.LetterItems)
+			if (tile.letterState == LETTER_STATE.EMPTY)
+				Press(tile._trueLetter);
+		EngineLoop.Run(1.5f);
+	}
+
+	/// <summary>
 	/// Taps the first empty tile, then types each focused word until the result screen shows.
 	/// </summary>
 	static void Solve()
 	{
 		Game.Click(Board.PlacedPuzzleLetter.Find(t => t.letterState == LETTER_STATE.EMPTY).name);
 		for (int i = 0; i < 20 && !GameController.Instance.currentPuzzleProgress.IsCompleted; i++)
-		{
-			foreach (GameplayPuzzleLetter tile in Checker.FocusWord.LetterItems)
-				if (tile.letterState == LETTER_STATE.EMPTY)
-					Press(tile._trueLetter);
-			EngineLoop.Run(1.5f);
-		}
+			AnswerFocusedWord();
 		EngineLoop.Run(5);
 		Assert.Equal(MAIN_SCREEN_NAMES.RESULT_SCREEN, UI_Controller.Instance.CurrentView);
 	}
@@ -172,12 +178,7 @@ public class PlayTests
 		OpenLevel(0);
 		Game.Click("Tile_4_0");
 		for (int i = 0; i < 4; i++)   // IKAN, then KELINCI, BURUNG and KUCING focused in turn
-		{
-			foreach (GameplayPuzzleLetter tile in Checker.FocusWord.LetterItems)
-				if (tile.letterState == LETTER_STATE.EMPTY)
-					Press(tile._trueLetter);
-			EngineLoop.Run(1.5f);
-		}
+			AnswerFocusedWord();
 		Game.Click("Tile_0_2");
 		for (int i = 0; i < 3; i++)
 			Game.Click("btn_hint_1");   // A, Y, A of AYAM; its M crosses MARMUT
