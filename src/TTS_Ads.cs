@@ -161,9 +161,8 @@ public class TTS_Ads : MonoBehaviour {
 				HideBannerAds();
 			}
 
-            // onComplete is passed to Show and also called from the callback on success, so it can
-            // run twice.
-            TTAds.Interstitial.Show(onComplete, CacheIntersitialAfterShow, (sender, e) =>
+            // onComplete runs from the callback on success only, so it runs once.
+            TTAds.Interstitial.Show(null, CacheIntersitialAfterShow, (sender, e) =>
             {
                 if (e.IsSuccess)
                 {
@@ -200,11 +199,11 @@ public class TTS_Ads : MonoBehaviour {
 		if(!isInited) return; 
         // Stored before the ready check, so it is replaced even when no video is shown.
         OnIncentiveVideo_Completed = onComplete;
-        // Sound is muted before the ready check, and the not-ready branch never unmutes it.
-        UI_Event.MuteSoundOnAds(true);
         
         if (TTAds.RewardedVideo.IsRewardedVideoReady)
         {
+            // Sound is muted only when a video is shown; its close or a failed show unmutes it.
+            UI_Event.MuteSoundOnAds(true);
 
             SendRequestAnalytic(_source);
             TTAds.RewardedVideo.Show(CompleteWatchRewardedVideo, CloseRewardedVideo, (sender, e) =>
@@ -215,6 +214,7 @@ public class TTS_Ads : MonoBehaviour {
                 }
                 else
                 {
+                    UI_Event.MuteSoundOnAds(false);
                     if (onCLose != null)
                     {
                         onCLose();
@@ -235,10 +235,8 @@ public class TTS_Ads : MonoBehaviour {
         if(OnIncentiveVideo_Completed != null)
         {
             OnIncentiveVideo_Completed();
-            // Sound is unmuted only when a completion callback was stored; with none, it stays
-            // muted.
-            UI_Event.MuteSoundOnAds(false);
         }
+        UI_Event.MuteSoundOnAds(false);
     }
 
     void CloseRewardedVideo()
@@ -246,10 +244,7 @@ public class TTS_Ads : MonoBehaviour {
         // Only completion runs the stored callback, so a watched video rewards once and a video
         // closed early rewards nothing.
         StartCoroutine(CacheVideoAfterWatch());
-        if (OnIncentiveVideo_Completed != null)
-        {
-            UI_Event.MuteSoundOnAds(false);
-        }
+        UI_Event.MuteSoundOnAds(false);
 
     }
 

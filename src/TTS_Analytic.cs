@@ -4,6 +4,7 @@ using Fentaza.Analytics;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Fentaza.Ads;
 
 /// <summary>
@@ -13,8 +14,8 @@ using Fentaza.Ads;
 public class AnalyticSaveData
 {
     /// <summary>
-    /// Holds DateTime.Now.Date.ToString() in the device's culture format, which DayCount parses
-    /// back with DateTime.Parse.
+    /// Holds DateTime.Now.Date in the sortable ("s") format, the same in every culture, which
+    /// DayCount parses back; a date saved in the device's culture format before is still read.
     /// </summary>
     public string AnalyticSaveData_LastSessionDate;
     public int AnalyticSaveData_TotalAppSession;
@@ -29,7 +30,7 @@ public class AnalyticSaveData
 
     public AnalyticSaveData()
     {
-        AnalyticSaveData_LastSessionDate = DateTime.Now.Date.ToString();
+        AnalyticSaveData_LastSessionDate = DateTime.Now.Date.ToString("s", CultureInfo.InvariantCulture);
         // Ten buy-counter slots; item indices outside 0..9 throw.
         AnalyticSaveData_repeatBuyCount = new int[10] ;
         AnalyticSaveData_PlaySession = 1;
@@ -74,14 +75,6 @@ public class TTS_Analytic : MonoBehaviour
     void Start()
     {
 
-        // Only a serialized inspector instance is reset here; data loaded later keeps its saved
-        // value.
-        if(this.analyticSaveData != null)
-        {
-            analyticSaveData.AnalyticSaveData_TimesPlayOneSession = 0;
-        }
-        
-
         // Debug reset: writes fresh data, which the HasKey branch then loads straight back.
         if (isResetData)
         {
@@ -99,6 +92,11 @@ public class TTS_Analytic : MonoBehaviour
             SaveAnalyticData();
         }
 
+        // Reset after the load, so the count saved by the last session starts again at 0.
+        if(this.analyticSaveData != null)
+        {
+            analyticSaveData.AnalyticSaveData_TimesPlayOneSession = 0;
+        }
     }
 
     void OnEnable()
@@ -135,7 +133,11 @@ public class TTS_Analytic : MonoBehaviour
 
     void DayCount()
     {
-        DateTime LastSessionDate = DateTime.Parse(analyticSaveData.AnalyticSaveData_LastSessionDate);
+        DateTime LastSessionDate;
+        if (!DateTime.TryParseExact(analyticSaveData.AnalyticSaveData_LastSessionDate, "s", CultureInfo.InvariantCulture, DateTimeStyles.None, out LastSessionDate))
+        {
+            LastSessionDate = DateTime.Parse(analyticSaveData.AnalyticSaveData_LastSessionDate);
+        }
 
         // Calendar days between the last session and today. If the clock moved backward, it is
         // negative and adds nothing.
@@ -158,7 +160,7 @@ public class TTS_Analytic : MonoBehaviour
             analyticSaveData.AnalyticSaveData_PlaySession = PlaySessionToday;
         }
 
-        analyticSaveData.AnalyticSaveData_LastSessionDate = DateTime.Now.Date.ToString();
+        analyticSaveData.AnalyticSaveData_LastSessionDate = DateTime.Now.Date.ToString("s", CultureInfo.InvariantCulture);
     }
 
     void LoadAnalyticData()

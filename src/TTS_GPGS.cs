@@ -87,6 +87,10 @@ public class TTS_GPGS : MonoBehaviour
                 {
                     Debug.Log("success submit score to leaderboard");
                 }
+                else if (result.Error != null)
+                {
+                    Debug.Log(result.Error.Message);
+                }
             }
         );
     }
@@ -103,7 +107,7 @@ public class TTS_GPGS : MonoBehaviour
                 {
                     Debug.Log("already autenticated leaderboard");
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }
@@ -130,7 +134,7 @@ public class TTS_GPGS : MonoBehaviour
                 {
                     Debug.Log("success triggered achievement " + achievementKey);
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }
@@ -154,7 +158,7 @@ public class TTS_GPGS : MonoBehaviour
                 {
                     Debug.Log("user already autenticated");
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }
@@ -183,7 +187,7 @@ public class TTS_GPGS : MonoBehaviour
                 {
                     Debug.Log("cancel show achievement");
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }
@@ -208,7 +212,7 @@ public class TTS_GPGS : MonoBehaviour
                 {
                     Debug.Log("is already autenticate cloud save");
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }
@@ -231,7 +235,7 @@ public class TTS_GPGS : MonoBehaviour
                     Debug.Log("Success check cloud save");
                     Debug.Log("file is " + result.IsExist);
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }
@@ -254,7 +258,7 @@ public class TTS_GPGS : MonoBehaviour
                     Debug.Log("Success download cloud save");
                     Debug.Log(result.Data);
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }
@@ -277,7 +281,7 @@ public class TTS_GPGS : MonoBehaviour
                 {
                     Debug.Log("success upload to cloudsave");
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }
@@ -299,7 +303,7 @@ public class TTS_GPGS : MonoBehaviour
                 {
                     Debug.Log("success delete cloudsave");
                 }
-                else if (result.Error.Message != null)
+                else if (result.Error != null)
                 {
                     Debug.Log(result.Error.Message);
                 }

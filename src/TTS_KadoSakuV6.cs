@@ -71,6 +71,10 @@ public class TTS_KadoSakuV6 : MonoBehaviour, KS.IAnalyticsData
             // instead of waiting.
             sentAnalyticKadosaku(SourceKSEnum.FINISH_3LEVELS, FeedbackKSEnum.FAILED, StateKSEnum.KS_FEEDBACK);
             StartCoroutine(CahcekadoSaku());
+            if (Onfailed != null)
+            {
+                Onfailed();
+            }
         }
     }
 
@@ -126,11 +130,10 @@ public class TTS_KadoSakuV6 : MonoBehaviour, KS.IAnalyticsData
             , result =>
             {
                 UI_Pop_PopDialog_Controller.Instance.ShowLoadingScreen(false);
-                // The success callback may run here as well as when the reward is granted, so the
-                // caller's success action can fire twice; it must tolerate repeat calls.
+                // The success action runs only when the reward is granted (OnSuccessCallback above),
+                // so it runs once.
                 if (result.IsSuccess)
                 {
-                    OnSuccessCallback();
                     sentAnalyticKadosaku(SourceKSEnum.FINISH_3LEVELS, FeedbackKSEnum.SUCCESS_GIVEREWARD, StateKSEnum.KS_FEEDBACK);
                 }
                 else

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using Fentaza.GameService;
 using Fentaza.NativeNotification;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -62,9 +64,15 @@ public class ServicesTests
 		Assert.Contains("initKadosaku", names);
 	}
 
+	/// <summary>
+	/// The device's language changes between the two sessions, as the saved session date must read
+	/// back in any culture.
+	/// </summary>
 	[Fact]
 	public void TheAnalyticCountersSurviveAReload()
 	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("id-ID");
 		Boot();
 		TTS_PlatformEvents.InitTTCore();
 		TTS_PlatformEvents.PushAnalyticT3(false);
@@ -72,7 +80,9 @@ public class ServicesTests
 		Assert.Equal(1, Sent("startPlay")["playIdentifier"]);
 		Assert.Equal(1, Sent("startPlay")["sessionCount"]);
 
-		Boot(false);
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
+		try { Boot(false); }
+		finally { CultureInfo.CurrentCulture = culture; }
 		TTS_PlatformEvents.InitTTCore();
 		EngineLoop.Step();
 		Dictionary<string, object> next = Sent("initKadosaku");
@@ -137,8 +147,10 @@ public class ServicesTests
 		Assert.Contains("initKadosaku", names);
 		Assert.True(TTS_PlatformEvents.IsKadoSakuRewardReady());
 
-		TTS_PlatformEvents.ShowKadoSaku(null, null);
+		int rewarded = 0;
+		TTS_PlatformEvents.ShowKadoSaku(() => rewarded++, null);
 		EngineLoop.Step();
+		Assert.Equal(1, rewarded);
 		Assert.Equal("SUCCESS_GIVEREWARD", Sent("kadosaku")["feedbackKS"]);
 		Assert.False(TTS_PlatformEvents.IsKadoSakuRewardReady());
 		EngineLoop.Run(4.5f);
@@ -175,5 +187,48 @@ public class ServicesTests
 		PlayerSettingsModel saved = new PlayerSettingsModel();
 		saved.LoadData();
 		Assert.True(saved.isLoginLine);
+	}
+
+	static string Sound()
+	{
+		return log.FindLast(line => line == "[Audio] Mute" || line == "[Audio] Unmute");
+	}
+
+	[Fact]
+	public void AdsAnswerTheCallerOnceAndLeaveTheSoundOn()
+	{
+		Boot();
+		TTS_PlatformEvents.InitTTCore();
+		TTS_PlatformEvents.PlatformCache();
+		EngineLoop.Run(6);
+		int completed = 0;
+		UI_Event.ShowIntersitialAds(() => completed++);
+		Assert.Equal(1, completed);
+
+		UI_Event.ShowVideoAds(SourceAdsEnum.ADS_FREEHINT);
+		Assert.Contains("[Ads] RewardedVideo watched to the end", log);
+		Assert.Equal("[Audio] Unmute", Sound());
+
+		UI_Event.ShowVideoAds(SourceAdsEnum.ADS_FREEHINT, () => completed++);
+		Assert.Contains("REWARDED VIDEO IS NOT READY!!", log);
+		Assert.Equal("[Audio] Unmute", Sound());
+		Assert.Equal(1, completed);
+	}
+
+	[Fact]
+	public void ACancelledGooglePlaySignInStillAnswersTheCaller()
+	{
+		Boot();
+		TTS_PlatformEvents.LogOutGPGS(null);
+		int answered = 0;
+		TTGameService.SetTestSignInCancelled(true);
+		try
+		{
+			TTS_PlatformEvents.LoginLeaderboard(() => answered++);
+			TTS_PlatformEvents.LoginAchievement(() => answered++);
+		}
+		finally { TTGameService.SetTestSignInCancelled(false); }
+		Assert.Equal(2, answered);
+		Assert.False(TTS_PlatformEvents.GetGooglePlayLoginState());
 	}
 }

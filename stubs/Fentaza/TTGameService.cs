@@ -39,18 +39,33 @@ namespace Fentaza.GameService
 			Debug.Log("[GameService] Init");
 		}
 
+		static bool testSignInCancelled;
+
+		/// <summary>Test hook only (nothing in the player calls it): makes the next sign-ins cancelled, a failed result with no error.</summary>
+		public static void SetTestSignInCancelled(bool cancelled)
+		{
+			testSignInCancelled = cancelled;
+		}
+
 		internal static bool SignedIn
 		{
 			get { return PlayGamesPlatform.Instance.signedIn; }
 		}
 
-		/// <summary>Signs in if needed: success the first time, "already authenticated" after.</summary>
+		/// <summary>Signs in if needed: success the first time, "already authenticated" after; cancelled (no error) while a test asks.</summary>
 		internal static void Authenticate(string service, Action<GameServiceResult> callback)
 		{
 			GameServiceResult result = new GameServiceResult();
 			if (SignedIn)
 			{
 				Debug.Log("[GameService] " + service + " Authenticate: already signed in");
+			}
+			else if (testSignInCancelled)
+			{
+				Debug.Log("[GameService] " + service + " Authenticate: cancelled");
+				result.IsCancelled = true;
+				Answer(callback, result);
+				return;
 			}
 			else
 			{
