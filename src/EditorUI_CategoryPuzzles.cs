@@ -55,8 +55,8 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
 
 
     /// <summary>
-    /// Called when a category is chosen; it assumes BACKUP_DATA is already set and the list holds
-    /// at least one puzzle, since an empty list throws at the index 0 read.
+    /// Called when a category is chosen; it assumes BACKUP_DATA is already set. A category with no
+    /// puzzles selects nothing (index -1) until one is added.
     /// </summary>
     void SetList(List<PuzzleModel> parentList)
     {
@@ -65,6 +65,13 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
         // this one in the same press.
         BackupList = EditorUI_Category.Instance.BACKUP_DATA.category_puzzles;
         currentIndex = 0;
+
+        if (PuzzleList.Count == 0)
+        {
+            currentIndex = -1;
+            _list.UpdateList(PuzzleList, onChildPress);
+            return;
+        }
 
         PuzzleModel puzzle_data = PuzzleList[currentIndex];
         _list.UpdateList(PuzzleList, onChildPress);
@@ -146,6 +153,11 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
 
     void OnResetData()
     {
+        if (currentIndex < 0 || currentIndex >= PuzzleList.Count)
+        {
+            return;
+        }
+
         // Restores the selected puzzle from a copy of its backup, so later edits do not change the
         // backup entry.
         PuzzleModel biupPuzzle = BackupList[currentIndex];
@@ -181,14 +193,14 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
     public void AddPuzzle(PuzzleModel puzzle_data)
     {
         PuzzleList.Add(puzzle_data);
-        BackupList.Add(puzzle_data);
+        BackupList.Add(new PuzzleModel(puzzle_data));
 
         currentIndex = PuzzleList.Count - 1;
 
         _form.UpdateFormView(currentIndex, puzzle_data);
         _list.UpdateList(PuzzleList, onChildPress);
 
-        // The same instance goes into both lists, so editing it also changes the backup entry.
+        // The backup holds a copy, as in the other overload, so Reset can restore the puzzle.
         _generator.AddVirginModel(puzzle_data);
     }
 

@@ -24,6 +24,7 @@ public class EditorUI_CategoryPuzzlesList : MonoBehaviour
                 }
                 else
                 {
+                    ChildList[i].gameObject.SetActive(true);
                     ChildList[i].SetChild(i, PuzzleList[i].puzzle_questions, onChildPress);
                 }
             }

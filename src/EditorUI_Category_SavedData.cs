@@ -48,6 +48,12 @@ public class EditorUI_Category_SavedData : MonoBehaviour
             PuzzleCategoryModel workData = JsonConvert.DeserializeObject<PuzzleCategoryModel>(rawText);
             PuzzleCategoryModel backupData = JsonConvert.DeserializeObject<PuzzleCategoryModel>(rawText);
 
+            // Empty or "null" text holds no category; it is treated as malformed before the backup is replaced.
+            if (workData == null)
+            {
+                throw new JsonSerializationException("No category in the raw data");
+            }
+
             CE_Event.OnSetBackupCategoryData(backupData);
             // Passing -1 marks data that did not come from the imported category list.
             CE_Event.OnSetFormData(-1, workData, workData.category_name);

@@ -150,6 +150,10 @@ using UnityEngine.Events;
 			if (PuzzleAnswersList.Count > 0 && !string.IsNullOrEmpty (PuzzleAnswers)) {
 				RandomFirstWordPost ();
 
+				// Nothing is laid out when the first answer does not fit the grid.
+				if (PlacedPuzzle.Count == 0)
+					return;
+
 				PopulateGrid ();
 
 				TrimPuzzles ();
@@ -435,6 +439,10 @@ using UnityEngine.Events;
 
 			int wordLength = rootWord.word.Length;
 
+			// An answer longer than the grid along its orientation is not placed, so PlacedPuzzle stays empty.
+			if (wordLength > (rootWord.orientation == PuzzleOrientation.HORIZONTAL ? grid_generator.GRID_MAX_WIDTH : grid_generator.GRID_MAX_HEIGHT))
+				return;
+
 			int coorX = GetRandomX (wordLength, rootWord.orientation);
 			int coorY = GetRandomY (wordLength, rootWord.orientation);
 
@@ -469,8 +477,8 @@ using UnityEngine.Events;
 
 		private int GetRandomX(int word_length, PuzzleOrientation orientation) {
 
-			// Retries recursively until the word fits along its own axis; a word longer than the
-			// grid never fits and recursion does not end.
+			// Retries recursively until the word fits along its own axis; RandomFirstWordPost passes
+			// only words no longer than the grid there.
 			int result = UnityEngine.Random.Range (0, grid_generator.GRID_MAX_WIDTH);
 
 			if (result + word_length > grid_generator.GRID_MAX_WIDTH && orientation == PuzzleOrientation.HORIZONTAL)
@@ -631,8 +639,7 @@ using UnityEngine.Events;
 						}
 
 
-						if (result)
-							result = CheckIsCoordinatesOutOfLimit (target_child_orientation, target_child_Post, target_child_end);
+						result = CheckIsCoordinatesOutOfLimit (target_child_orientation, target_child_Post, target_child_end);
 						
 						if (result)
 							result = CheckBeforeAndAfterPostIsSave (target_child_orientation, target_child_Post, target_child_end);
@@ -787,9 +794,9 @@ using UnityEngine.Events;
 
 				letter = grid_generator.GetGridAtCoor (coorX, coorY).Letter;
 
-				// Each cell must be empty or already hold the crossing letter; any other letter
-				// clashes.
-				if (letter != childLetter && letter != string.Empty)
+				// Each cell must be empty or already hold the new word's own letter there; any other
+				// letter clashes.
+				if (letter != child_candidate.word [i].ToString () && letter != string.Empty)
 					result = false;
 
 

@@ -238,4 +238,62 @@ public class EditorTests
 		}
 		return runs;
 	}
+
+	[Fact]
+	public void AnEmptyCategoryLoadsWithNothingSelectedAndTheListShowsEveryRowWhenItGrowsAgain()
+	{
+		Open();
+		Press(Get<EditorUI_Category_AllData>().ChildList[0]);
+		EditorUI_CategoryPuzzlesList list = Get<EditorUI_CategoryPuzzlesList>();
+		Run(() =>
+		{
+			Type("inputRawData", "{\"category_id\":\"MAIN_103\",\"category_name\":\"Kosong\",\"category_puzzles\":[]}");
+			Click("btnCreateFromRawData");
+		});
+		Assert.DoesNotContain("Ex : ", log.ToString());
+		Assert.Equal("Kosong", Input("category_name"));
+		Assert.Empty(list.ChildList.FindAll(r => r.gameObject.activeSelf));
+		Click("btnResetData");
+		Click("btnDeleteFromList");
+		Assert.Empty(Puzzles);
+
+		Press(Get<EditorUI_Category_AllData>().ChildList[1]);
+		Assert.Equal(4, list.ChildList.FindAll(r => r.gameObject.activeSelf).Count);
+	}
+
+	[Fact]
+	public void AnAnswerLongerThanTheGridNeverStartsALayout()
+	{
+		Open();
+		Press(Get<EditorUI_Category_AllData>().ChildList[0]);
+		Type("PuzzleForm/puzzle_answers", "DURIANMONTONGBESAR,PEPAYAKALIFORNIA");
+		Click("ReshufflePuzzle");
+		Assert.Equal(8, Puzzles[0].puzzle_words.Count);
+
+		Type("PuzzleForm/puzzle_answers", "PISANG,NANAS,MANGGA,NANGKA,JERUK,DURIANMONTONGBESAR,PEPAYAKALIFORNIA,BELIMBINGWULUHMANIS");
+		Click("MustFitShuffle");
+		Assert.Equal(5, Puzzles[0].puzzle_words.Count);
+		Assert.All(Puzzles[0].puzzle_words, w => Assert.True(w.word.Length < 15));
+	}
+
+	[Fact]
+	public void AWordCrossesAtALaterSharedLetterWhenAnEarlierOneLeavesTheGrid()
+	{
+		Open();
+		PuzzleCategoryModel category = new PuzzleCategoryModel();
+		category.category_name = "Buah";
+		PuzzleModel puzzle = new PuzzleModel();
+		puzzle.puzzle_questions = "Sebutkan buah dan rasa haus";
+		puzzle.puzzle_words.Add(new PuzzleWordModel("BUAH", Vector2.zero, PuzzleOrientation.HORIZONTAL));
+		puzzle.puzzle_words.Add(new PuzzleWordModel("HAUS"));
+		category.category_puzzles.Add(puzzle);
+		Type("inputRawData", JsonConvert.SerializeObject(category));
+		Click("btnCreateFromRawData");
+		// Crossing at U or A would start HAUS above the top row; only its H fits, under BUAH's H.
+		Click("RePopulateFromFirstWord");
+		List<PuzzleWordModel> words = Puzzles[0].puzzle_words;
+		Assert.Equal(2, words.Count);
+		Assert.Equal(new Vector2(3, 0), words[1].position);
+		Assert.Equal(PuzzleOrientation.VERTICAL, words[1].orientation);
+	}
 }
