@@ -205,7 +205,7 @@ public class GameController : MonoBehaviour
 
         if (totalHintDeltaSeconds >= GameParam.HINT_REGEN_TIME)
         {
-            totalHintDeltaSeconds = 0;
+            totalHintDeltaSeconds %= GameParam.HINT_REGEN_TIME;
             AddHints(addition_hints);
         }
         UI_Event.OnBatteryTick (totalHintDeltaSeconds);

@@ -84,7 +84,7 @@ public class GameplayKeyboardGenerator : MonoBehaviour
         {
             if(PoolList[i]!=null)
             {
-                DestroyImmediate(PoolList[i]);
+                DestroyImmediate(PoolList[i].gameObject);
             }
         }
         PoolList = new List<GameplayKeyboardItem>();

@@ -89,12 +89,12 @@ public class GameplayPuzzleGenerator : MonoBehaviour
         
         // Picks up to three distinct random letters; each is removed after use, so fewer than
         // three remain means fewer picks.
+        System.Random rnd = new System.Random();
         for(int i = 0 ; i < 3;i++)
         {
             
             if(EmptyPuzzleLetter.Count>0)
             {
-                System.Random rnd = new System.Random();
                 int iRandom = rnd.Next(EmptyPuzzleLetter.Count);
                 SelectedHint3PuzzleLetter.Add(EmptyPuzzleLetter[iRandom]);
                 
@@ -231,8 +231,9 @@ public class GameplayPuzzleGenerator : MonoBehaviour
             }
         }
         // Cell size fits the rightmost column into the widget width, capped at MaxCellSize.
-        // Example: width 600, mostRight 10 gives 60; mostRight 8 gives 75, capped to 65.
-        ResizedCellSize = _ParentWidget.width/mostRight;
+        // Example: width 600, mostRight 10 gives 60; mostRight 8 gives 75, capped to 65. A grid
+        // of column 0 alone divides by 1, so it gets MaxCellSize.
+        ResizedCellSize = _ParentWidget.width/(mostRight > 0 ? mostRight : 1);
         if(ResizedCellSize > MaxCellSize)
         {
             ResizedCellSize = MaxCellSize;
@@ -279,10 +280,12 @@ public class GameplayPuzzleGenerator : MonoBehaviour
     
     void Update()
     {
+        #if UNITY_EDITOR
         if(Input.GetKeyDown(KeyCode.Alpha1))
         {
             OnPuzzleCompleted();
         }
+        #endif
     }
     
     /// <summary>

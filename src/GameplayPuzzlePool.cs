@@ -46,7 +46,7 @@ public class GameplayPuzzlePool : MonoBehaviour
     {
         for (int i = 0; i < PoolList.Count; i++)
         {
-            if (PoolList[i] != null) DestroyImmediate(PoolList[i]);
+            if (PoolList[i] != null) DestroyImmediate(PoolList[i].gameObject);
         }
         PoolList = new List<GameplayPuzzleLetter>();
     }

@@ -433,16 +433,16 @@ public class GameplayTutorial : MonoBehaviour
             return;
         }
 
-        Dictionary<string, object> _event_parameters = new Dictionary<string, object>();
-        _event_parameters.Add("state", state.ToString());
-        UI_Event.PushAnalytic(GAME_ANALYTIC.T08_TUTORIAL_STEP, _event_parameters);
-
-        UI_Controller.Instance.SettBackButtonState(false);
-
         // A request out of order is logged and ignored, so a step cannot be shown twice or
         // skipped.
         if (nextState == state)
         {
+            Dictionary<string, object> _event_parameters = new Dictionary<string, object>();
+            _event_parameters.Add("state", state.ToString());
+            UI_Event.PushAnalytic(GAME_ANALYTIC.T08_TUTORIAL_STEP, _event_parameters);
+
+            UI_Controller.Instance.SettBackButtonState(false);
+
             UI_Event.PlaySfx(SFXState.hint_02);                      
 
             windowTween.onFinished.Clear();

@@ -73,15 +73,20 @@ public class NewPuzzleDatabase : MonoBehaviour
 		MainPuzzles = new List<PuzzleCategoryModel>();
 		EventPuzzles = new List<PuzzleCategoryModel>();
 
-		// Throws KeyNotFoundException if a listed FILE_ID is absent, for example when its download
-		// failed, and the lists then stay partly filled.
+		// A listed FILE_ID that is absent, for example when its download failed, is left out.
 		for (int i = 0; i < Manifest_Main.Count; i++)
 		{
-			MainPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Main[i].FILE_ID]);
+			if (GLOBAL_PUZZLE_DATABASE.ContainsKey(Manifest_Main[i].FILE_ID))
+			{
+				MainPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Main[i].FILE_ID]);
+			}
 		}
 		for (int i = 0; i < Manifest_Event.Count; i++)
 		{
-			EventPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Event[i].FILE_ID]);
+			if (GLOBAL_PUZZLE_DATABASE.ContainsKey(Manifest_Event[i].FILE_ID))
+			{
+				EventPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Event[i].FILE_ID]);
+			}
 		}
 	}
 
@@ -194,6 +199,7 @@ public class NewPuzzleDatabase : MonoBehaviour
 				result = MemoryCard.GetString(manifest_key);
 			}
 		}
+		www_get_manifest.Dispose();
 		result_callback(result);
 	}
 
@@ -237,13 +243,15 @@ public class NewPuzzleDatabase : MonoBehaviour
 		if (!string.IsNullOrEmpty(load_Category.error))
 		{
 			Debug.LogError("GetCategoryData ERROR " + load_Category.error);
+			load_Category.Dispose();
 			yield break;
 		}
 
 		PuzzleCategoryModel category_data = JsonConvert.DeserializeObject<PuzzleCategoryModel>(load_Category.text);
+		load_Category.Dispose();
 		// Add throws if category_id is already present, and the entry is keyed by the file's
-		// category_id, not by FILE_ID. If the two differ, the lookup by FILE_ID in LoadAllPuzzle
-		// fails.
+		// category_id, not by FILE_ID. If the two differ, LoadAllPuzzle leaves the category out of
+		// its lists.
 		GLOBAL_PUZZLE_DATABASE.Add(category_data.category_id, category_data);
 	}
 

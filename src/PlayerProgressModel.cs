@@ -114,6 +114,8 @@ public class PlayerProgressModel
 
         total_completed_puzzle = 0;
 
+        unlocked_category_id = new List<string>();
+        unlocked_daily_dates = new List<string>();
 
 
 

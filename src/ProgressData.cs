@@ -202,9 +202,9 @@ public class PuzzleWordProgressModel
         {
             for(int j = 0; j < RandomLetters.Count; j ++)
             {
-                // Matches by letter value, not by object, so a real tile holding the same letter
-                // as a decoy can be marked instead.
-                if(KeyboardLetterProgress[i].letterValue.Equals(RandomLetters[j].letterValue))
+                // Matches decoy tiles (true index -1) by letter value, since a reloaded word holds
+                // the decoys as separate objects; a real tile with the same letter is never marked.
+                if(KeyboardLetterProgress[i].letterTrueIndex == -1 && KeyboardLetterProgress[i].letterValue.Equals(RandomLetters[j].letterValue))
                 {                   
                     if(KeyboardLetterProgress[i].letter_state != LETTER_STATE.CORRECT)
                     {

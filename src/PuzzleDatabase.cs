@@ -109,11 +109,13 @@ public class PuzzleDatabase : MonoBehaviour
         yield return Timing.WaitUntilDone (load_Category);
         if (!string.IsNullOrEmpty (load_Category.error))
         {
+            load_Category.Dispose ();
             DownloadCompleteCallback.Invoke (false);
             yield break;
         }
 
         MemoryCard.SetString (FILE_ID, load_Category.text);
+        load_Category.Dispose ();
         DownloadCompleteCallback.Invoke (true);
     }
     #endregion
@@ -144,7 +146,10 @@ public class PuzzleDatabase : MonoBehaviour
         EventPuzzles = new List<PuzzleCategoryModel>();
         for (int i = 0; i < Manifest_Event.Count; i++)
         {
-            EventPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Event[i].FILE_ID]);
+            if (GLOBAL_PUZZLE_DATABASE.ContainsKey(Manifest_Event[i].FILE_ID))
+            {
+                EventPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Event[i].FILE_ID]);
+            }
         }
         Callback.Invoke ();
         UI_Pop_PopDialog_Controller.Instance.ShowLoadingScreen (false);
@@ -163,11 +168,17 @@ public class PuzzleDatabase : MonoBehaviour
 
         for (int i = 0; i < Manifest_Main.Count; i++)
         {
-            MainPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Main[i].FILE_ID]);
+            if (GLOBAL_PUZZLE_DATABASE.ContainsKey(Manifest_Main[i].FILE_ID))
+            {
+                MainPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Main[i].FILE_ID]);
+            }
         }
         for (int i = 0; i < Manifest_Event.Count; i++)
         {
-            EventPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Event[i].FILE_ID]);
+            if (GLOBAL_PUZZLE_DATABASE.ContainsKey(Manifest_Event[i].FILE_ID))
+            {
+                EventPuzzles.Add(GLOBAL_PUZZLE_DATABASE[Manifest_Event[i].FILE_ID]);
+            }
         }
     }
 
@@ -251,6 +262,7 @@ public class PuzzleDatabase : MonoBehaviour
         {
             result = MemoryCard.GetString (manifest_key);
         }
+        www_get_manifest.Dispose ();
         result_callback.Invoke (result);
     }
 
@@ -280,9 +292,11 @@ public class PuzzleDatabase : MonoBehaviour
         if (!string.IsNullOrEmpty (load_Category.error))
         {
             Debug.LogError ("GetCategoryData ERROR " + load_Category.error);
+            load_Category.Dispose ();
             yield break;
         }
         PuzzleCategoryModel category_data = Newtonsoft.Json.JsonConvert.DeserializeObject<PuzzleCategoryModel> (load_Category.text);
+        load_Category.Dispose ();
         this.GLOBAL_PUZZLE_DATABASE.Add (category_data.category_id, category_data);
     }
 

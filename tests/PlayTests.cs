@@ -318,4 +318,23 @@ public class PlayTests
 		EngineLoop.SendApplicationPause(false);
 		Assert.Equal(10, Progress.current_hints);
 	}
+
+	[Fact]
+	public void APuzzleOfOneColumnIsSizedAndItsPoolsDeleteTheirObjects()
+	{
+		Game.ToMainMenu(20);
+		PuzzleModel column = new PuzzleModel(Pemula().category_puzzles[0]);
+		column.puzzle_words = new List<PuzzleWordModel> { new PuzzleWordModel("IKAN", Vector2.zero, PuzzleOrientation.VERTICAL) };
+		GameController.Instance.player_puzzle_progress.SaveDataContainer["MAIN_001_00"] = new PuzzleProgressModel("MAIN_001_00", column);
+		OpenLevel(0);
+		Assert.Equal(Board.MaxCellSize, Board.ResizedCellSize);
+		Assert.Contains("Tile_0_3: \"\"", Game.Screen());
+
+		Game.Click("Tile_0_0");
+		Assert.Contains("Key KIT_01", Game.Screen());
+		Board.PuzzleItemPool.DeleteAllPoolItem();
+		UnityEngine.Object.FindObjectOfType<GameplayKeyboardGenerator>().DeleteAllPoolItem();
+		Assert.DoesNotContain("Tile_0_3", Game.Screen());
+		Assert.DoesNotContain("Key KIT_01", Game.Screen());
+	}
 }
