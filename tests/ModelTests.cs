@@ -87,4 +87,44 @@ public class ModelTests
 		Assert.Equal(9, GameParam.GetWordLimitOnLevel(10));
 		Assert.Equal(-1, GameParam.GetWordLimitOnLevel(11));
 	}
+
+	[Fact]
+	public void AFirstRunProgressSavesAndChecksADailyDate()
+	{
+		World.Fresh();
+		PlayerProgressModel progress = new PlayerProgressModel();
+		progress.LoadData();
+		progress.SaveDownloadedDailyDate("01/05/2017");
+		PlayerProgressModel loaded = new PlayerProgressModel();
+		loaded.LoadData();
+		Assert.True(loaded.CheckThisDailyDate("01/05/2017"));
+	}
+
+	[Fact]
+	public void Hint2RemovesTheDecoysAndNotAnAnswerTileOfTheSameLetter()
+	{
+		World.Fresh();
+		new GameObject("db").AddComponent<PuzzleDatabase>().tutorialCategory = JsonConvert.DeserializeObject<PuzzleCategoryModel>(World.Data("TutorialPuzzle.txt"));
+		PuzzleWordProgressModel word = new PuzzleWordProgressModel(new PuzzleWordModel("IKAN", Vector2.zero, PuzzleOrientation.HORIZONTAL), 0);
+		PuzzleLetterProgressModel decoy = word.RandomLetters[0];
+		decoy.letterValue = "A";
+		word.KeyboardLetterProgress.Remove(decoy);
+		word.KeyboardLetterProgress.Add(decoy);   // after the answer's A
+		word.RemoveRandomLetters();
+		Assert.All(word.KeyboardLetterProgress, k => Assert.Equal(k.letterTrueIndex == -1 ? LETTER_STATE.CORRECT : LETTER_STATE.EMPTY, k.letter_state));
+	}
+
+	[Fact]
+	public void NewPuzzleDatabaseLeavesOutACategoryItCouldNotDownload()
+	{
+		World.Fresh();
+		MemoryCard.SetString("local_manifest_main", "[{\"FILE_ID\":\"MAIN_001\"},{\"FILE_ID\":\"MAIN_999\"}]");
+		NewPuzzleDatabase database = new GameObject("db").AddComponent<NewPuzzleDatabase>();
+		database.tutorialPuzzleData = new TextAsset(World.Data("TutorialPuzzle.txt"));
+		database.LocalPuzzleAsset = new[] { new TextAsset(World.Data("MAIN_001.txt")) };
+		EngineLoop.Run(1);
+		Input.SimulateKeyDown(KeyCode.Space);
+		EngineLoop.Run(1);
+		Assert.Equal(new List<string> { "MAIN_001" }, database.MainPuzzles.ConvertAll(c => c.category_id));
+	}
 }

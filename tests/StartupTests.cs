@@ -65,4 +65,26 @@ public class StartupTests
 		Assert.Equal("Tersimpan", PuzzleDatabase.Instance.MainPuzzles[0].category_name);
 		Assert.False(PuzzleDatabase.Instance.GLOBAL_PUZZLE_DATABASE.ContainsKey("TUTORIAL"));
 	}
+
+	[Fact]
+	public void AnEventCategoryThatCannotBeFetchedIsLeftOutOfTheLoadAndTheReload()
+	{
+		string manifest = "[{\"FILE_ID\":\"EVENT_009\",\"DETAILS\":\"\"}]";
+		World.Fresh();
+		MemoryCard.SetString("local_manifest_event", manifest);
+		Scenes.RegisterAll();
+		SceneManager.LoadScene(0);
+		EngineLoop.Run(6);
+		Game.Click("BtnDisclaimer");
+		EngineLoop.Run(8);
+		Assert.NotEmpty(PuzzleDatabase.Instance.MainPuzzles);
+		Assert.Empty(PuzzleDatabase.Instance.EventPuzzles);
+
+		MemoryCard.SetString("local_manifest_event", manifest);
+		bool reloaded = false;
+		PuzzleDatabase.Instance.ReloadEventKategoriData(() => reloaded = true);
+		EngineLoop.Run(2);
+		Assert.True(reloaded);
+		Assert.Empty(PuzzleDatabase.Instance.EventPuzzles);
+	}
 }

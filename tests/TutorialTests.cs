@@ -104,11 +104,11 @@ public class TutorialTests
 			EngineLoop.Run(2);
 			Assert.Equal(MAIN_SCREEN_NAMES.MAIN_MENU, UI_Controller.Instance.CurrentView);
 		});
-		// Each step is reported, the request out of order too.
+		// Each step shown is reported; the request out of order is ignored, not reported.
 		List<string> steps = new List<string>();
 		foreach (Match m in Regex.Matches(printed, @"\[Analytics\] tutorial .* state=(\w+)"))
 			steps.Add(m.Groups[1].Value);
-		Assert.Equal("START QUESTION RESULT KEYBOARD REVEAL_HINT REMOVE_HINT SPECIAL_HINT RESULT", string.Join(" ", steps));
+		Assert.Equal("START QUESTION KEYBOARD REVEAL_HINT REMOVE_HINT SPECIAL_HINT RESULT", string.Join(" ", steps));
 	}
 
 	[Fact]
