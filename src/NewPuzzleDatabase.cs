@@ -249,10 +249,9 @@ public class NewPuzzleDatabase : MonoBehaviour
 
 		PuzzleCategoryModel category_data = JsonConvert.DeserializeObject<PuzzleCategoryModel>(load_Category.text);
 		load_Category.Dispose();
-		// Add throws if category_id is already present, and the entry is keyed by the file's
-		// category_id, not by FILE_ID. If the two differ, LoadAllPuzzle leaves the category out of
-		// its lists.
-		GLOBAL_PUZZLE_DATABASE.Add(category_data.category_id, category_data);
+		// Keyed by FILE_ID, as the manifest and LoadAllPuzzle look it up, even where the file's
+		// category_id differs; only a FILE_ID not yet present is downloaded, so Add cannot throw.
+		GLOBAL_PUZZLE_DATABASE.Add(FILE_ID, category_data);
 	}
 
 }

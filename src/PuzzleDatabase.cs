@@ -297,7 +297,7 @@ public class PuzzleDatabase : MonoBehaviour
         }
         PuzzleCategoryModel category_data = Newtonsoft.Json.JsonConvert.DeserializeObject<PuzzleCategoryModel> (load_Category.text);
         load_Category.Dispose ();
-        this.GLOBAL_PUZZLE_DATABASE.Add (category_data.category_id, category_data);
+        this.GLOBAL_PUZZLE_DATABASE.Add (FILE_ID, category_data);
     }
 
     #endregion

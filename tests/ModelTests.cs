@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -115,16 +117,20 @@ public class ModelTests
 	}
 
 	[Fact]
-	public void NewPuzzleDatabaseLeavesOutACategoryItCouldNotDownload()
+	public void NewPuzzleDatabaseListsADownloadUnderItsFileIdAndLeavesOutOneThatFailed()
 	{
-		World.Fresh();
-		MemoryCard.SetString("local_manifest_main", "[{\"FILE_ID\":\"MAIN_001\"},{\"FILE_ID\":\"MAIN_999\"}]");
+		string web = Path.Combine(Path.GetTempPath(), "tts-web-" + Guid.NewGuid().ToString("N"));
+		string files = Path.Combine(web, "cdn.triviagame.example", "tts-trivia", "Puzzle_Database");
+		Directory.CreateDirectory(files);
+		File.WriteAllText(Path.Combine(files, "MAIN_999.txt"), World.Data("MAIN_002.txt"));   // its category_id is MAIN_002
+		World.Fresh(web);
+		MemoryCard.SetString("local_manifest_main", "[{\"FILE_ID\":\"MAIN_001\"},{\"FILE_ID\":\"MAIN_998\"},{\"FILE_ID\":\"MAIN_999\"}]");
 		NewPuzzleDatabase database = new GameObject("db").AddComponent<NewPuzzleDatabase>();
 		database.tutorialPuzzleData = new TextAsset(World.Data("TutorialPuzzle.txt"));
 		database.LocalPuzzleAsset = new[] { new TextAsset(World.Data("MAIN_001.txt")) };
 		EngineLoop.Run(1);
 		Input.SimulateKeyDown(KeyCode.Space);
 		EngineLoop.Run(1);
-		Assert.Equal(new List<string> { "MAIN_001" }, database.MainPuzzles.ConvertAll(c => c.category_id));
+		Assert.Equal(new List<string> { "MAIN_001", "MAIN_002" }, database.MainPuzzles.ConvertAll(c => c.category_id));
 	}
 }
