@@ -50,9 +50,10 @@ public class CustomScrollView : MonoBehaviour {
 					isAutoPan = value;
 					if (value) {
 							// Only started on a false to true change, so repeated calls never
-							// stack a second coroutine; setting false lets the running loop end
-							// after its current wait.
-							StartCoroutine (AutoPan ());
+							// stack a second coroutine; setting false stops the running loop.
+							StartCoroutine ("AutoPan");
+					} else {
+							StopCoroutine ("AutoPan");
 					}
 			}
 		}

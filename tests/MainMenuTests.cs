@@ -153,4 +153,25 @@ public class MainMenuTests
 		Game.Click("btnReturn");
 		Assert.DoesNotContain("Terima kasih telah bermain", Game.Screen());
 	}
+
+	[Fact]
+	public void TheNewsPanOncePerIntervalAfterAutoPanIsStoppedAndRestarted()
+	{
+		Game.ToMainMenu(20);
+		CustomScrollView news = Object.FindObjectOfType<CustomScrollView>();
+		System.Func<int> shown = delegate
+		{
+			for (int i = 0; i < news.Childs.Count; i++)
+				if (Mathf.Abs(news.Childs[i].transform.localPosition.x) < 1) return i;
+			return -1;
+		};
+		int page = shown();
+		while (shown() == page || shown() < 0) EngineLoop.Run(0.1f);
+		page = shown();
+		EngineLoop.Run(2);
+		news.SetAutoPan(false);
+		news.SetAutoPan(true);
+		EngineLoop.Run(5.5f);
+		Assert.Equal((page + 1) % news.Childs.Count, shown());
+	}
 }
