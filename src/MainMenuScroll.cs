@@ -373,6 +373,8 @@ public class MainMenuScroll : MonoBehaviour
                 break;
         }
 
+        // Outside a snap a tap's tween must not run OnSnapComplete and show the view again.
+        if( !isSnapping ) tweenPosition.onFinished.Clear();
         PlayTween( tweenPosition, swipe_to );
         // The indicator travels a third of the distance the opposite way. With daily at 750, it
         // ends at -250.

@@ -174,4 +174,20 @@ public class MainMenuTests
 		EngineLoop.Run(5.5f);
 		Assert.Equal((page + 1) % news.Childs.Count, shown());
 	}
+
+	[Fact]
+	public void ATapOnTheMainMenuAfterASnapLeavesTheButtonsUnlocked()
+	{
+		Game.ToMainMenu(20);
+		Game.Click("BtnPanel_Daily");
+		EngineLoop.Run(2);
+		Game.Click("BtnPanel_Main");
+		EngineLoop.Run(2);
+		PlayerCommands.Run("swipe 300 300 310 300");
+		for (int i = 0; i < 30; i++)
+		{
+			EngineLoop.Step();
+			Assert.True(UI_Controller.Instance.isCanPressButton);
+		}
+	}
 }
