@@ -170,6 +170,8 @@ public class FAQ_Scroll : MonoBehaviour
 				break;
 				
 			case TouchPhase.Canceled:
+				isCanSnap = false;
+				ReturnSnap();
 				break;
 				
 			default:

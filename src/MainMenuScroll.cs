@@ -211,6 +211,10 @@ public class MainMenuScroll : MonoBehaviour
                     EndDrag();
 
                     break;
+                case TouchPhase.Canceled:
+                    isCanSnap = false;
+                    ReturnSnap();
+                    break;
                 default:
                     break;
             }
