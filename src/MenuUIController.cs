@@ -105,10 +105,20 @@ public class MenuUIController: MonoBehaviour {
                 }
                 break;
             case WindowName.SponsorScreen:
-                OnGoToSponsor();
+                if( temp == WindowName.CategoryScreen ) {//swiped back to category
+                    // As from level, the window opens after the category close tween, once the
+                    // last pop has taken its entry off, so the handler's on-top check passes.
+                    categoryManager.Close( () => {
+                        OnGoToSponsor();
+                    } );
+                }
                 break;
             case WindowName.DailyScreen:
-                OnGoToDaily();
+                if( temp == WindowName.CategoryScreen ) {
+                    categoryManager.Close( () => {
+                        OnGoToDaily();
+                    } );
+                }
                 break;
             case WindowName.LevelScreen:
                 OnGoToLevelScreen( 1 );

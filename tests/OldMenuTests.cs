@@ -176,4 +176,18 @@ public class OldMenuTests : IDisposable
 		Assert.Equal("OldMenu", SceneManager.GetActiveScene().name);
 		Assert.True(Shows("Level1/levelLabel"));
 	}
+
+	[Fact]
+	public void BackFromACategoryReachedBySwipingBackShowsTheWindowSwipedFrom()
+	{
+		Open();
+		Run("click startButton", "wait 0.5", "swipe 100 300 400 300", "wait 0.5", "swipe 400 300 100 300", "wait 0.5");
+		Run("click backButton", "wait 0.5");
+		Assert.True(Shows("DailyPuzzleWindow/Title"));
+		Assert.False(Shows("CategoryWindow"));
+		Stack(WindowName.StartScreen, WindowName.CategoryScreen, WindowName.DailyScreen);
+		Run("key Escape", "wait 0.5");
+		Assert.True(Shows("CategoryWindow/Title"));
+		Stack(WindowName.StartScreen, WindowName.CategoryScreen);
+	}
 }
