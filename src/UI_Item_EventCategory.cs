@@ -142,8 +142,9 @@ public class UI_Item_EventCategory : MonoBehaviour
         try
         {
             // A parse failure sets the end to now, so the countdown shows zero rather than
-            // throwing.
-            puzzle_event_end_date = DateTime.Parse(event_category_data.category_end_time);
+            // throwing. A time without a marker or offset is read as UTC, one with them is
+            // converted to UTC, as it is compared with UtcNow.
+            puzzle_event_end_date = DateTime.Parse(event_category_data.category_end_time, null, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
         }catch (Exception ex)
         {
             Debug.Log("ex " + ex);

@@ -190,4 +190,26 @@ public class MainMenuTests
 			Assert.True(UI_Controller.Instance.isCanPressButton);
 		}
 	}
+
+	[Fact]
+	public void AnEventsCountdownReadsAnEndTimeWithAUtcMarkerAsUtcOnADeviceNotInUtc()
+	{
+		string zone = System.Environment.GetEnvironmentVariable("TZ");
+		System.Environment.SetEnvironmentVariable("TZ", "Asia/Jakarta");
+		System.TimeZoneInfo.ClearCachedData();
+		try
+		{
+			Game.ToMainMenu(20, System.IO.Path.GetFullPath(System.IO.Path.Combine(System.AppContext.BaseDirectory, "../../../../stubs/web")));
+			PuzzleDatabase.Instance.EventPuzzles[0].category_end_time = "2030-01-01T00:00:00Z";
+			Game.Click("BtnPanel_Event");
+			System.TimeSpan left = new System.DateTime(2030, 1, 1, 0, 0, 0, System.DateTimeKind.Utc) - System.DateTime.UtcNow;
+			UI_Item_EventCategory item = PlayerCommands.Find("Event_" + PuzzleDatabase.Instance.EventPuzzles[0].category_name.Replace(" ", "")).GetComponent<UI_Item_EventCategory>();
+			Assert.Equal(left.Hours.ToString("##"), item.timer_hour.text);
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("TZ", zone);
+			System.TimeZoneInfo.ClearCachedData();
+		}
+	}
 }
