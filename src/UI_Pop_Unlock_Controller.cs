@@ -14,8 +14,9 @@ public class UI_Pop_Unlock_Controller : BaseUIView
     {
         popUpDialog.SetActive(true);
 
-        // A new delegate is added on every show; it is cleared only after the yes coroutine
-        // completes.
+        // Cleared first, so a show after a hide without OK leaves one delegate; it is cleared
+        // again after the yes coroutine completes.
+        okButton.onClick.Clear();
         okButton.onClick.Add(new EventDelegate(() => { StartCoroutine(OnYesPressed()); }));
         enterAnimation.Play(true);
 

@@ -212,4 +212,29 @@ public class MainMenuTests
 			System.TimeZoneInfo.ClearCachedData();
 		}
 	}
+
+	[Fact]
+	public void TheUnlockPopUpShownAgainAfterAHideStartsTheLevelOnceOnOk()
+	{
+		Game.ToMainMenu(20);
+		Game.Click("MainCategory_00");
+		EngineLoop.Run(2);
+		UI_Pop_Unlock_Controller pop = new GameObject("PopUnlock").AddComponent<UI_Pop_Unlock_Controller>();
+		pop.popUpDialog = new GameObject("popUpDialog");
+		pop.unlocked = new GameObject("unlocked");
+		pop.okButton = new GameObject("okButton").AddComponent<UIButton>();
+		pop.enterAnimation = pop.gameObject.AddComponent<UIPlayTween>();
+		int selected = 0;
+		GameEvents.LevelSelectedHandler count = (category, index) => selected++;
+		GameEvents.onLevelSelectedE += count;
+		pop.Show();
+		pop.Hide();
+		EngineLoop.Run(1);
+		pop.Show();
+		EngineLoop.Run(1);
+		EventDelegate.Execute(pop.okButton.onClick);
+		EngineLoop.Run(4);
+		GameEvents.onLevelSelectedE -= count;
+		Assert.Equal(1, selected);
+	}
 }
