@@ -9,11 +9,12 @@ public class TTS_NewsItem : MonoBehaviour {
 		public UIButton thisButton;
 
 		/// <summary>
-		/// Cleared in Start, so a callback assigned before Start runs is discarded.
+		/// Cleared in Awake, so a callback set by SetNews_Local or SetNews_URL after instantiation
+		/// is kept.
 		/// </summary>
 		Action buttonCallback;
 
-		void Start () {
+		void Awake () {
 				buttonCallback = null;
 				thisButton.onClick.Clear ();
 				thisButton.onClick.Add (new EventDelegate (OnItemCLick));

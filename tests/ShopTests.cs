@@ -147,4 +147,17 @@ public class ShopTests
 		Menu();
 		Assert.Equal(new[] { daily, "Selamat datang di TTS Trivia!", "Main setiap hari, kumpulkan kunci", "Ikuti kami di Instagram" }, Titles());
 	}
+
+	[Fact]
+	public void ANewsItemConfiguredInTheFrameItIsMadeKeepsItsCallback()
+	{
+		Menu();
+		GameObject page = PlayerCommands.Find("News/Page0");
+		TTS_NewsItem item = UnityEngine.Object.Instantiate(page, page.transform.parent).GetComponent<TTS_NewsItem>();
+		bool pressed = false;
+		item.SetNews_Local(null, "Berita baru", () => pressed = true);
+		EngineLoop.Run(1);
+		EventDelegate.Execute(item.thisButton.onClick);
+		Assert.True(pressed);
+	}
 }
