@@ -66,9 +66,9 @@ public class TTS_NewsManager : MonoBehaviour {
 			NewsPageIndex++;
 		}
 
-		// Fills the remaining slots up to 4 from the manifest in order; the manifest needs as many
-		// entries as slots are left, up to 4.
-		while (NewsPageIndex < 4) {
+		// Fills the remaining slots up to 4 from the manifest in order; a shorter or empty manifest
+		// leaves the last slots as they are.
+		while (NewsPageIndex < 4 && NewsManifestData != null && NewsItemIndex < NewsManifestData.Count) {
 			NewsItemData newsData = NewsManifestData [NewsItemIndex];
 			// newsData is declared inside the loop, so each lambda captures its own entry.
 			NewsPages [NewsPageIndex].SetNews_URL (newsData.imageURL, newsData.newsTitle, () => RedirectToUrl(newsData.redirectURL));
