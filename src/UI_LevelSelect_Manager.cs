@@ -76,12 +76,15 @@ public class UI_LevelSelect_Manager : MonoBehaviour {
         // Overwrites the combined title set above for "MC" categories.
         category_title.text = puzzle_data.category_name;
 
-        // Only existing items are used; levels beyond ChildList.Count get no item.
+        // Existing items are reused; levels beyond ChildList.Count get a new item.
         for (int i = 0; i < ChildList.Count; i++) {
             if (i < CategoryProgressList.Count) {
                 EditData(i);
             }
             ChildList[i].gameObject.SetActive(false);
+        }
+        for (int i = ChildList.Count; i < CategoryProgressList.Count; i++) {
+            GenerateNewItem(i);
         }
 
         RefreshLock();
@@ -156,7 +159,7 @@ public class UI_LevelSelect_Manager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Items appear one every 0.05 s; assumes ChildList has at least as many items as levels.
+    /// Items appear one every 0.05 s; GenerateList has made an item for each level.
     /// </summary>
     IEnumerator AnimateChilds() {
         if (isViewShowed) yield break;

@@ -237,4 +237,18 @@ public class MainMenuTests
 		GameEvents.onLevelSelectedE -= count;
 		Assert.Equal(1, selected);
 	}
+
+	[Fact]
+	public void ACategoryWithMoreLevelsThanListItemsShowsEachLevel()
+	{
+		Game.ToMainMenu(20);
+		System.Collections.Generic.List<PuzzleModel> puzzles = PuzzleDatabase.Instance.MainPuzzles[0].category_puzzles;
+		puzzles.Add(puzzles[1]);
+		Game.Click("MainCategory_00");
+		EngineLoop.Run(2);
+		Assert.Equal(MAIN_SCREEN_NAMES.LEVEL_SELECT, UI_Controller.Instance.CurrentView);
+		UI_LevelSelect_Manager levels = Object.FindObjectOfType<UI_LevelSelect_Manager>();
+		Assert.Equal(puzzles.Count, levels.ChildList.Count);
+		Assert.Contains("Grid/Level(Clone)/label_level_name: \"Sebutkan nama-nama warna\"", Game.Screen());
+	}
 }
