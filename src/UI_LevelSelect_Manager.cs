@@ -73,8 +73,9 @@ public class UI_LevelSelect_Manager : MonoBehaviour {
         // E.g. 3 of 12 complete gives 25, shown as "25%"; an empty category divides by zero.
         float percentCompletedCategory_value = ((float)total_complete_current_category / (float)puzzle_data.category_puzzles.Count) * 100;
         category_progression.text = percentCompletedCategory_value.ToString("00") + "%";
-        // Overwrites the combined title set above for "MC" categories.
-        category_title.text = puzzle_data.category_name;
+        // "MC" categories keep the combined title set above.
+        if (!puzzle_data.category_id.Contains("MC"))
+            category_title.text = puzzle_data.category_name;
 
         // Existing items are reused; levels beyond ChildList.Count get a new item.
         for (int i = 0; i < ChildList.Count; i++) {
