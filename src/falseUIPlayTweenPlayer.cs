@@ -43,7 +43,9 @@ public class falseUIPlayTweenPlayer : MonoBehaviour
 
     void OnDisable()
     {
-        // Disabling plays the same group in reverse, undoing what OnEnable showed.
+        // Disabling plays the same group in reverse, undoing what OnEnable showed; the group is
+        // selected again, as another player may have selected its own since.
+        tweenAnimation.tweenGroup = tweenGroupp;
         tweenAnimation.Play(!isForward);
     }
 

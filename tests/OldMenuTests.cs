@@ -190,4 +190,34 @@ public class OldMenuTests : IDisposable
 		Assert.True(Shows("CategoryWindow/Title"));
 		Stack(WindowName.StartScreen, WindowName.CategoryScreen);
 	}
+
+	[Fact]
+	public void ATweenPlayerTurnedOffReversesItsOwnGroupOfTheSharedTween()
+	{
+		World.Fresh();
+		GameObject window = new GameObject("Window");
+		window.AddComponent<UIPlayTween>();
+		TweenScale grow = window.AddComponent<TweenScale>();
+		grow.tweenGroup = 1;
+		grow.to = new Vector3(2, 2, 2);
+		TweenPosition move = window.AddComponent<TweenPosition>();
+		move.tweenGroup = 2;
+		move.to = new Vector3(100, 0, 0);
+		grow.enabled = move.enabled = false;
+		falseUIPlayTweenPlayer[] players = new falseUIPlayTweenPlayer[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject player = new GameObject("Player" + i);
+			player.SetActive(false);
+			player.transform.SetParent(window.transform);
+			players[i] = player.AddComponent<falseUIPlayTweenPlayer>();
+			players[i].tweenGroupp = i + 1;
+			player.SetActive(true);
+		}
+		EngineLoop.Run(2);
+		players[0].enabled = false;
+		EngineLoop.Run(2);
+		Assert.Equal(Vector3.one, window.transform.localScale);
+		Assert.Equal(new Vector3(100, 0, 0), window.transform.localPosition);
+	}
 }
