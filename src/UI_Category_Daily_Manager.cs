@@ -233,8 +233,9 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 
 		void DoAction(){
 				UI_Event.PlaySfx (SFXState.button_positive);
-				// Future days do nothing.
-				bool isInactive = dateList[currentIndex].date > DateTime.Today;
+				// Future days do nothing, nor does the button while no day of the displayed month is
+				// picked (a month change turns the indicator off and leaves currentIndex stale).
+				bool isInactive = !_SelectedDateIndicator.activeSelf || dateList[currentIndex].date > DateTime.Today;
 				if(isInactive){
 				return;
 				}

@@ -182,4 +182,16 @@ public class DailyTests
 		Run("click eventButton", "wait 2");
 		Assert.Equal(new List<string> { offered.category_id }, Saved().unlocked_category_id);
 	}
+
+	[Fact]
+	public void TheActionButtonDoesNothingInAnotherMonthUntilADayIsPicked()
+	{
+		Boot(Web());
+		Run("click BtnPanel_Daily", "wait 2", "click Button_Prev", "wait 1", "click Button_Action", "wait 2");
+		Assert.False(Shows("Header_DAILY_UNLOCK_VIDEO"));
+		Assert.Equal(MAIN_SCREEN_NAMES.MAIN_MENU, UI_Controller.Instance.CurrentView);
+		Assert.DoesNotContain(log, line => line.Contains("PlayDailyPuzzle"));
+		Run("click Button_Next", "wait 1", "click Button_Action", "wait 3");
+		Assert.Contains(log, line => line.Contains("PlayDailyPuzzle"));
+	}
 }
