@@ -213,7 +213,8 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 				}
 				
 				DateTime iRelease = DateTime.Parse (GameParam.RELEASE_DATE);
-				if (curDisplay.Month - 1 <= iRelease.Month && curDisplay.Year <= iRelease.Year) {
+				// The displayed month, not curDisplay: after the day loop that is the next month's first.
+				if (nowMonth <= iRelease.Month && nowYear <= iRelease.Year) {
 						Button_Prev.gameObject.SetActive (false);
 				} else {
 						Button_Prev.gameObject.SetActive (true);
