@@ -66,8 +66,10 @@ public class UI_Pop_PopDialog_Controller : MonoBehaviour {
 
 	void OnButtonNo(){
 		UI_Event.PlaySfx (SFXState.button_positive);
-		// Goes through the forced path so the fader always hides on a no or close press.
-		ForceHideDialog ();
+		// Hides as the forced path does, so the fader always hides on a no or close press, but
+		// without its second button sound.
+		isAutoHideFader = true;
+		HidePopDialog ();
 		if (OnNoCallback != null) {
 			OnNoCallback ();
 		}
