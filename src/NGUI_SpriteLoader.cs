@@ -90,6 +90,8 @@ public class NGUI_SpriteLoader : MonoBehaviour
                 // The image is saved before it is handed back, so the sprite comes from the
                 // re-read disk copy and the next call finds it cached.
                 SaveImageToDisk(key, img_texture);
+                // The sprite is made from the disk copy, so the downloaded texture is released.
+                Destroy(img_texture);
                 OnComplete(GetSpriteFromTexture(key));
             }
             catch (System.ArgumentNullException e)
@@ -104,6 +106,7 @@ public class NGUI_SpriteLoader : MonoBehaviour
             // again.
             OnComplete(DefaultImage);
         }
+        www.Dispose();
     }
 
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object: name, destroyed state (compares equal to null once destroyed), Instantiate, DestroyImmediate, Find.
+// Stand-in for UnityEngine.Object: name, destroyed state (compares equal to null once destroyed), Instantiate, Destroy, DestroyImmediate, Find.
 using System;
 using System.Collections.Generic;
 
@@ -52,6 +52,9 @@ namespace UnityEngine
 			return copy;
 		}
 
+		// Destroy is done at once here, as nothing in the project destroys an object it still uses
+		// later in the frame.
+		public static void Destroy(Object obj) { EngineLoop.DestroyNow(obj); }
 		public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
 
 		public static T FindObjectOfType<T>() where T : Object

@@ -7,7 +7,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		readonly string address;
 		readonly byte[] data;
@@ -71,6 +71,8 @@ namespace UnityEngine
 				return tex;
 			}
 		}
+
+		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return s == null ? null : WebUtility.UrlEncode(s); }
 	}
