@@ -213,7 +213,8 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 				}
 				
 				DateTime iRelease = DateTime.Parse (GameParam.RELEASE_DATE);
-				if (curDisplay.Month - 1 <= iRelease.Month && curDisplay.Year <= iRelease.Year) {
+				// The displayed month, not curDisplay: after the day loop that is the next month's first.
+				if (nowMonth <= iRelease.Month && nowYear <= iRelease.Year) {
 						Button_Prev.gameObject.SetActive (false);
 				} else {
 						Button_Prev.gameObject.SetActive (true);
@@ -233,8 +234,9 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 
 		void DoAction(){
 				UI_Event.PlaySfx (SFXState.button_positive);
-				// Future days do nothing.
-				bool isInactive = dateList[currentIndex].date > DateTime.Today;
+				// Future days do nothing, nor does the button while no day of the displayed month is
+				// picked (a month change turns the indicator off and leaves currentIndex stale).
+				bool isInactive = !_SelectedDateIndicator.activeSelf || dateList[currentIndex].date > DateTime.Today;
 				if(isInactive){
 				return;
 				}

@@ -73,15 +73,19 @@ public class UI_LevelSelect_Manager : MonoBehaviour {
         // E.g. 3 of 12 complete gives 25, shown as "25%"; an empty category divides by zero.
         float percentCompletedCategory_value = ((float)total_complete_current_category / (float)puzzle_data.category_puzzles.Count) * 100;
         category_progression.text = percentCompletedCategory_value.ToString("00") + "%";
-        // Overwrites the combined title set above for "MC" categories.
-        category_title.text = puzzle_data.category_name;
+        // "MC" categories keep the combined title set above.
+        if (!puzzle_data.category_id.Contains("MC"))
+            category_title.text = puzzle_data.category_name;
 
-        // Only existing items are used; levels beyond ChildList.Count get no item.
+        // Existing items are reused; levels beyond ChildList.Count get a new item.
         for (int i = 0; i < ChildList.Count; i++) {
             if (i < CategoryProgressList.Count) {
                 EditData(i);
             }
             ChildList[i].gameObject.SetActive(false);
+        }
+        for (int i = ChildList.Count; i < CategoryProgressList.Count; i++) {
+            GenerateNewItem(i);
         }
 
         RefreshLock();
@@ -156,7 +160,7 @@ public class UI_LevelSelect_Manager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Items appear one every 0.05 s; assumes ChildList has at least as many items as levels.
+    /// Items appear one every 0.05 s; GenerateList has made an item for each level.
     /// </summary>
     IEnumerator AnimateChilds() {
         if (isViewShowed) yield break;

@@ -153,4 +153,102 @@ public class MainMenuTests
 		Game.Click("btnReturn");
 		Assert.DoesNotContain("Terima kasih telah bermain", Game.Screen());
 	}
+
+	[Fact]
+	public void TheNewsPanOncePerIntervalAfterAutoPanIsStoppedAndRestarted()
+	{
+		Game.ToMainMenu(20);
+		CustomScrollView news = Object.FindObjectOfType<CustomScrollView>();
+		System.Func<int> shown = delegate
+		{
+			for (int i = 0; i < news.Childs.Count; i++)
+				if (Mathf.Abs(news.Childs[i].transform.localPosition.x) < 1) return i;
+			return -1;
+		};
+		int page = shown();
+		while (shown() == page || shown() < 0) EngineLoop.Run(0.1f);
+		page = shown();
+		EngineLoop.Run(2);
+		news.SetAutoPan(false);
+		news.SetAutoPan(true);
+		EngineLoop.Run(5.5f);
+		Assert.Equal((page + 1) % news.Childs.Count, shown());
+	}
+
+	[Fact]
+	public void ATapOnTheMainMenuAfterASnapLeavesTheButtonsUnlocked()
+	{
+		Game.ToMainMenu(20);
+		Game.Click("BtnPanel_Daily");
+		EngineLoop.Run(2);
+		Game.Click("BtnPanel_Main");
+		EngineLoop.Run(2);
+		PlayerCommands.Run("swipe 300 300 310 300");
+		for (int i = 0; i < 30; i++)
+		{
+			EngineLoop.Step();
+			Assert.True(UI_Controller.Instance.isCanPressButton);
+		}
+	}
+
+	[Fact]
+	public void AnEventsCountdownReadsAnEndTimeWithAUtcMarkerAsUtcOnADeviceNotInUtc()
+	{
+		string zone = System.Environment.GetEnvironmentVariable("TZ");
+		System.Environment.SetEnvironmentVariable("TZ", "Asia/Jakarta");
+		System.TimeZoneInfo.ClearCachedData();
+		try
+		{
+			Game.ToMainMenu(20, System.IO.Path.GetFullPath(System.IO.Path.Combine(System.AppContext.BaseDirectory, "../../../../stubs/web")));
+			PuzzleDatabase.Instance.EventPuzzles[0].category_end_time = "2030-01-01T00:00:00Z";
+			Game.Click("BtnPanel_Event");
+			System.TimeSpan left = new System.DateTime(2030, 1, 1, 0, 0, 0, System.DateTimeKind.Utc) - System.DateTime.UtcNow;
+			UI_Item_EventCategory item = PlayerCommands.Find("Event_" + PuzzleDatabase.Instance.EventPuzzles[0].category_name.Replace(" ", "")).GetComponent<UI_Item_EventCategory>();
+			Assert.Equal(left.Hours.ToString("##"), item.timer_hour.text);
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("TZ", zone);
+			System.TimeZoneInfo.ClearCachedData();
+		}
+	}
+
+	[Fact]
+	public void TheUnlockPopUpShownAgainAfterAHideStartsTheLevelOnceOnOk()
+	{
+		Game.ToMainMenu(20);
+		Game.Click("MainCategory_00");
+		EngineLoop.Run(2);
+		UI_Pop_Unlock_Controller pop = new GameObject("PopUnlock").AddComponent<UI_Pop_Unlock_Controller>();
+		pop.popUpDialog = new GameObject("popUpDialog");
+		pop.unlocked = new GameObject("unlocked");
+		pop.okButton = new GameObject("okButton").AddComponent<UIButton>();
+		pop.enterAnimation = pop.gameObject.AddComponent<UIPlayTween>();
+		int selected = 0;
+		GameEvents.LevelSelectedHandler count = (category, index) => selected++;
+		GameEvents.onLevelSelectedE += count;
+		pop.Show();
+		pop.Hide();
+		EngineLoop.Run(1);
+		pop.Show();
+		EngineLoop.Run(1);
+		EventDelegate.Execute(pop.okButton.onClick);
+		EngineLoop.Run(4);
+		GameEvents.onLevelSelectedE -= count;
+		Assert.Equal(1, selected);
+	}
+
+	[Fact]
+	public void ACategoryWithMoreLevelsThanListItemsShowsEachLevel()
+	{
+		Game.ToMainMenu(20);
+		System.Collections.Generic.List<PuzzleModel> puzzles = PuzzleDatabase.Instance.MainPuzzles[0].category_puzzles;
+		puzzles.Add(puzzles[1]);
+		Game.Click("MainCategory_00");
+		EngineLoop.Run(2);
+		Assert.Equal(MAIN_SCREEN_NAMES.LEVEL_SELECT, UI_Controller.Instance.CurrentView);
+		UI_LevelSelect_Manager levels = Object.FindObjectOfType<UI_LevelSelect_Manager>();
+		Assert.Equal(puzzles.Count, levels.ChildList.Count);
+		Assert.Contains("Grid/Level(Clone)/label_level_name: \"Sebutkan nama-nama warna\"", Game.Screen());
+	}
 }
