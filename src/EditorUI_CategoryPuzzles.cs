@@ -160,8 +160,7 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
 
         // Restores the selected puzzle from a copy of its backup, so later edits do not change the
         // backup entry.
-        PuzzleModel biupPuzzle = BackupList[currentIndex];
-        PuzzleList[currentIndex] = new PuzzleModel(biupPuzzle);
+        PuzzleList[currentIndex] = new PuzzleModel(BackupList[currentIndex]);
 
         onChildPress(currentIndex);
     }
@@ -221,11 +220,11 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
 
 
         // The backup entries are swapped in step with the work list to keep the indexes aligned.
-        PuzzleModel biupCurrent = BackupList[currentIndex];
-        PuzzleModel biupTemp = BackupList[currentIndex + 1];
+        PuzzleModel backupCurrent = BackupList[currentIndex];
+        PuzzleModel backupTemp = BackupList[currentIndex + 1];
 
-        BackupList[currentIndex] = biupTemp;
-        BackupList[currentIndex + 1] = biupCurrent;
+        BackupList[currentIndex] = backupTemp;
+        BackupList[currentIndex + 1] = backupCurrent;
 
         currentIndex += 1;
 
@@ -251,11 +250,11 @@ public class EditorUI_CategoryPuzzles : MonoBehaviour
         PuzzleList[currentIndex - 1] = tempCurrent;
 
 
-        PuzzleModel biupCurrent = BackupList[currentIndex];
-        PuzzleModel biupTemp = BackupList[currentIndex - 1];
+        PuzzleModel backupCurrent = BackupList[currentIndex];
+        PuzzleModel backupTemp = BackupList[currentIndex - 1];
 
-        BackupList[currentIndex] = biupTemp;
-        BackupList[currentIndex - 1] = biupCurrent;
+        BackupList[currentIndex] = backupTemp;
+        BackupList[currentIndex - 1] = backupCurrent;
 
 
         currentIndex -= 1;
