@@ -34,13 +34,13 @@ public class EditorUI_Category_AllData : MonoBehaviour
 
     public List<PuzzleCategoryModel> ConvertedCategory;
     List<PuzzleCategoryModel> BackupCategoryData;
-    string tempCategoryName;
+    string previousCategoryName;
 
     [Header("List View Objects")]
     public GameObject ChildPrefab;
     public Transform ListParent;
     public List<Child_PuzzleList> ChildList;
-    int tempIndex = -1;
+    int categoryIndex = -1;
 
     // Start is called before the first frame update
     void Start()
@@ -58,8 +58,8 @@ public class EditorUI_Category_AllData : MonoBehaviour
     public void LoadAndConvertToCategoryModel()
     {
         AllPuzzleData = JsonConvert.DeserializeObject<List<CSV_Puzzle_DataModel>>(all_csv_data.ToString());
-        tempCategoryName = string.Empty;
-        tempIndex = -1;
+        previousCategoryName = string.Empty;
+        categoryIndex = -1;
 
         ConvertedCategory = new List<PuzzleCategoryModel>();
         BackupCategoryData = new List<PuzzleCategoryModel>();
@@ -68,9 +68,9 @@ public class EditorUI_Category_AllData : MonoBehaviour
         {
             // A new category starts whenever the Category value changes from the previous row, so
             // the same category appearing again later becomes a separate entry.
-            if (tempCategoryName != AllPuzzleData[i].Category)
+            if (previousCategoryName != AllPuzzleData[i].Category)
             {
-                tempIndex++;
+                categoryIndex++;
 
                 string category_name = string.Empty;
                 // The partial index is appended as a suffix, for example "Animals" with "2"
@@ -97,7 +97,7 @@ public class EditorUI_Category_AllData : MonoBehaviour
             // Rows without a question add no puzzle but can still start a category.
             AddAnswersToCategory(AllPuzzleData[i].Questions, AllPuzzleData[i].Answers);
 
-            tempCategoryName = AllPuzzleData[i].Category;
+            previousCategoryName = AllPuzzleData[i].Category;
         }
     }
 
@@ -112,27 +112,26 @@ public class EditorUI_Category_AllData : MonoBehaviour
             return;
         }
 
-        PuzzleModel bakcupPuzzle = new PuzzleModel();
-        bakcupPuzzle.puzzle_questions = question;
+        PuzzleModel workPuzzle = new PuzzleModel();
+        workPuzzle.puzzle_questions = question;
         string[] ansList = answers.Split(',');
         for (int i = 0; i < ansList.Length; i++)
         {
             PuzzleWordModel newWord = new PuzzleWordModel(ansList[i]);
-            bakcupPuzzle.puzzle_words.Add(newWord);
+            workPuzzle.puzzle_words.Add(newWord);
         }
-        // The object named as a backup goes into ConvertedCategory; the two are identical when
-        // first loaded.
-        ConvertedCategory[tempIndex].category_puzzles.Add(bakcupPuzzle);
+        // The work copy goes into ConvertedCategory; the two are identical when first loaded.
+        ConvertedCategory[categoryIndex].category_puzzles.Add(workPuzzle);
 
-        PuzzleModel newPuzzle = new PuzzleModel();
-        newPuzzle.puzzle_questions = question;
+        PuzzleModel backupPuzzle = new PuzzleModel();
+        backupPuzzle.puzzle_questions = question;
         ansList = answers.Split(',');
         for (int i = 0; i < ansList.Length; i++)
         {
             PuzzleWordModel newWord = new PuzzleWordModel(ansList[i]);
-            newPuzzle.puzzle_words.Add(newWord);
+            backupPuzzle.puzzle_words.Add(newWord);
         }
-        BackupCategoryData[tempIndex].category_puzzles.Add(newPuzzle);
+        BackupCategoryData[categoryIndex].category_puzzles.Add(backupPuzzle);
 
     }
 
@@ -173,12 +172,12 @@ public class EditorUI_Category_AllData : MonoBehaviour
     }
 
 
-    void GenerateNewItem(int index, string question)
+    void GenerateNewItem(int index, string label)
     {
         var childObj = Instantiate(ChildPrefab);
         var pl = childObj.GetComponent<Child_PuzzleList>();
 
-        pl.SetChild(index, question, onChildPress);
+        pl.SetChild(index, label, onChildPress);
         childObj.transform.SetParent(ListParent);
         childObj.transform.localScale = Vector3.one;
         childObj.transform.localPosition = Vector3.zero;
