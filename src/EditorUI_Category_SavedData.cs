@@ -120,12 +120,12 @@ public class EditorUI_Category_SavedData : MonoBehaviour
         }
     }
 
-    void GenerateNewItem(int index, string question)
+    void GenerateNewItem(int index, string label)
     {
         var childObj = Instantiate(ChildPrefab);
         var pl = childObj.GetComponent<Child_PuzzleList>();
 
-        pl.SetChild(index, question, onChildPress);
+        pl.SetChild(index, label, onChildPress);
         childObj.transform.SetParent(ListParent);
         childObj.transform.localScale = Vector3.one;
         childObj.transform.localPosition = Vector3.zero;
