@@ -27,8 +27,8 @@ using UnityEngine.Events;
 
 
 
-		private int loopLimit;
-		private int loopStackLimit;
+		private int loopCount;
+		private int shuffleCount;
 
 
 
@@ -210,12 +210,12 @@ using UnityEngine.Events;
 		/// </summary>
 		public void PopulateGrid () {
 
-			loopLimit = 0;
+			loopCount = 0;
 
 
-			while (loopLimit < IterationLimit) {
+			while (loopCount < IterationLimit) {
 
-				loopLimit++;
+				loopCount++;
 
 				if (TargetWordOnBoard > 0) {
 					if (PlacedPuzzle.Count >= TargetWordOnBoard) {
@@ -231,12 +231,12 @@ using UnityEngine.Events;
 
 		/// <summary>
 		/// Regenerates whole layouts until the target count is reached, or, with no target, until
-		/// every word is placed; loopStackLimit reports how many retries were used.
+		/// every word is placed; shuffleCount reports how many retries were used.
 		/// </summary>
 		public void MustFitShuffle() {
-			loopStackLimit = 0;
+			shuffleCount = 0;
 
-			while (loopStackLimit < IterationLimit) {
+			while (shuffleCount < IterationLimit) {
 				ReshufflePuzzle ();
 
 				if (TargetWordOnBoard > 0) {
@@ -244,14 +244,14 @@ using UnityEngine.Events;
 					if (PlacedPuzzle.Count >= TargetWordOnBoard) {
 						break;
 					} else {
-						loopStackLimit++;
+						shuffleCount++;
 						continue;
 					}
 
 				} else {
 
 					if (AvailablePuzzle.Count > 0) {
-						loopStackLimit++;
+						shuffleCount++;
 						continue;
 					} else {
 						break;
@@ -263,7 +263,7 @@ using UnityEngine.Events;
 
 			SaveChanges ();
 
-			Debug.Log ("MustFitShuffle Completed on iteration " + loopStackLimit);
+			Debug.Log ("MustFitShuffle Completed on iteration " + shuffleCount);
 		}
 
 
@@ -287,7 +287,7 @@ using UnityEngine.Events;
 				lastPost = post + new Vector2 (wordLength, 0);
 			}
 
-			if (!CheckBeforeAndAfterPostIsSave(orintation, post, lastPost)) {
+			if (!CheckBeforeAndAfterPostIsSafe(orintation, post, lastPost)) {
 				Debug.LogError ("Puzzle is Not Save, at index : " + i);
 				return;
 			}
@@ -642,7 +642,7 @@ using UnityEngine.Events;
 						result = CheckIsCoordinatesOutOfLimit (target_child_orientation, target_child_Post, target_child_end);
 						
 						if (result)
-							result = CheckBeforeAndAfterPostIsSave (target_child_orientation, target_child_Post, target_child_end);
+							result = CheckBeforeAndAfterPostIsSafe (target_child_orientation, target_child_Post, target_child_end);
 
 
 						if (result)
@@ -714,7 +714,7 @@ using UnityEngine.Events;
 		/// <param name="target_child_orientation">Target child orientation.</param>
 		/// <param name="target_child_Post">Target child post.</param>
 		/// <param name="target_child_end">Target child end.</param>
-		private bool CheckBeforeAndAfterPostIsSave(PuzzleOrientation target_child_orientation, Vector2 target_child_Post, Vector2 target_child_end) {
+		private bool CheckBeforeAndAfterPostIsSafe(PuzzleOrientation target_child_orientation, Vector2 target_child_Post, Vector2 target_child_end) {
 			bool result = true;
 
 			string letter = string.Empty;
@@ -802,7 +802,7 @@ using UnityEngine.Events;
 
 
 
-				Vector2 itemCoor = new Vector2 ((float)coorX, (float)coorY);
+				Vector2 itemCoor = new Vector2 (coorX, coorY);
 
 				// Side neighbours are skipped at the crossing cell, since there the parent word
 				// itself lies alongside.
