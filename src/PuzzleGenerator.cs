@@ -309,15 +309,15 @@ using UnityEngine.Events;
 		string fileName = "Puzzle_" + dateString;
 		string output = JsonConvert.SerializeObject (PlacedPuzzle);
 
-		string directory = Application.dataPath + "/_TTSTrivia Generator/Data/" + fileName + ".txt";
+		string filePath = Application.dataPath + "/_TTSTrivia Generator/Data/" + fileName + ".txt";
 		Debug.Log (System.DateTime.Now.ToString () + "<color=magenta> SaveToJSON   " + fileName + "</color>", this);
 
 
-		Directory.CreateDirectory (Path.GetDirectoryName (directory));
-		File.WriteAllText (directory, output);
+		Directory.CreateDirectory (Path.GetDirectoryName (filePath));
+		File.WriteAllText (filePath, output);
 
 		Debug.Log ("JSON : " + output);
-		Debug.Log ("<color=lime>Dir : " + directory + "</color>");
+		Debug.Log ("<color=lime>Dir : " + filePath + "</color>");
 		}
 
 
