@@ -70,9 +70,9 @@ public class MenuUIController: MonoBehaviour {
 
     private void OnBackButtonPressed ()
     {
-        // temp is the window being left, read before any pop.
-        var temp = windowStack.Peek();
-        Debug.Log( "temp = " + temp );
+        // leftWindow is the window being left, read before any pop.
+        var leftWindow = windowStack.Peek();
+        Debug.Log( "temp = " + leftWindow );
 
         if( windowStack.Count > 1 ) { windowStack.Pop(); }
 
@@ -81,11 +81,11 @@ public class MenuUIController: MonoBehaviour {
         Debug.Log( "current = " + currentWindow );
 
         // Leaving the shop or options only pops the stack; their windows are not deactivated here.
-        if( temp == WindowName.Shop || temp == WindowName.OptionScreen ) { return; }
+        if( leftWindow == WindowName.Shop || leftWindow == WindowName.OptionScreen ) { return; }
 
         switch( currentWindow ) {
             case WindowName.StartScreen:
-                if( temp == WindowName.CategoryScreen ) {
+                if( leftWindow == WindowName.CategoryScreen ) {
                     Debug.Log( "cat" );
                     // Home is shown only once the category close tween calls back.
                     categoryManager.Close( () => {
@@ -96,7 +96,7 @@ public class MenuUIController: MonoBehaviour {
                 }
                 break;
             case WindowName.CategoryScreen:
-                if( temp == WindowName.LevelScreen ) {//from level
+                if( leftWindow == WindowName.LevelScreen ) {//from level
                     // Likewise, the category window opens only after the level close tween calls
                     // back.
                     levelManager.Close( () => {
@@ -105,7 +105,7 @@ public class MenuUIController: MonoBehaviour {
                 }
                 break;
             case WindowName.SponsorScreen:
-                if( temp == WindowName.CategoryScreen ) {//swiped back to category
+                if( leftWindow == WindowName.CategoryScreen ) {//swiped back to category
                     // As from level, the window opens after the category close tween, once the
                     // last pop has taken its entry off, so the handler's on-top check passes.
                     categoryManager.Close( () => {
@@ -114,7 +114,7 @@ public class MenuUIController: MonoBehaviour {
                 }
                 break;
             case WindowName.DailyScreen:
-                if( temp == WindowName.CategoryScreen ) {
+                if( leftWindow == WindowName.CategoryScreen ) {
                     categoryManager.Close( () => {
                         OnGoToDaily();
                     } );
