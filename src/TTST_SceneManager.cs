@@ -96,8 +96,7 @@ public class TTST_SceneManager : MonoBehaviour
 
 		// Loads the scene at build index 1; the start screen is shown only once it has finished
 		// loading.
-		AsyncOperation ao = SceneManager.LoadSceneAsync (1);
-		yield return Timing.WaitUntilDone(ao);
+		yield return Timing.WaitUntilDone(SceneManager.LoadSceneAsync (1));
 
 		LOAD_Exit.Play(true);
 		yield return Timing.WaitForSeconds(1.5f);
