@@ -33,10 +33,9 @@ public class TutorialController: MonoBehaviour {
 
 	public void InstantiateObject()
 	{
-		Transform t = this.transform;
 		for (int i = 0; i < objectsToLoad.Length; i++) 
 		{
-			Instantiate(objectsToLoad[i], t);
+			Instantiate(objectsToLoad[i], transform);
 		}
 	}
 
