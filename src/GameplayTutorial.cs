@@ -197,13 +197,11 @@ public class GameplayTutorial : MonoBehaviour
 
     private void GenerateTutorialKeyboardLetter(GameplayPuzzleWord word)
     {
-        GameplayPuzzleWord gameWord = word;
-
-        for (int i = 0; i < gameWord.Progress.KeyboardLetterProgress.Count; i++)
+        for (int i = 0; i < word.Progress.KeyboardLetterProgress.Count; i++)
         {
             GameplayKeyboardItem keyboard = SpawnNewItem(); //generate keyboard
             keyboard.transform.localPosition = Vector3.zero;
-            keyboard.InitKey(gameWord.Progress.KeyboardLetterProgress[i]);
+            keyboard.InitKey(word.Progress.KeyboardLetterProgress[i]);
             keyboardItems.Add(keyboard);
             // Keys start disabled; EnableKeyboard turns on one at a time so the player must press
             // them in order.
@@ -219,11 +217,9 @@ public class GameplayTutorial : MonoBehaviour
 
     private GameplayKeyboardItem SpawnNewItem()
     {
-        GameObject newChild = Instantiate(keyboardItem, KeyboardGrid.transform) as GameObject;
+        GameObject newChild = Instantiate(keyboardItem, KeyboardGrid.transform);
         newChild.transform.localScale = Vector3.one;
-        var result = newChild.GetComponent<GameplayKeyboardItem>();
-
-        return result;
+        return newChild.GetComponent<GameplayKeyboardItem>();
     }
 
     private void EnableKeyboard()
