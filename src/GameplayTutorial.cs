@@ -58,7 +58,7 @@ public class GameplayTutorial : MonoBehaviour
         UI_Event.OnScreenAnchoredE += UI_Event_OnScreenAnchoredE;
         GameplayEvents.onGameplayPuzzleGeneratedE += OnGameplayPuzzleGenerated;
         GameEvents.onCorrectAnsweredE += OnCorrectAnswer;
-        GameplayEvents.OnKeyboardPressedE += GameEvents_onKeyboardPressedE;
+        GameplayEvents.OnKeyboardPressedE += OnKeyboardPressed;
         GameEvents.onCompletedPuzzleE += onCompletedPuzzle;
         GameplayEvents.OnFocusGameWordE += onPuzzleInitialized;
         GameEvents.onGoToGameplayTutorialE += GoToTutorial;
@@ -70,7 +70,7 @@ public class GameplayTutorial : MonoBehaviour
         GameplayEvents.onGameplayPuzzleGeneratedE -= OnGameplayPuzzleGenerated;
         GameEvents.onCorrectAnsweredE -= OnCorrectAnswer;
         GameEvents.onCompletedPuzzleE -= onCompletedPuzzle;
-        GameplayEvents.OnKeyboardPressedE -= GameEvents_onKeyboardPressedE;
+        GameplayEvents.OnKeyboardPressedE -= OnKeyboardPressed;
         GameplayEvents.OnFocusGameWordE -= onPuzzleInitialized;
         GameEvents.onGoToGameplayTutorialE -= GoToTutorial;
     }
@@ -247,7 +247,7 @@ public class GameplayTutorial : MonoBehaviour
         }
     }
 
-    void GameEvents_onKeyboardPressedE(GameplayKeyboardItem item)
+    void OnKeyboardPressed(GameplayKeyboardItem item)
     {
         if (nextState == TUTORIAL_GAMEPLAY_STATE.REVEAL_HINT)
         {
