@@ -285,8 +285,7 @@ public class MainMenu_Tutorial_Controller : MonoBehaviour
         int month = DateTime.Now.Month;
         DateTime dt = new DateTime(year, month, 1);
 
-        int first = GetDays(dt.DayOfWeek);
-        int index = first;
+        int index = GetDays(dt.DayOfWeek);
 
         this.month.text = DateTime.Now.ToString("MMMM");
 
