@@ -96,10 +96,10 @@ public class ScrollViewActivator : MonoBehaviour
     }
     private void Drag()
     {
-        var pointerPos = Input.mousePosition - firstPos;
+        var pointerDelta = Input.mousePosition - firstPos;
 
-        horizontalMovement = pointerPos.x;
-        verticalMovement = pointerPos.y;
+        horizontalMovement = pointerDelta.x;
+        verticalMovement = pointerDelta.y;
         
         // Decided once per gesture. After either branch fires, later moves change nothing until
         // release.
