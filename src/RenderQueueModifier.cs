@@ -28,9 +28,9 @@ public class RenderQueueModifier : MonoBehaviour
 
 		_lastQueue = (m_type == RenderType.BACK) ? -1 : 1;
 	
-		foreach(var rBase in _renderers)
+		foreach(var childRenderer in _renderers)
 		{
-			rBase.sortingOrder = _lastQueue;
+			childRenderer.sortingOrder = _lastQueue;
 		}
 	}
 }
