@@ -27,7 +27,7 @@ public class TTS_TTCore : MonoBehaviour
     /// </summary>
     void Init()
     {
-        TTCore.Init(delegate (bool arg1, Exception arg2)
+        TTCore.Init(delegate (bool isSuccess, Exception error)
         {
             isInitted = true;
             // Analytics is marked ready together with the core.
