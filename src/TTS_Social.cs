@@ -176,8 +176,8 @@ public class TTS_Social : MonoBehaviour
     /// </summary>
     void GetInstagramIsFollow(string userName, Action<bool> callback)
     {
-        int tempInt;
-        bool isUsingID = Int32.TryParse(userName, out tempInt);
+        int userID;
+        bool isUsingID = Int32.TryParse(userName, out userID);
 
         if (isUsingID)
         {
@@ -251,7 +251,7 @@ public class TTS_Social : MonoBehaviour
     #endregion
 
     #region FB
-    void GetIsLikeFB(string profileID, Action<bool> callback)
+    void GetIsLikeFB(string pageID, Action<bool> callback)
     {
         // The login is started without waiting, so the API call below runs before the login result
         // comes back.
@@ -264,7 +264,7 @@ public class TTS_Social : MonoBehaviour
         }
 
         // Treats any non-empty raw response as liked.
-        FB.API("me/likes/" + profileID, HttpMethod.GET,
+        FB.API("me/likes/" + pageID, HttpMethod.GET,
             delegate (IGraphResult result)
             {
                 if (result.Error != null)
