@@ -223,7 +223,7 @@ public class TTS_Analytic : MonoBehaviour
 
     public Dictionary<string, object> GetAnalytic_T0()
     {
-        Dictionary<string, object> result = new Dictionary<string, object>
+        return new Dictionary<string, object>
         {
             {"UTC", Mathf.CeilToInt((float) (DateTime.Now - DateTime.UtcNow).TotalHours)},
             {"logTime", this.GetEpochTime()},
@@ -233,8 +233,6 @@ public class TTS_Analytic : MonoBehaviour
             {"playIdentifier", analyticSaveData.AnalyticSaveData_TotalPlayCount},
             {"completedLevel" , analyticSaveData.AnalyticSaveData_CompletedLevel },
         };
-
-        return result;
 
     }
 
