@@ -26,7 +26,7 @@ public class TTS_KadoSakuV6 : MonoBehaviour, KS.IAnalyticsData
         TTS_PlatformEvents.ShowKadoSakuE += Show;
         TTS_PlatformEvents.IsKadoSakuRewardReadyE += GetKSIsRewardReady;
         TTS_PlatformEvents.IsKadoSakuShowingRewardE += GetKSIsShowing;
-        TTS_PlatformEvents.KadoSakuAnalyticE += sentAnalyticKadosaku; 
+        TTS_PlatformEvents.KadoSakuAnalyticE += SendKadoSakuAnalytic; 
     }
 
     private void OnDisable()
@@ -36,7 +36,7 @@ public class TTS_KadoSakuV6 : MonoBehaviour, KS.IAnalyticsData
         TTS_PlatformEvents.ShowKadoSakuE -= Show;
         TTS_PlatformEvents.IsKadoSakuRewardReadyE -= GetKSIsRewardReady;
         TTS_PlatformEvents.IsKadoSakuShowingRewardE -= GetKSIsShowing;
-        TTS_PlatformEvents.KadoSakuAnalyticE -= sentAnalyticKadosaku;
+        TTS_PlatformEvents.KadoSakuAnalyticE -= SendKadoSakuAnalytic;
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ public class TTS_KadoSakuV6 : MonoBehaviour, KS.IAnalyticsData
         {
             // A show request with no ready reward is reported as failed and starts a new cache
             // instead of waiting.
-            sentAnalyticKadosaku(SourceKSEnum.FINISH_3LEVELS, FeedbackKSEnum.FAILED, StateKSEnum.KS_FEEDBACK);
+            SendKadoSakuAnalytic(SourceKSEnum.FINISH_3LEVELS, FeedbackKSEnum.FAILED, StateKSEnum.KS_FEEDBACK);
             StartCoroutine(CahcekadoSaku());
             if (Onfailed != null)
             {
@@ -134,11 +134,11 @@ public class TTS_KadoSakuV6 : MonoBehaviour, KS.IAnalyticsData
                 // so it runs once.
                 if (result.IsSuccess)
                 {
-                    sentAnalyticKadosaku(SourceKSEnum.FINISH_3LEVELS, FeedbackKSEnum.SUCCESS_GIVEREWARD, StateKSEnum.KS_FEEDBACK);
+                    SendKadoSakuAnalytic(SourceKSEnum.FINISH_3LEVELS, FeedbackKSEnum.SUCCESS_GIVEREWARD, StateKSEnum.KS_FEEDBACK);
                 }
                 else
                 {
-                    sentAnalyticKadosaku(SourceKSEnum.FINISH_3LEVELS, FeedbackKSEnum.SUCCESS_NOTGIVEREWARD, StateKSEnum.KS_FEEDBACK);
+                    SendKadoSakuAnalytic(SourceKSEnum.FINISH_3LEVELS, FeedbackKSEnum.SUCCESS_NOTGIVEREWARD, StateKSEnum.KS_FEEDBACK);
 
                     if(OnFailed != null)
                     {
@@ -154,7 +154,7 @@ public class TTS_KadoSakuV6 : MonoBehaviour, KS.IAnalyticsData
     /// Reads the current category, puzzle and player progress, so these must already be set when
     /// any reward event is reported.
     /// </summary>
-    void sentAnalyticKadosaku(SourceKSEnum sourceKS, FeedbackKSEnum feedbackKS, StateKSEnum stateKS = StateKSEnum.KS_FEEDBACK){
+    void SendKadoSakuAnalytic(SourceKSEnum sourceKS, FeedbackKSEnum feedbackKS, StateKSEnum stateKS = StateKSEnum.KS_FEEDBACK){
         Dictionary<string, object> values = new Dictionary<string, object>();
         string _sourceKS = sourceKS.ToString();
         string _feedbackKS = feedbackKS.ToString();
