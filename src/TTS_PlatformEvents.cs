@@ -119,7 +119,7 @@ public class TTS_PlatformEvents : MonoBehaviour
     }
 
     /// <summary>
-    /// The flag is passed through as given. No listener is shown in these files.
+    /// The flag is passed through as given.
     /// </summary>
     public static void PushAnalyticT3(bool _iscompleted)
     {
@@ -254,7 +254,7 @@ public class TTS_PlatformEvents : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The value is passed to the handler as given. No listener for this event is shown.
+	/// The value is passed to the handler as given.
 	/// </summary>
 	public static void SetNativeNotif(NativeNotifID notifID,string title,string message,float timer)
 	{
