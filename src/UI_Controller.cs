@@ -66,14 +66,14 @@ public class UI_Controller : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		GameEvents.onCompletedPuzzleE += OnPuzzleCompeted;
+		GameEvents.onCompletedPuzzleE += OnPuzzleCompleted;
 		UI_Event.OnButtonBackE += OnBack;
 		UI_Event.OnAutoHideBannerE += UI_Event_OnAutoHideBannerE;
 	}
 
 	private void OnDisable()
 	{
-		GameEvents.onCompletedPuzzleE -= OnPuzzleCompeted;
+		GameEvents.onCompletedPuzzleE -= OnPuzzleCompleted;
 		UI_Event.OnButtonBackE -= OnBack;
 		UI_Event.OnAutoHideBannerE -= UI_Event_OnAutoHideBannerE;
 	}
@@ -117,11 +117,11 @@ public class UI_Controller : MonoBehaviour
 	/// </summary>
 	private void OnBack()
 	{
-		int num = (int)(CurrentView - 1);
+		int backScreen = (int)(CurrentView - 1);
 		// The lowest enum value has no previous screen, so back does nothing there.
-		if (num < 0)
+		if (backScreen < 0)
 		{
-			num = 0;
+			backScreen = 0;
 			return;
 		}
 		else
@@ -177,27 +177,27 @@ public class UI_Controller : MonoBehaviour
 			}
 			if (CurrentView == MAIN_SCREEN_NAMES.GAME_PLAY)
 			{
-				// In game mode 0, back from gameplay goes to screen value 1 instead of the screen
+				// In daily mode, back from gameplay goes to the main menu instead of the screen
 				// just below gameplay.
-				if ((int)PuzzleDatabase.Instance.GetCurrentGameMode == 0)
+				if (PuzzleDatabase.Instance.GetCurrentGameMode == GAME_MODE.DAILY)
 				{
-					num = 1;
+					backScreen = (int)MAIN_SCREEN_NAMES.MAIN_MENU;
 				}
 				// Progress is saved before the quit analytic is sent and before the gameplay view
 				// is hidden.
 				GameController.Instance.SavePlayerProgress();
 				GameController.Instance.SavePuzzleProgress();
-				Dictionary<string, object> dictionary = new Dictionary<string, object>();
-				dictionary.Add("storyID", PuzzleDatabase.Instance.GetCurrentGameMode);
-				dictionary.Add("categoryID", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
-				dictionary.Add("categoryName", PuzzleDatabase.Instance.currentSelectedCategory.category_name);
-				dictionary.Add("puzzlesCompleted", GameController.Instance.currentPuzzleProgress.IsCompleted);
-				dictionary.Add("hintLeft", GameController.Instance.player_progress.current_hints);
-				dictionary.Add("statusEND", StatusENDEnum.QUIT.ToString());
-				UI_Event.PushAnalytic(GAME_ANALYTIC.T04_END_PLAY, dictionary);
+				Dictionary<string, object> dicEvent = new Dictionary<string, object>();
+				dicEvent.Add("storyID", PuzzleDatabase.Instance.GetCurrentGameMode);
+				dicEvent.Add("categoryID", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
+				dicEvent.Add("categoryName", PuzzleDatabase.Instance.currentSelectedCategory.category_name);
+				dicEvent.Add("puzzlesCompleted", GameController.Instance.currentPuzzleProgress.IsCompleted);
+				dicEvent.Add("hintLeft", GameController.Instance.player_progress.current_hints);
+				dicEvent.Add("statusEND", StatusENDEnum.QUIT.ToString());
+				UI_Event.PushAnalytic(GAME_ANALYTIC.T04_END_PLAY, dicEvent);
 			}
 		}
-		MAIN_SCREEN_NAMES targetView = (MAIN_SCREEN_NAMES)num;
+		MAIN_SCREEN_NAMES targetView = (MAIN_SCREEN_NAMES)backScreen;
 		// The result screen always returns to level select, whatever the enum order is.
 		if (CurrentView == MAIN_SCREEN_NAMES.RESULT_SCREEN)
 		{
@@ -218,7 +218,7 @@ public class UI_Controller : MonoBehaviour
 		}
 	}
 
-	private void OnPuzzleCompeted()
+	private void OnPuzzleCompleted()
 	{
 		GoToView(MAIN_SCREEN_NAMES.RESULT_SCREEN);
 	}
@@ -309,8 +309,8 @@ public class UI_Controller : MonoBehaviour
 	/// </summary>
 	private void StarterDialog()
 	{
-		int num = UnityEngine.Random.Range(0, 10);
-		if (num > 5)
+		int roll = UnityEngine.Random.Range(0, 10);
+		if (roll > 5)
 		{
 			if (PuzzleDatabase.Instance.EventPuzzles.Count > 0)
 			{
