@@ -89,8 +89,6 @@ public class CommonTopUI : MonoBehaviour
 		string min = minutes.ToString("D2");
 		string sec = seconds.ToString("D2");
 		
-		string time = min + " : " + sec ;
-		
-		hintTimer.text = time;
+		hintTimer.text = min + " : " + sec;
 	}
 }

@@ -64,15 +64,15 @@ public class MainMenuScroll : MonoBehaviour
     private void OnEnable ()
     {
         UI_Event.OnChangeColorThemeE += UpdateTabColor;
-        UI_Event.OnScreenAnchoredE += UI_Master_Event_OnScreenAnchoredE;
+        UI_Event.OnScreenAnchoredE += UI_Event_OnScreenAnchoredE;
     }
     private void OnDisable ()
     {
         UI_Event.OnChangeColorThemeE -= UpdateTabColor;
-        UI_Event.OnScreenAnchoredE -= UI_Master_Event_OnScreenAnchoredE;
+        UI_Event.OnScreenAnchoredE -= UI_Event_OnScreenAnchoredE;
     }
 
-    private void UI_Master_Event_OnScreenAnchoredE ()
+    private void UI_Event_OnScreenAnchoredE ()
     {
         // Panel spacing is the screen width plus 30. A 720-wide screen gives 750, so the panels
         // sit at -750, 0 and 750.

@@ -45,21 +45,21 @@ public class UI_NewsController : MonoBehaviour
 	/// </summary>
 	private void GenerateNewItem(int index, string imageURL)
 	{
-		GameObject gameObject = Object.Instantiate(childItemNewsPrefab);
-		itemNews.Add(gameObject.GetComponent<UI_Item_ScrollNews>());
+		GameObject newItem = Object.Instantiate(childItemNewsPrefab);
+		itemNews.Add(newItem.GetComponent<UI_Item_ScrollNews>());
 		itemNews[index].SetItem(index, imageURL, OnItemPress);
-		gameObject.transform.SetParent(parent);
-		gameObject.transform.localPosition = Vector2.zero;
-		gameObject.transform.localScale = Vector2.one;
+		newItem.transform.SetParent(parent);
+		newItem.transform.localPosition = Vector2.zero;
+		newItem.transform.localScale = Vector2.one;
 	}
 
 	private void OnItemPress(int index)
 	{
 		Debug.Log("SCROLL NEWS INDEX " + index + " CLICKED");
-		Dictionary<string, object> dictionary = new Dictionary<string, object>();
-		dictionary.Add("sourceNewsbanner", SourceNewsBannerEnum.UTAMA_PAGE);
-		dictionary.Add("newsbannerID", "news " + index);
-		UI_Event.PushAnalytic(GAME_ANALYTIC.T06_MAIN_NEWS, dictionary);
+		Dictionary<string, object> dicEvent = new Dictionary<string, object>();
+		dicEvent.Add("sourceNewsbanner", SourceNewsBannerEnum.UTAMA_PAGE);
+		dicEvent.Add("newsbannerID", "news " + index);
+		UI_Event.PushAnalytic(GAME_ANALYTIC.T06_MAIN_NEWS, dicEvent);
 		// The index just past the last event puzzle is the store-link item. Every other index
 		// opens level select.
 		if (index == PuzzleDatabase.Instance.EventPuzzles.Count)
