@@ -36,17 +36,14 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 				get{ 
 			int targetDay = GetDayCountFromRelease (dateList [currentIndex].date);
 			int chapter = targetDay / 30;
-			string fileID = "DAILY_" +  chapter.ToString ("D3");
-			return fileID; 
+			return "DAILY_" +  chapter.ToString ("D3");
 				}
 		}
 		int PUZZLE_INDEX{
 				get{
 					int targetDay = GetDayCountFromRelease (dateList [currentIndex].date);
 					// Position within the 30-day file; day 75 gives index 15.
-					int _index = targetDay % 30;
-
-					return _index; 
+					return targetDay % 30;
 				}
 
 		}
@@ -156,10 +153,9 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 			_SelectedDateIndicator.SetActive(false);
 
 			curDisplay = new DateTime (nowYear, nowMonth, 1);
-			int days = GetDays (curDisplay.DayOfWeek);
 			// Grid offset from GetDays, so a Sunday first day starts at cell 7, leaving the whole
 			// first row empty.
-			int index = days;
+			int index = GetDays (curDisplay.DayOfWeek);
 				//Add the days
 				while (curDisplay.Month == nowMonth) {
 						DayLabels [index].text = curDisplay.Day.ToString ();
@@ -241,8 +237,7 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 				return;
 				}
 		
-				bool isDateUnlocked = dateList[currentIndex].isUnlocked;
-				if (isDateUnlocked) {
+				if (dateList[currentIndex].isUnlocked) {
 						PlayDailyPuzzle ();
 				} else {
 						DownloadPuzzle ();
@@ -255,8 +250,7 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 		public int GetDayCountFromRelease(DateTime targetDate){
 				DateTime iRelease = DateTime.Parse (GameParam.RELEASE_DATE);
 				TimeSpan SpanDay = targetDate - iRelease;
-				int totalDays = (int)SpanDay.TotalDays;
-				return totalDays;
+				return (int)SpanDay.TotalDays;
 		}
 
 		void PlayDailyPuzzle ()

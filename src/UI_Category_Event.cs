@@ -44,9 +44,7 @@ public class UI_Category_Event : MonoBehaviour {
     /// Random.Range(0, 0) would yield 0 and then index an empty list.
     /// </summary>
     void SelectRandomEvent() {
-        int newIndex = Random.Range(0, eventPuzzle.Count);
-
-        selectedIndex = newIndex;
+        selectedIndex = Random.Range(0, eventPuzzle.Count);
 
         UI_Pop_PopDialog_Controller.Instance.SetCustomUnlockEventView(eventPuzzle[selectedIndex].sponsor_banner.url_header, eventPuzzle[selectedIndex].category_description);
         UI_Pop_PopDialog_Controller.Instance.ShowPopUpDialog(POP_TYPE.UNLOCK_EVENT_CATEGORY, TryToUnlockEventCategory);

@@ -46,9 +46,7 @@ public class UI_LevelSelect_Manager : MonoBehaviour {
             image_download.gameObject.SetActive(false);
             category_desc.gameObject.SetActive(false);
 
-            string fixLabel = puzzle_data.category_name + " " + puzzle_data.category_description;
-
-            category_title.text = fixLabel;
+            category_title.text = puzzle_data.category_name + " " + puzzle_data.category_description;
             category_icon.spriteName = "category_" + puzzle_data.category_name;
         } else {
             category_icon.gameObject.SetActive(false);

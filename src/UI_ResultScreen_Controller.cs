@@ -77,8 +77,7 @@ public class UI_ResultScreen_Controller : BaseUIView {
 	void OnVideoAds(){
 		// The hint cap is checked before the press gate, so a full hint stock shows its warning
 		// even while buttons are blocked.
-		bool _canClick = GameController.Instance.isCanAddHint ();
-		if (_canClick) {
+		if (GameController.Instance.isCanAddHint ()) {
 			if (UI_Controller.Instance.isCanPressButton) {
 				UI_Event.PlaySfx (SFXState.button_positive);
 				if (TTAds.RewardedVideo.IsRewardedVideoReady == true) {
