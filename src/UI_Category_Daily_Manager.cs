@@ -73,7 +73,7 @@ public class UI_Category_Daily_Manager : MonoBehaviour
 		{
 			int loop = 42;
 				for (int i = 0; i < loop; i++) {
-						GameObject date = Instantiate (DatePrefab, Vector3.zero, Quaternion.identity) as GameObject;
+						GameObject date = Instantiate (DatePrefab, Vector3.zero, Quaternion.identity);
 			// dateList must be empty before this runs; tile i is at both dateList[i] and
 			// DayLabels[i].
 			dateList.Add (date.GetComponent<UI_Item_Date>());

@@ -133,7 +133,7 @@ public class UI_Category_Event : MonoBehaviour {
     /// holds only when index equals the old count.
     /// </summary>
     void GenerateNewItem(int index, PuzzleCategoryModel data) {
-        var temp = Instantiate(eventCategoryPrefab) as GameObject;
+        var temp = Instantiate(eventCategoryPrefab);
 
         itemEventCategory.Add(temp.GetComponent<UI_Item_EventCategory>());
 

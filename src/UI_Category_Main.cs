@@ -79,7 +79,7 @@ public class UI_Category_Main : MonoBehaviour {
     }
 
     void GenerateNewItem(int main_index, PuzzleCategoryModel category_data) {
-        var temp = Instantiate(ChildPrefab) as GameObject;
+        var temp = Instantiate(ChildPrefab);
         var data = temp.GetComponent<UI_Item_MainCategory>();
 
         data.SetItemData(main_index, category_data, onChildPress);

@@ -129,7 +129,7 @@ public class UI_LevelSelect_Manager : MonoBehaviour {
     }
 
     void GenerateNewItem(int index) {
-        var temp = Instantiate(ChildPrefab) as GameObject;
+        var temp = Instantiate(ChildPrefab);
         var data = temp.GetComponent<UI_Item_LevelSelector>();
 
         data.SetItemData(index, CategoryProgressList[index], onChildPress);
