@@ -41,13 +41,13 @@ public class UI_Item_MainCategory : MonoBehaviour
 
         label_key_amount.text = GameParam.KEY_NEEDED_FOR_UNLOCK_CATEGORY + "";
 
-        string hiddenTitle;
+        string title;
         if (string.IsNullOrEmpty(_category_data.category_description))
         {
-            hiddenTitle = _category_data.category_name;
+            title = _category_data.category_name;
             category_parts.SetActive(false);
         }else{
-            hiddenTitle = _category_data.category_name + "";
+            title = _category_data.category_name + "";
 
             int partAmount = 0;
             try
@@ -61,7 +61,7 @@ public class UI_Item_MainCategory : MonoBehaviour
                 errMsg = ex.ToString();
                 partAmount = 0;
 
-                hiddenTitle = hiddenTitle + " " + _category_data.category_description;
+                title = title + " " + _category_data.category_description;
             }
 
             // Parts are shown only for two or more, e.g. "3" shows 3, while "1" or "0" shows none.
@@ -74,7 +74,7 @@ public class UI_Item_MainCategory : MonoBehaviour
             }
         }
         
-        category_name.text = hiddenTitle;
+        category_name.text = title;
 
         category_progress.SetActive(false);
         category_complete.SetActive(false);
