@@ -16,7 +16,7 @@ public class GameParam
 	/// Times below are in seconds; HINT_REGEN_TIME also drives the countdown shown in CommonTopUI.
 	/// </summary>
 	public static int Grid_Max_Horizontal_Size = 14;
-	public static int STARTING_HIT_POINT = 5;
+	public static int STARTING_HINT_POINT = 5;
 	/// <summary>
 	/// HintPool sizes its trail pool as DEFAULT_MAX_HINT_POINTS / HINT_COST, e.g. 20 / 1 = 20
 	/// trails, so HINT_COST must stay non-zero.

@@ -110,7 +110,7 @@ public class PlayerProgressModel
         current_keys = 15;
 
 		max_hints = GameParam.DEFAULT_MAX_HINT_POINTS;
-        current_hints = GameParam.STARTING_HIT_POINT;
+        current_hints = GameParam.STARTING_HINT_POINT;
 
         total_completed_puzzle = 0;
 

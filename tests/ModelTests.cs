@@ -14,7 +14,7 @@ public class ModelTests
 		World.Fresh();
 		PlayerProgressModel progress = new GameObject("g").AddComponent<GameController>().player_progress;
 		progress.LoadData();
-		Assert.Equal(GameParam.STARTING_HIT_POINT, progress.current_hints);
+		Assert.Equal(GameParam.STARTING_HINT_POINT, progress.current_hints);
 		Assert.Equal(25, progress.current_keys);
 		Assert.Empty(progress.unlocked_category_id);
 
