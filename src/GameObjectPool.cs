@@ -51,7 +51,7 @@ public class GameObjectPool : MonoBehaviour
         // poolCount only increases, so each spawned name is distinct; D2 pads to two digits, e.g.
         // 7 gives "07", 123 gives "123".
         poolCount ++;
-        GameObject newObsGameObject = (GameObject)Instantiate (PoolPrefab, transform.position, Quaternion.identity) as GameObject;
+        GameObject newObsGameObject = Instantiate (PoolPrefab, transform.position, Quaternion.identity);
         newObsGameObject.transform.SetParent (PoolParent);
         newObsGameObject.transform.localScale = Vector3.one;
         newObsGameObject.name = PoolPrefab.name + poolPrefix + poolCount.ToString ("D2");

@@ -121,7 +121,7 @@ public class GameplayKeyboardGenerator : MonoBehaviour
     GameplayKeyboardItem SpawnNewItem()
     {
         poolCount++;
-        GameObject go =  Instantiate(KeyboardItem, transform.position, Quaternion.identity) as GameObject;
+        GameObject go =  Instantiate(KeyboardItem, transform.position, Quaternion.identity);
         go.transform.SetParent(KeyboardGrid.transform);
         go.transform.localScale = Vector3.one;
         go.name = KeyboardItem.name + " KIT_"+poolCount.ToString("D2");

@@ -82,7 +82,7 @@ public class GameplayPuzzlePool : MonoBehaviour
     GameplayPuzzleLetter SpawnNewItem()
     {
         poolCount++;
-        GameObject KeyboardObj = Instantiate(PuzzleItem, transform.position, Quaternion.identity) as GameObject;
+        GameObject KeyboardObj = Instantiate(PuzzleItem, transform.position, Quaternion.identity);
         KeyboardObj.transform.SetParent(PuzzleParent);
         KeyboardObj.transform.localScale = Vector3.one;
         // Names come from a counter that is never reset; D2 pads to two digits, e.g.

@@ -40,14 +40,14 @@ public class HintPool : MonoBehaviour
 	
 	private TrailAnimation SpawnTrail()
 	{
-		GameObject go = Instantiate(trailItem,transform.position,Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(trailItem,transform.position,Quaternion.identity);
 		go.transform.SetParent(transform);
 		go.transform.localScale = Vector3.one;
 		// Trails start inactive; letter animations are spawned active and only deactivated by
 		// ClearLetterAniamtion.
 		go.SetActive(false);
 		
-		TrailAnimation  animTmp = go.GetComponent<TrailAnimation>() as TrailAnimation;
+		TrailAnimation  animTmp = go.GetComponent<TrailAnimation>();
 		trailPoolList.Add(animTmp);
 
 		return animTmp;
@@ -55,11 +55,11 @@ public class HintPool : MonoBehaviour
 
 	private GameLetterAnimation SpawnLetterAnimation()
 	{
-		GameObject go = Instantiate(letterAnimationItem,transform.position,Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(letterAnimationItem,transform.position,Quaternion.identity);
 		go.transform.SetParent(transform);
 		go.transform.localScale = Vector3.one;
 		
-		GameLetterAnimation  letterAnimTmp = go.GetComponent<GameLetterAnimation>() as GameLetterAnimation;
+		GameLetterAnimation  letterAnimTmp = go.GetComponent<GameLetterAnimation>();
 		letterAnimationList.Add(letterAnimTmp);
 		
 		return letterAnimTmp;
