@@ -23,8 +23,8 @@ public class GameObjectPool : MonoBehaviour
     {
         for (int i = 0; i < InitPool; i++)
         {
-            GameObject obj = this.SpawnNewItem ();
-            obj.gameObject.SetActive (false);
+            GameObject item = this.SpawnNewItem ();
+            item.gameObject.SetActive (false);
         }
     }
 
@@ -51,11 +51,11 @@ public class GameObjectPool : MonoBehaviour
         // poolCount only increases, so each spawned name is distinct; D2 pads to two digits, e.g.
         // 7 gives "07", 123 gives "123".
         poolCount ++;
-        GameObject newObsGameObject = Instantiate (PoolPrefab, transform.position, Quaternion.identity);
-        newObsGameObject.transform.SetParent (PoolParent);
-        newObsGameObject.transform.localScale = Vector3.one;
-        newObsGameObject.name = PoolPrefab.name + poolPrefix + poolCount.ToString ("D2");
-        this.PoolList.Add (newObsGameObject);
-        return newObsGameObject;
+        GameObject newItem = Instantiate (PoolPrefab, transform.position, Quaternion.identity);
+        newItem.transform.SetParent (PoolParent);
+        newItem.transform.localScale = Vector3.one;
+        newItem.name = PoolPrefab.name + poolPrefix + poolCount.ToString ("D2");
+        this.PoolList.Add (newItem);
+        return newItem;
     }
 }

@@ -82,15 +82,15 @@ public class GameplayPuzzlePool : MonoBehaviour
     GameplayPuzzleLetter SpawnNewItem()
     {
         poolCount++;
-        GameObject KeyboardObj = Instantiate(PuzzleItem, transform.position, Quaternion.identity);
-        KeyboardObj.transform.SetParent(PuzzleParent);
-        KeyboardObj.transform.localScale = Vector3.one;
+        GameObject letterObject = Instantiate(PuzzleItem, transform.position, Quaternion.identity);
+        letterObject.transform.SetParent(PuzzleParent);
+        letterObject.transform.localScale = Vector3.one;
         // Names come from a counter that is never reset; D2 pads to two digits, e.g.
         // LetterPool_07.
-        KeyboardObj.name = "LetterPool_" + poolCount.ToString("D2");
-        GameplayPuzzleLetter Out = KeyboardObj.GetComponent<GameplayPuzzleLetter>();
-        Out.Initialize();
-        PoolList.Add(Out);
-        return Out;
+        letterObject.name = "LetterPool_" + poolCount.ToString("D2");
+        GameplayPuzzleLetter letter = letterObject.GetComponent<GameplayPuzzleLetter>();
+        letter.Initialize();
+        PoolList.Add(letter);
+        return letter;
     }
 }

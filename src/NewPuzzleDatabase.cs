@@ -127,8 +127,8 @@ public class NewPuzzleDatabase : MonoBehaviour
 
 	void SaveGlobalData()
 	{
-		var json_globalday = JsonConvert.SerializeObject(GLOBAL_PUZZLE_DATABASE);
-		MemoryCard.SetString(GlobalPuzzleKey, json_globalday);
+		var json_data = JsonConvert.SerializeObject(GLOBAL_PUZZLE_DATABASE);
+		MemoryCard.SetString(GlobalPuzzleKey, json_data);
 	}
 
 
