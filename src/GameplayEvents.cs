@@ -109,11 +109,11 @@ public class GameplayEvents
     
     //fx
     public static event ParticleTrailAnimationHandler OnParticleTrailE;
-    public static void OnParticleTrail(GameplayPuzzleLetter TargetLetters, HintOrigin origin)
+    public static void OnParticleTrail(GameplayPuzzleLetter TargetLetter, HintOrigin origin)
     {
         if (OnParticleTrailE != null)
         {
-            OnParticleTrailE(TargetLetters, origin);
+            OnParticleTrailE(TargetLetter, origin);
         }
     }
     

@@ -269,13 +269,13 @@ public class GameplayPuzzleHintManager : MonoBehaviour
             GameplayEvents.OnHint_1();
 
             // Analytic
-            Dictionary<string, object> obj = new Dictionary<string, object>();
-            obj.Add("storyID", PuzzleDatabase.Instance.currentSelectedStoryID);
-            obj.Add("hintsType", HintsTypeEnum.REVEAL_LETTER.ToString());
-            obj.Add("categoryName", PuzzleDatabase.Instance.currentSelectedCategory.category_name);
-            obj.Add("categoryID", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
-            obj.Add("levelID", GameController.Instance.currentPuzzleProgress.original_puzzle_id);
-            UI_Event.PushAnalytic(GAME_ANALYTIC.T05_HINTS, obj);
+            Dictionary<string, object> customData = new Dictionary<string, object>();
+            customData.Add("storyID", PuzzleDatabase.Instance.currentSelectedStoryID);
+            customData.Add("hintsType", HintsTypeEnum.REVEAL_LETTER.ToString());
+            customData.Add("categoryName", PuzzleDatabase.Instance.currentSelectedCategory.category_name);
+            customData.Add("categoryID", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
+            customData.Add("levelID", GameController.Instance.currentPuzzleProgress.original_puzzle_id);
+            UI_Event.PushAnalytic(GAME_ANALYTIC.T05_HINTS, customData);
 
             // The hint is deducted before the buttons refresh so they reflect the new balance.
             GameController.Instance.AddHints(-1);
@@ -293,13 +293,13 @@ public class GameplayPuzzleHintManager : MonoBehaviour
             GameplayEvents.OnHint_2();
 
             // Analytic
-            Dictionary<string, object> obj = new Dictionary<string, object>();
-            obj.Add("storyID", PuzzleDatabase.Instance.currentSelectedStoryID);
-            obj.Add("hintsType", HintsTypeEnum.REMOVE_LETTER.ToString());
-            obj.Add("categoryID", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
-            obj.Add("categoryName", PuzzleDatabase.Instance.currentSelectedCategory.category_name);
-            obj.Add("levelID", GameController.Instance.currentPuzzleProgress.original_puzzle_id);
-            UI_Event.PushAnalytic(GAME_ANALYTIC.T05_HINTS, obj);
+            Dictionary<string, object> customData = new Dictionary<string, object>();
+            customData.Add("storyID", PuzzleDatabase.Instance.currentSelectedStoryID);
+            customData.Add("hintsType", HintsTypeEnum.REMOVE_LETTER.ToString());
+            customData.Add("categoryID", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
+            customData.Add("categoryName", PuzzleDatabase.Instance.currentSelectedCategory.category_name);
+            customData.Add("levelID", GameController.Instance.currentPuzzleProgress.original_puzzle_id);
+            UI_Event.PushAnalytic(GAME_ANALYTIC.T05_HINTS, customData);
 
             GameController.Instance.AddHints(-1);
             UpdateHintButtons();
@@ -418,14 +418,14 @@ public class GameplayPuzzleHintManager : MonoBehaviour
         // Analytic
         GameplayEvents.OnHint_3();
 
-        Dictionary<string, object> obj = new Dictionary<string, object>();
+        Dictionary<string, object> customData = new Dictionary<string, object>();
         // Unlike hints 1 and 2, storyID here carries the current game mode.
-        obj.Add("storyID", PuzzleDatabase.Instance.GetCurrentGameMode);
-        obj.Add("hintsType", HintsTypeEnum.RANDOM_LETTER.ToString());
-        obj.Add("categoryID", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
-        obj.Add("categoryName", PuzzleDatabase.Instance.currentSelectedCategory.category_name);
-        obj.Add("levelID", GameController.Instance.currentPuzzleProgress.original_puzzle_id);
-        UI_Event.PushAnalytic(GAME_ANALYTIC.T05_HINTS, obj);
+        customData.Add("storyID", PuzzleDatabase.Instance.GetCurrentGameMode);
+        customData.Add("hintsType", HintsTypeEnum.RANDOM_LETTER.ToString());
+        customData.Add("categoryID", PuzzleDatabase.Instance.currentSelectedCategory.category_id);
+        customData.Add("categoryName", PuzzleDatabase.Instance.currentSelectedCategory.category_name);
+        customData.Add("levelID", GameController.Instance.currentPuzzleProgress.original_puzzle_id);
+        UI_Event.PushAnalytic(GAME_ANALYTIC.T05_HINTS, customData);
 
         UpdateHintButtons();
         GameController.Instance.OnUsingHint3();
@@ -440,9 +440,9 @@ public class GameplayPuzzleHintManager : MonoBehaviour
     /// Reuses a pooled particle, starting from the hint 3 button for hint 3 and from the hint 1
     /// button for every other origin.
     /// </summary>
-    void GameplayEvents_OnParticleTrailE(GameplayPuzzleLetter TargetLetters, HintOrigin origin)
+    void GameplayEvents_OnParticleTrailE(GameplayPuzzleLetter TargetLetter, HintOrigin origin)
     {
-        GameObject mSpawnedObjOB = HintParticlePool.GetAvailableItem();
+        GameObject particle = HintParticlePool.GetAvailableItem();
         Vector3 pos;
         if (origin == HintOrigin.HINT_3)
         {
@@ -454,9 +454,9 @@ public class GameplayPuzzleHintManager : MonoBehaviour
         }
         // Fixed z of -5 keeps the trail at a set depth regardless of the button's z.
         pos.z = -5;
-        mSpawnedObjOB.transform.position = pos;
-        mSpawnedObjOB.gameObject.SetActive(true);
-        mSpawnedObjOB.gameObject.GetComponent<HintTrailMover>().MoveTo(TargetLetters, particleAnimTime);
+        particle.transform.position = pos;
+        particle.gameObject.SetActive(true);
+        particle.gameObject.GetComponent<HintTrailMover>().MoveTo(TargetLetter, particleAnimTime);
     }
 
 
