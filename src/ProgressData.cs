@@ -107,8 +107,8 @@ public class PuzzleWordProgressModel
     {
         int dummyLetterNumber = 0;
 
-        // Even-length words get 2 decoys and odd ones 3, so the keyboard always has an odd number
-        // of tiles, e.g. 4 letters + 2 = 6? no: 4 + 2 = 6 tiles, 5 + 3 = 8 tiles.
+        // Even-length words get 2 decoys and odd ones 3, so the keyboard always has an even number
+        // of tiles, e.g. 4 letters + 2 = 6 tiles, 5 + 3 = 8 tiles.
         if(WordModel.word.Length % 2 == 0)
         {
                 dummyLetterNumber = 2;
