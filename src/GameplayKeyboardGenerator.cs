@@ -154,9 +154,9 @@ public class GameplayKeyboardGenerator : MonoBehaviour
         
         for(int i = 0 ;i < _CurrentWord.Progress.KeyboardLetterProgress.Count;i++)
         {
-            GameplayKeyboardItem g = GetAvailableItem();
-            g.transform.localPosition = Vector3.zero;
-            g.InitKey(FocusWord.Progress.KeyboardLetterProgress[i]);
+            GameplayKeyboardItem key = GetAvailableItem();
+            key.transform.localPosition = Vector3.zero;
+            key.InitKey(FocusWord.Progress.KeyboardLetterProgress[i]);
         }
         // Enabling the grid makes it reposition the freshly activated keys.
         KeyboardGrid.enabled = true;

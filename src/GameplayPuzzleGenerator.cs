@@ -170,13 +170,13 @@ public class GameplayPuzzleGenerator : MonoBehaviour
         Vector2 post = WordModel.position;
         for(int i = 0 ; i < WordModel.word.Length;i++)
         {
-            GameplayPuzzleLetter g = GetGameLetterInThisPosition(post);
-            g.SetUp (i, WordModel.word[i].ToString(), post, gamePuzzleWord);
+            GameplayPuzzleLetter letter = GetGameLetterInThisPosition(post);
+            letter.SetUp (i, WordModel.word[i].ToString(), post, gamePuzzleWord);
             
-            g.SetSizeAndGridPost(DefaultCellSize, 0);
+            letter.SetSizeAndGridPost(DefaultCellSize, 0);
             
             
-            letters.Add( g);
+            letters.Add( letter);
             
             if(WordModel.orientation == PuzzleOrientation.HORIZONTAL)
             {
